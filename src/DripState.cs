@@ -1,0 +1,5 @@
+[System.Serializable]
+public class DripState {
+    public string currState;
+    public int frameCounter;
+}

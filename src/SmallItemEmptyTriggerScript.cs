@@ -1,0 +1,50 @@
+using UnityEngine;
+
+/*************************************************************************************
+
+	One empty trigger script to rule them all... 
+
+ *************************************************************************************/
+[System.Serializable]
+public class SmallItemEmptyTriggerScript : MonoBehaviour
+{
+	public GameObject ParentObj;
+	public int awardPoints = 0; 
+	public GameObject CollectSpark; 
+	
+	public virtual void Start () {
+		// Copies the shared value once at start, so later changes to SmallItemScript._awardPoints
+		// do not reach this item.
+		awardPoints = SmallItemScript._awardPoints;	
+	}
+
+	public virtual void CollectSparkAnim (float x, float y, float z)
+	{
+		Instantiate (CollectSpark, new Vector3(x,y,z), Quaternion.identity);
+	}
+	
+	// Fully touched by player
+	public virtual void OnTriggerEnter (Collider other)
+	{
+		if((other.tag == "PlayerSprite") || (other.tag == "PlayerController") || (other.tag == "PlayerFootCollider"))
+		{
+			// Doubles the stored value, so a second touch before the parent is destroyed would
+			// double again, e.g. 50 then 100.
+			if(PlayerScript.hasLuckyCoin)
+				awardPoints*=2;
+
+			MainGameScript.NewFloatingText(awardPoints.ToString(),gameObject.transform.position.x,gameObject.transform.position.y + 1.25f);
+			MainGameScript.AwardPoints(awardPoints); 
+			// The spark is placed 5 units nearer the camera on z than the item.
+			CollectSparkAnim(transform.position.x,transform.position.y,transform.position.z - 5);
+
+			MainGameScript.QueSound("SND_GemPickUp");
+
+			// The argument is unused; the parent is destroyed along with this trigger.
+			ParentObj.SendMessage("DestroyParentObj",0);
+		}
+
+	}
+
+	public virtual void Main () {}
+}
