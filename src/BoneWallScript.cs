@@ -200,7 +200,8 @@ public class BoneWallScript : MonoBehaviour
         GetComponent<Renderer>().enabled = false;
         GetComponent<Collider>().enabled = false;
         Object.Instantiate(Poof, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
-        // isVisible is only cleared in memory. PlayerPrefs is not written here.
+        // The wall is saved as broken for this profile until its level is reverted.
+        MainGameScript.SetMapSaveItemCollected(MapSaveItemID);
         isVisible = false;
         yield return new WaitForSeconds(2);
         int i2 = 1000;

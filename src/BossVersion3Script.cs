@@ -215,8 +215,8 @@ public class BossVersion3Script : MonoBehaviour
 		isAttacking = false;
 		health = 0;
 		isHurt = false;
-		BossLeftColliderHit = false;
-		BossRightColliderHit = false;
+		BossScript.BossLeftColliderHit = false;
+		BossScript.BossRightColliderHit = false;
 		chrMotor = (CharacterMotor)GameObject.FindGameObjectWithTag("BossController").GetComponent(typeof(CharacterMotor));
 		chrController = (CharacterController)GameObject.FindGameObjectWithTag("BossController").GetComponent(typeof(CharacterController));
 		if (this.bossType == 1)
@@ -319,8 +319,8 @@ public class BossVersion3Script : MonoBehaviour
 			spritePos = GameObject.FindGameObjectWithTag("BossSprite").transform.position;
 			spritePos.y = spriteY;
 			GameObject.FindGameObjectWithTag("BossSprite").transform.position = spritePos;
-			_BossLeftColliderHit = BossLeftColliderHit;
-			_BossRightColliderHit = BossRightColliderHit;
+			_BossLeftColliderHit = BossScript.BossLeftColliderHit;
+			_BossRightColliderHit = BossScript.BossRightColliderHit;
 			isGrounded = chrController.isGrounded;
 			if (!isGrounded)
 			{

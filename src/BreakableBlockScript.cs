@@ -118,6 +118,7 @@ public class BreakableBlockScript : MonoBehaviour
 
 	public virtual void DisableThisBlock()
 	{
+		MainGameScript.SetMapSaveItemCollected(MapSaveItemID);
 		GetComponent<Collider>().enabled = false;
 		GetComponent<Renderer>().enabled = false;
 		isVisible = false;

@@ -10,7 +10,7 @@ public partial class DialogueScript : MonoBehaviour
 	/// 109 events, and as many acts per event as its longest script plus one. An index past either
 	/// bound throws IndexOutOfRangeException partway through, leaving later events unset.
 	/// </summary>
-	public override void initDialogueEvents ()
+	public virtual void initDialogueEvents ()
 	{
 		// Act index within the current event. It is reset to 1 at the start of each event and
 		// raised once per line, so the end marker always sits one past the last spoken line.

@@ -3,7 +3,10 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
+// DialogueScript.cs already marks the class [Serializable]; a second one on this part is CS0579.
+#if ORIGINAL_DUPLICATE
 [Serializable]
+#endif
 public partial class DialogueScript : MonoBehaviour
 {
     public virtual void Main()
@@ -125,56 +128,56 @@ public partial class DialogueScript : MonoBehaviour
             /// These fields keep per-step values alive between yields, since locals would not
             /// survive a WaitForSeconds pause.
             /// </summary>
-            internal int intValue1;
-            internal Vector3 vector1;
-            internal GameObject gameObject1;
-            internal Vector3 vector2;
-            internal int intValue2;
-            internal GameObject gameObject2;
-            internal float float1;
-            internal Vector3 vector3;
-            internal float float2;
-            internal Vector3 vector4;
-            internal float float3;
-            internal Vector3 vector5;
-            internal float float4;
-            internal Vector3 vector6;
-            internal float float5;
-            internal Vector3 vector7;
-            internal float float6;
-            internal Vector3 vector8;
-            internal int intValue3;
-            internal Vector3 vector9;
-            internal float float7;
-            internal Vector3 vector10;
-            internal float float8;
-            internal Vector3 vector11;
-            internal float float9;
-            internal Vector3 vector12;
-            internal float float10;
-            internal Vector3 vector13;
-            internal float float11;
-            internal Vector3 vector14;
-            internal float float12;
-            internal Vector3 vector15;
-            internal float float13;
-            internal Vector3 vector16;
-            internal float float14;
-            internal Vector3 vector17;
-            internal float float15;
-            internal Vector3 vector18;
-            internal float float16;
-            internal Vector3 vector19;
-            internal float float17;
-            internal Vector3 vector20;
-            internal float float18;
-            internal Vector3 vector21;
-            internal object eventId;
-            internal DialogueScript self;
+            internal int byg;
+            internal Vector3 byh;
+            internal GameObject byi;
+            internal Vector3 byj;
+            internal int byk;
+            internal GameObject byl;
+            internal float bym;
+            internal Vector3 byn;
+            internal float byo;
+            internal Vector3 byp;
+            internal float byq;
+            internal Vector3 byr;
+            internal float bys;
+            internal Vector3 byt;
+            internal float byu;
+            internal Vector3 byv;
+            internal float byw;
+            internal Vector3 byx;
+            internal int byy;
+            internal Vector3 byz;
+            internal float bza;
+            internal Vector3 bzb;
+            internal float bzc;
+            internal Vector3 bzd;
+            internal float bze;
+            internal Vector3 bzf;
+            internal float bzg;
+            internal Vector3 bzh;
+            internal float bzi;
+            internal Vector3 bzj;
+            internal float bzk;
+            internal Vector3 bzl;
+            internal float bzm;
+            internal Vector3 bzn;
+            internal float bzo;
+            internal Vector3 bzp;
+            internal float bzq;
+            internal Vector3 bzr;
+            internal float bzs;
+            internal Vector3 bzt;
+            internal float bzu;
+            internal Vector3 bzv;
+            internal float bzw;
+            internal Vector3 bzx;
+            internal object bzy;
+            internal DialogueScript bzz;
             public EventEnumerator(object EventID, DialogueScript self_)
             {
-                eventId = EventID;
-                self = self_;
+                bzy = EventID;
+                bzz = self_;
             }
         }
     }

@@ -5,9 +5,10 @@ using Boo.Lang.Runtime;
 
 public partial class DialogueScript : MonoBehaviour 
 {
-	internal sealed partial class lw : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+	// The body of EventGenerator/EventEnumerator (DialogueScript.4.cs holds its fields, ctor and GetEnumerator).
+	internal sealed partial class EventGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
 	{
-		internal sealed partial class lx : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>
+		internal sealed partial class EventEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>
 		{
 			private IEnumerator<WaitForSeconds> steps;
 			

@@ -437,11 +437,14 @@ public partial class DialogueScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Applies the story reward for the finished event after a short delay. The delay is skipped in
-    /// EndingScene1. EventID arrives boxed and must hold an int, or the casts throw.
+    /// Runs this game's scripted consequences of the finished event, held by EventGenerator
+    /// (DialogueScript.4.cs/.5.cs). EventID arrives boxed and is compared by value.
     /// </summary>
     public virtual IEnumerator CheckForEventAnimationAfterDialogueExit(object EventID)
     {
+        return new EventGenerator(EventID, this).GetEnumerator();
+        // Another game's version of this body: it needs 23 members that exist nowhere in src, so it stays out of the build.
+#if ORIGINAL_DUPLICATE
         if (SceneIDScript.GetSceneFileName() != "EndingScene1")
         {
             Debug.Log("checkpoint 11 A = ");
@@ -574,6 +577,7 @@ public partial class DialogueScript : MonoBehaviour
                 PlayerPrefs.SetInt(MainGameScript.CurrentProfileIndex + "_ForceRetractedSubmenuLastEvent", 0);
             }
         }
+#endif
     }
 
     /// <summary>
@@ -602,8 +606,7 @@ public partial class DialogueScript : MonoBehaviour
         currentEventId = EventId;
         allowTextSnd = true;
         StartCoroutine(DrawAct(EventId, actIndex));
-        // These events restart the music when the conversation opens. Some of them also restart it
-        // on exit.
+        // These events restart the music when the conversation opens.
         switch (EventId)
         {
             case 17:

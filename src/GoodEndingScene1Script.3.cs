@@ -156,6 +156,8 @@ public partial class GoodEndingScene1Script : MonoBehaviour
     }
   }
 
+  // Shorter copy of StartBoss1BKGSeq (the fuller one is in GoodEndingScene1Script.6.cs); it also hid the scrolling credits.
+#if ORIGINAL_DUPLICATE
   public virtual System.Collections.IEnumerator StartBoss1BKGSeq()
   {
     StartCoroutine(this.FadeOutBoss1());
@@ -173,6 +175,7 @@ public partial class GoodEndingScene1Script : MonoBehaviour
     // animation has begun. The heart coroutine runs on alongside it.
     StartCoroutine(this.StartBoss2BKGSeq());
   }
+#endif
 
   public virtual System.Collections.IEnumerator SmallHeartAnim()
   {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using InControl;
 using System.Collections.Generic;
 using System;
 
@@ -123,7 +122,7 @@ public partial class GoodEndingScene1Script : MonoBehaviour {
 		// fully finished.
 		StartCoroutine(StartBoss6BKGSeq());
 	}
-	public virtual IEnumerator StartBoss6BKGSeq() => new GoodEndingScene1Script.ub(this).GetEnumerator();
+	public virtual IEnumerator StartBoss6BKGSeq() => StartCutscene();
 	public virtual IEnumerator ShakeScreen(int shakeFrameCount) {
 		int i = default(int);
 		float screenShakeXoffset = default(float);
@@ -153,7 +152,10 @@ public partial class GoodEndingScene1Script : MonoBehaviour {
 			i++;
 		}
 	}
+	// StartAfterCreditsSeq stands in GoodEndingScene1Script.7.cs; this points at a generator uf that exists nowhere.
+#if ORIGINAL_DUPLICATE
 	public virtual IEnumerator StartAfterCreditsSeq() => new GoodEndingScene1Script.uf(this).GetEnumerator();
+#endif
 	public virtual IEnumerator LargeWallSeq() {
 		GameObject.FindGameObjectWithTag("tk2dCamera").transform.position = new Vector3(-173.2f, -17.36f, -30.874f);
 		int i = default(int);

@@ -6,9 +6,10 @@ using UnityEngine;
 
 public partial class GoodEndingScene1Script : MonoBehaviour
 {
-	internal sealed partial class MyCuntStrobeGenerator : GenericGenerator<WaitForSeconds>
+	// The body of the ru/rv generator (GoodEndingScene1Script.4.cs holds its fields, ctor and GetEnumerator).
+	internal sealed partial class ru : GenericGenerator<WaitForSeconds>
 	{
-		internal sealed partial class MyCuntStrobeEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		internal sealed partial class rv : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
 			/// <summary>
 			/// The first call takes the default branch, which starts the shake and enters the first
@@ -647,6 +648,8 @@ public partial class GoodEndingScene1Script : MonoBehaviour
 		}
 	}
 
+	// A field shell of SetCreditRollText (GoodEndingScene1Script.3.cs) with no MoveNext anywhere; nothing uses it.
+#if ORIGINAL_DUPLICATE
 	[Serializable]
 	internal sealed partial class CreditSequenceGenerator : GenericGenerator<WaitForSeconds>
 	{
@@ -699,4 +702,5 @@ public partial class GoodEndingScene1Script : MonoBehaviour
 			}
 		}
 	}
+#endif
 }

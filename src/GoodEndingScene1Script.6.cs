@@ -3,6 +3,8 @@ using System.Collections;
 
 public partial class GoodEndingScene1Script : MonoBehaviour {
 
+	// A second credits roll (SetCreditRollText of GoodEndingScene1Script.3.cs with other names) under a second Start; the scene set-up Start is in GoodEndingScene1Script.cs.
+#if ORIGINAL_DUPLICATE
 	public IEnumerator Start() {
 		GameObject.FindGameObjectWithTag("tk2dCamera").transform.position = new Vector3(7.2f, 380f, -30.87f);
 
@@ -159,6 +161,7 @@ public partial class GoodEndingScene1Script : MonoBehaviour {
 			yield return new WaitForSeconds(0.035f);
 		}
 	}
+#endif
 
 	public IEnumerator StartBoss1BKGSeq() {
 		yield return new WaitForSeconds(4f);

@@ -543,10 +543,11 @@ public class ItemScript : UnityEngine.MonoBehaviour
     
     /// <summary>
     /// Only the collider and renderer are turned off; the GameObject and its scripts stay active.
-    /// Callers rely on isVisible to read the state.
+    /// Callers rely on isVisible to read the state. A map-saved item (key, diamond) is saved as taken.
     /// </summary>
     public virtual void  HideThisObject()
     {
+        MainGameScript.SetMapSaveItemCollected(this.MapSaveItemID);
         this.isVisible = false;
         this.GetComponent<UnityEngine.Collider>().enabled = false;
         this.GetComponent<UnityEngine.Renderer>().enabled = false;

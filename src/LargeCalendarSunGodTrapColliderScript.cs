@@ -33,7 +33,7 @@ public class LargeCalendarSunGodTrapColliderScript : MonoBehaviour
 	/// Shows the prop statue and slides both objects together, then shakes, breaks and flashes the
 	/// prop before the boss music starts.
 	/// </summary>
-	IEnumerator BattleRoyalSlideInAnimation ()
+	public IEnumerator BattleRoyalSlideInAnimation ()
 	{
 		transform.position = new Vector3(333.4f, transform.position.y, transform.position.z);
 		transform.position = new Vector3(transform.position.x, -23, transform.position.z);
@@ -110,7 +110,7 @@ public class LargeCalendarSunGodTrapColliderScript : MonoBehaviour
 	/// Puts the trap back at its post-slide spot, 333.4 and -46.5, with the prop hidden beneath it.
 	/// It also removes the spawned statue so a retry can trigger the trap again.
 	/// </summary>
-	void BattleRoyalRetryStart ()
+	public void BattleRoyalRetryStart ()
 	{
 		Debug.Log("BattleRoyalRetryStart() Called...");
 

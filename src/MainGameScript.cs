@@ -175,8 +175,8 @@ public partial class MainGameScript : MonoBehaviour
 	public GameObject KeyGreen;
 
 	/// <summary>
-	/// Static copies such as _KeyGreen sit beside the Inspector fields; they are not filled
-	/// anywhere in this class, so they stay null until some other code sets them.
+	/// Static copies such as _KeyGreen sit beside the Inspector fields; Awake fills them
+	/// (MainGameScript.4.cs).
 	/// </summary>
 	public static GameObject _KeyGreen;
 
@@ -207,8 +207,7 @@ public partial class MainGameScript : MonoBehaviour
 	public GameObject _floatingTextPrefab;
 
 	/// <summary>
-	/// The static BossLM slots and the Inspector _BossLM slots are separate fields, and nothing
-	/// here copies one into the other.
+	/// The static BossLM slots are copied from the Inspector _BossLM slots in Awake.
 	/// </summary>
 	public static GameObject BossLM1;
 
@@ -394,7 +393,7 @@ public partial class MainGameScript : MonoBehaviour
 		// returns.
 		SaveItemIDFileNamesScript.LoadLevelCompleteFlagArray();
 		// The array is only sized from the loaded count, so every element starts as the default
-		// value of LevelCompleteFlag; nothing here copies the loaded flags across, and an empty
+		// value of LevelCompleteFlag; LoadLevelCompleteFlagsFromPlayerPrefs fills it, and an empty
 		// loaded array gives a zero-length one.
 		LevelCompleteFlagDataArray = new LevelCompleteFlag[((Array)SaveItemIDFileNamesScript.LevelCompleteFlagDataArray).Length];
 	}

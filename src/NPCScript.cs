@@ -28,7 +28,7 @@ public class NPCScript : UnityEngine.MonoBehaviour
 		talkedToAnna = false;
 		// Dialogue 27 is hidden and made untalkable on start once the profile's "_HasSunScreen"
 		// preference is the string "True".
-		if (((NPCDialogueID == 27) && ((UnityEngine.PlayerPrefs.GetString(((Boo.Lang.Runtime.RuntimeServices.op_Addition(((object)MainGameScript.CurrentProfileIndex), "_HasSunScreen"))) == "True")))))
+		if (((NPCDialogueID == 27) && ((UnityEngine.PlayerPrefs.GetString(((Boo.Lang.Runtime.RuntimeServices.op_Addition(((object)MainGameScript.CurrentProfileIndex), "_HasSunScreen")))) == "True"))))
 		{
 			GetComponent<UnityEngine.Renderer>().enabled = false;
 			GetComponent<UnityEngine.Collider>().enabled = false;
@@ -183,7 +183,7 @@ public class NPCScript : UnityEngine.MonoBehaviour
 			inFocus = false;
 			// Hiding happens when leaving the focus plane, and only while still visible, so the
 			// character vanishes off-screen rather than in view.
-			if ((((NPCDialogueID == 27) && ((UnityEngine.PlayerPrefs.GetString(((Boo.Lang.Runtime.RuntimeServices.op_Addition(((object)MainGameScript.CurrentProfileIndex), "_HasSunScreen"))) == "True"))) && (GetComponent<UnityEngine.Renderer>().enabled))))
+			if ((((NPCDialogueID == 27) && ((UnityEngine.PlayerPrefs.GetString(((Boo.Lang.Runtime.RuntimeServices.op_Addition(((object)MainGameScript.CurrentProfileIndex), "_HasSunScreen")))) == "True")) && (GetComponent<UnityEngine.Renderer>().enabled))))
 			{
 				GetComponent<UnityEngine.Renderer>().enabled = false;
 				GetComponent<UnityEngine.Collider>().enabled = false;

@@ -22,7 +22,7 @@ public class NewGameStartedEventColliderScript : UnityEngine.MonoBehaviour
 			yield return new UnityEngine.WaitForSeconds(0.5f);
 			// The key is the profile index followed by the suffix, e.g. profile 2 reads
 			// "2_EventNewGameStartedHaadEvent"; only a stored 1 counts as done.
-			triggerState = ((UnityEngine.PlayerPrefs.GetInt(((Boo.Lang.Runtime.RuntimeServices.op_Addition(((object)MainGameScript.CurrentProfileIndex), "_EventNewGameStartedHaadEvent"))) != 1 ? false : true)) ? true : false);
+			triggerState = ((UnityEngine.PlayerPrefs.GetInt(((Boo.Lang.Runtime.RuntimeServices.op_Addition(((object)MainGameScript.CurrentProfileIndex), "_EventNewGameStartedHaadEvent")))) != 1 ? false : true) ? true : false);
 			if (triggerState || (PlayerScript._cutSceneInProgress))
 			{
 				UnityEngine.Object.Destroy(gameObject);

@@ -2,9 +2,41 @@ public partial class PlayerScript : UnityEngine.MonoBehaviour
 {
     internal sealed partial class agi : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
+        internal PlayerScript fjm;
+
+        public agi(PlayerScript self_)
+        {
+            this.fjm = self_;
+        }
+
+        public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
+        {
+            return new agj(this.fjm);
+        }
+
         internal sealed partial class agj : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
         {
             private System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> animationSteps;
+            internal float fix;
+            internal UnityEngine.Vector3 fiy;
+            internal float fiz;
+            internal UnityEngine.Vector3 fja;
+            internal float fjb;
+            internal UnityEngine.Vector3 fjc;
+            internal float fjd;
+            internal UnityEngine.Vector3 fje;
+            internal float fjf;
+            internal UnityEngine.Vector3 fjg;
+            internal float fjh;
+            internal UnityEngine.Vector3 fji;
+            internal float fjj;
+            internal UnityEngine.Vector3 fjk;
+            internal PlayerScript fjl;
+
+            public agj(PlayerScript self_)
+            {
+                this.fjl = self_;
+            }
 
             /// <summary>
             /// State 0 builds the inner sequence on the first call, and state 1 means it has

@@ -229,6 +229,7 @@ public partial class PlayerScript : MonoBehaviour
 	{
 		FPSupdateInterval = 0.5f;
 		CamMoveSpeed = 7.0f;
+		player = new ChrState();
 	}
 
 	public static bool IsPlayerWhipping()
@@ -333,8 +334,8 @@ public partial class PlayerScript : MonoBehaviour
 		HUDItemSpriteTexture = _HUDItemSpriteTexture;
 		currentSubMenuItem = _currentSubMenuItem;
 		inControlMapper = new InControlMapper();
-		// Health starts at 1 and is copied into the static _health. Later changes to either field
-		// do not update the other.
+		// Health starts at 1 and is copied into the static _health; ShowHudRelics fills it to the
+		// hearts owned, and ChangePlayerHealth keeps both fields in step.
 		health = 1;
 		_health = health;
 		isPoisoned = false;
@@ -353,8 +354,8 @@ public partial class PlayerScript : MonoBehaviour
 		player.isDead = false;
 		_isDead = false;
 		waterResetLimit = 16;
-		// Time.time is read at setup, so the water timer ends 16 seconds from now even if the
-		// player never enters water.
+		// Time.time is read at setup; SetWater starts the 16 seconds again when the player enters
+		// water.
 		waterEndTime = Time.time + waterResetLimit;
 		waterTextDelay = 0;
 		// Slot arrays have 16 entries but only indices 1 to 15 are filled, so index 0 stays null
@@ -435,7 +436,8 @@ public partial class PlayerScript : MonoBehaviour
 		// boss status is loaded.
 		yield return new WaitForSeconds(1.25f);
 		// The StatueRoom scene is skipped on both sides of the wait, so this toggle only ever runs
-		// in pairs: movement is turned off here and back on after the redraw.
+		// in pairs: movement is turned off here and back on after the redraw. Control itself only
+		// comes back once lvlStartAllowPlayerMovement is set after the final wait.
 		if( (SceneIDScript.GetSceneFileName() != "StatueRoom") ) SetPlayerMovement(false);
 		bossDefeated[1] = false;
 		bossDefeated[2] = false;
@@ -448,8 +450,9 @@ public partial class PlayerScript : MonoBehaviour
 		bossDefeated[9] = false;
 		// All flags are cleared first so that a boss the load does not touch reads as undefeated.
 		MainGameScript.LoadBossDefeatedStatus();
-		// This is read again after the wait and after the boss status loads, so slot 1 may have
-		// changed during the wait.
+		LoadInventory();
+		// This is read again after the wait, once the profile's inventory is loaded, so slot 1 now
+		// holds the saved item.
 		CurrentItemId = _subMenuInventory[1];
 		ControlType = GameObject.FindGameObjectWithTag("ControlTypeObj");
 		StartCoroutine(ReDrawSubMenuInventory());

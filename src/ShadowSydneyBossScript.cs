@@ -178,8 +178,8 @@ public class ShadowSydneyBossScript : MonoBehaviour
 		health = 0;
 		isHurt = false;
 
-		BossLeftColliderHit = false;
-		BossRightColliderHit = false;
+		BossScript.BossLeftColliderHit = false;
+		BossScript.BossRightColliderHit = false;
 		
 		chrMotor = (CharacterMotor)ShadowBossController.GetComponent(typeof(CharacterMotor));
 
@@ -424,8 +424,8 @@ public class ShadowSydneyBossScript : MonoBehaviour
 				StartCoroutine(UserInputBossCheck());
 			
 			
-			_BossLeftColliderHit = BossLeftColliderHit;
-			_BossRightColliderHit = BossRightColliderHit;
+			_BossLeftColliderHit = BossScript.BossLeftColliderHit;
+			_BossRightColliderHit = BossScript.BossRightColliderHit;
 
 			isGrounded = chrController.isGrounded;
 			

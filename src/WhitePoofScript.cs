@@ -26,7 +26,7 @@ public class WhitePoofScript : MonoBehaviour {
 		}
 	}
 	
-	void SetMoveDir (float tmp){
+	public void SetMoveDir (float tmp){
 		moveDir = tmp;
 	}
 }

@@ -70,7 +70,7 @@ public class sopOpeningScript : MonoBehaviour
 			// Update checks the box art every frame, so the title scene loads as soon as its
 			// animation stops. If the animation ends before the typed credit finishes, the
 			// remaining text is cut off.
-			Application.LoadLevel("TitleScene");
+			Application.LoadLevel("sopTitleScene");
 		}
 	}
 }
