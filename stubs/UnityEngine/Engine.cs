@@ -977,8 +977,8 @@ namespace UnityEngine
             Compact();
             Time.s_Time += Time.FrameSeconds * Time.s_TimeScale;
             Time.s_UnscaledTime += Time.FrameSeconds;
-            EngineHost.s_FrameCount++;
             if (pendingLoad != null) LoadPendingScene();
+            EngineHost.s_FrameCount++;
         }
     }
 }

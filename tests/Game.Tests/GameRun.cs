@@ -1,0 +1,73 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+/// <summary>
+/// Runs a job the way the example does (Runner/Scenes), on a fresh prefs file, and keeps every printed line with
+/// the frame it was printed in. Game statics go back to their first values before each run, as in a new process.
+/// </summary>
+public class GameRun
+{
+    static List<(FieldInfo Field, object Value)> firstStatics;
+
+    public readonly string PrefsPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N") + ".prefs");
+    public readonly List<(int Frame, string Line)> Lines = new List<(int, string)>();
+
+    public GameRun(params (string Key, object Value)[] prefs)
+    {
+        RestoreStatics();
+        EngineHost.Reset();
+        EngineHost.PrefsPath = PrefsPath;
+        foreach (var (key, value) in prefs)
+        {
+            if (value is int i) PlayerPrefs.SetInt(key, i);
+            else if (value is float f) PlayerPrefs.SetFloat(key, f);
+            else PlayerPrefs.SetString(key, value.ToString());
+        }
+        PlayerPrefs.Save();
+    }
+
+    /// <summary>Starts the scene with the spawns ("Script@x,y{F=v}"), schedules the keys (Runner.AddKeys syntax) and runs the frames.</summary>
+    public GameRun Run(string scene, string keys = "", int frames = 60, int seed = 1, params string[] spawns)
+    {
+        EngineHost.Out = new Recorder(Lines);
+        Runner.Run(scene, spawns, keys, frames, PrefsPath, seed);
+        return this;
+    }
+
+    public GameRun Frames(int n) { Runner.Frames(n); return this; }
+
+    /// <summary>The frame of the first line containing text, or -1.</summary>
+    public int FrameOf(string text) => Lines.Where(l => l.Line.Contains(text)).Select(l => l.Frame).DefaultIfEmpty(-1).First();
+
+    public int Count(string text) => Lines.Count(l => l.Line.Contains(text));
+
+    public bool Has(string text) => FrameOf(text) >= 0;
+
+    public string Text => string.Join("\n", Lines.Select(l => l.Frame + "| " + l.Line));
+
+    static void RestoreStatics()
+    {
+        var types = typeof(MainGameScript).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters);
+        const BindingFlags all = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+        if (firstStatics == null)
+        {
+            firstStatics = types.SelectMany(t => t.GetFields(all)).Where(f => !f.IsLiteral && !f.IsInitOnly)
+                .Select(f => (f, f.GetValue(null))).ToList();
+            return;
+        }
+        foreach (var (field, value) in firstStatics) field.SetValue(null, value);
+    }
+
+    class Recorder : TextWriter
+    {
+        readonly List<(int, string)> lines;
+        public Recorder(List<(int, string)> lines) { this.lines = lines; }
+        public override System.Text.Encoding Encoding => System.Text.Encoding.UTF8;
+        public override void WriteLine(string value) => lines.Add((EngineHost.FrameCount, value));
+        public override void Write(char value) { }
+    }
+}
