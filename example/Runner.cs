@@ -23,7 +23,9 @@ public static class Runner
         EngineHost.Reset();
         EngineHost.PrefsPath = prefsPath;
         if (seed.HasValue) UnityEngine.Random.InitState(seed.Value);
-        EngineHost.SceneLoadRequested = name => Scenes.Build(name);
+        // A load builds the scene the same way; the first scene, loaded again (e.g. after the player died), gets its
+        // spawns again, as they stand for objects placed in it.
+        EngineHost.SceneLoadRequested = name => Scenes.Build(name, name == scene ? spawns : new string[0]);
         Schedule.Clear();
         EngineHost.Out.WriteLine("[scene] " + scene);
         Scenes.Build(scene, spawns);

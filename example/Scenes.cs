@@ -100,11 +100,13 @@ public static class Scenes
             case "sopTitleScene":
                 BuildCamera(0, 0, "soptk2dCamera");
                 ControlType();
+                Obj("BGMManager", null, null, Vector3.zero, "AudioSource", "AudioLowPassFilter", "BGMManagerScript");
                 Ui(Obj("sopTitleScreen", "sopMainGameLoopObj", null, Vector3.zero, "sopTitleScreenScript"));
                 break;
             case "sopNewRound1":
                 BuildCamera(CamX, CamY, "soptk2dCamera");
                 ControlType();
+                Obj("BGMManager", null, null, Vector3.zero, "AudioSource", "AudioLowPassFilter", "BGMManagerScript");
                 Ui(Obj("sopMainGameLoop", "sopMainGameLoopObj", null, Vector3.zero, "sopMainGameScript", "AudioLowPassFilter"));
                 BuildSopRig(PlayerX, PlayerY);
                 Floor();
@@ -122,6 +124,12 @@ public static class Scenes
                     Ui(Obj("EndingMain", "EndingMainObj", null, Vector3.zero, "GoodEndingScene1Script"));
                 if (!Names.Contains(scene)) EngineHost.Out.WriteLine("[host] scene " + scene + " is not one the game names; built as a level");
                 break;
+        }
+        // Every scene names itself through a SceneIDScript (the pause menu and the music read it).
+        if (Comp(MainGame, "SceneIDScript") == null)
+        {
+            var id = AddScript(Obj("SceneID", null, null, Vector3.zero), "SceneIDScript");
+            Set(id, "ThisSceneFileName", scene);
         }
         // A script named after the scene (e.g. "TitleScreenScript"), if src has one, is the scene's own.
         if (ScriptType(scene + "Script") != null && !Live.Any(g => Comp(g, scene + "Script") != null))
@@ -204,9 +212,17 @@ public static class Scenes
     {
         Player = Ui(Obj("PlayerController", "PlayerController", null, new Vector3(x, y, 0),
             "CharacterController", "CharacterMotor", "FPSInputController", "PlayerScript"));
-        PlayerSprite = Trigger(Ui(Obj("PlayerSprite", "PlayerSprite", Player, new Vector3(x, y, 0))), 2.05f, 3.05f, 1);
-        Trigger(Obj("FootCollider", "PlayerFootCollider", Player, new Vector3(x, y - 0.9f, 0), "FootColliderScript"), 1f, 0.3f, 1);
-        var whip = Trigger(Obj("WhipHitBox", "WhipHitBox", Player, new Vector3(x + 1.5f, y, 0)), 2f, 1f, 1);
+        // The sprite's and the foot's boxes are solid, so they meet solid things with OnCollision* (a fire wall, a bomb)
+        // and triggers with OnTrigger*; the controller's own Move ignores them.
+        // The sprite's box is deep in z (from -2 to 2): pickups sit in front of it at z -1 (ItemScript.Update).
+        PlayerSprite = Trigger(Ui(Obj("PlayerSprite", "PlayerSprite", Player, new Vector3(x, y, 0))), 2.05f, 3.05f, 4);
+        PlayerSprite.GetComponent<Collider>().isTrigger = false;
+        Trigger(Obj("FootCollider", "PlayerFootCollider", Player, new Vector3(x, y - 0.9f, 0), "FootColliderScript"), 1f, 0.3f, 1)
+            .GetComponent<Collider>().isTrigger = false;
+        // The whip's box: PlayerScript scales it on x (2.5, widened by 2.05 during a swing) and sets its local x
+        // (2.555 facing right, -2.285 facing left).
+        var whip = Trigger(Obj("WhipHitBox", "WhipHitBox", Player, new Vector3(x + 2.555f, y, 0)), 1f, 2f, 1);
+        whip.transform.localScale = new Vector3(2.5f, 1f, 1f);
         whip.GetComponent<Collider>().enabled = false;
         Trigger(Obj("PlayerSurroundingCollider", "PlayerSurroundingCollider", Player, new Vector3(x, y, 0)), 6f, 6f, 1);
         Trigger(Obj("PlayerCollider", "PlayerCollider", Player, new Vector3(x, y, 0)), 1f, 2f, 1);
@@ -250,12 +266,41 @@ public static class Scenes
 
     static void RegisterResources()
     {
-        foreach (string path in Tables.Resources)
+        foreach (string path in Tables.Resources.Concat(SoundPaths()).Distinct())
         {
-            if (path.StartsWith("Sounds/")) EngineHost.RegisterResource(path, Clip(path));
+            // A clip is named by its file, as in Unity: "Sounds/SND_SOP_RISE" plays as SND_SOP_RISE.
+            if (path.StartsWith("Sounds/")) EngineHost.RegisterResource(path, Clip(path.Substring(path.LastIndexOf('/') + 1)));
             else if (path.StartsWith("Font/")) EngineHost.RegisterResource(path, new Font { name = path });
             else EngineHost.RegisterResource(path, Prefab(path));
         }
+    }
+
+    static List<string> soundPaths;
+
+    /// <summary>Every "Sounds/..." text in the game's code (the clips it loads by path), read from its IL.</summary>
+    static List<string> SoundPaths()
+    {
+        if (soundPaths != null) return soundPaths;
+        var found = new HashSet<string>();
+        foreach (Type t in GameAssembly.GetTypes())
+            foreach (MethodBase m in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                         .Cast<MethodBase>().Concat(t.GetConstructors(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
+            {
+                byte[] il;
+                try { il = m.GetMethodBody()?.GetILAsByteArray(); } catch { continue; }
+                if (il == null) continue;
+                for (int i = 0; i + 4 < il.Length; i++)
+                {
+                    if (il[i] != 0x72 || il[i + 4] != 0x70) continue; // ldstr <user string token 0x70xxxxxx>
+                    try
+                    {
+                        string lit = m.Module.ResolveString(BitConverter.ToInt32(il, i + 1));
+                        if (lit.StartsWith("Sounds/")) found.Add(lit);
+                    }
+                    catch (ArgumentException) { }
+                }
+            }
+        return soundPaths = found.OrderBy(x => x).ToList();
     }
 
     // ------------------------------------------------------------------------------------------------ spawns
@@ -295,6 +340,7 @@ public static class Scenes
         {
             // Not a script: a plain trigger object carrying the name as its tag (FireWall, SpikesFloor, WaterCollider ...).
             go = Trigger(Body(Obj(name ?? script, tag ?? script, null, pos ?? Vector3.zero)), 1f, 2f, 1f);
+            go.GetComponent<Collider>().isTrigger = !Tables.SolidTags.Contains(tag ?? script);
         }
         else
         {
@@ -316,6 +362,9 @@ public static class Scenes
         if (kind.Parent != null) parent = Child(kind.Parent, null, pos, false);
         string baseName = t.Name.EndsWith("Script") && t.Name.Length > 6 ? t.Name.Substring(0, t.Name.Length - 6) : t.Name;
         var go = Body(Obj(name ?? kind.Name ?? baseName, tag ?? kind.Tag, parent, pos, t.Name));
+        go.GetComponent<Collider>().isTrigger = !kind.Solid;
+        var body = go.GetComponent<Rigidbody>();
+        if (body != null) body.useGravity = kind.Gravity;
         foreach (string s in kind.Scripts) AddScript(go, s);
         foreach (string c in kind.Children) Child(c, go, pos, false);
         Rows(go, kind.Rows, false);
@@ -433,6 +482,8 @@ public static class Scenes
         var go = NewAsset(name, kind.Tag, null);
         prefabs[key] = go;
         Body(go);
+        go.GetComponent<Collider>().isTrigger = !kind.Solid;
+        go.GetComponent<Rigidbody>().useGravity = kind.Gravity;
         foreach (string s in kind.Scripts) AddScript(go, s, 1, true);
         foreach (string c in kind.Children) Child(c, go, Vector3.zero, true);
         Rows(go, kind.Rows, true);
@@ -653,9 +704,11 @@ public static class Scenes
         // A scene object of the owner (a child of the prefab when the owner is one), with the script named like the
         // field, one level deep.
         var go = asset ? NewAsset(field, null, c.gameObject) : Obj(field, null, c.gameObject, c.transform.position);
-        // Parts of a world object (one with a collider) get a trigger of their own; parts of the scene's
+        // Parts of a world object (one with a rigidbody) get a trigger of their own; parts of the scene's
         // bookkeeping objects get one switched off, so they touch nothing until a script turns it on.
-        if (c.GetComponent<Collider>() != null) Body(go);
+        bool world = false;
+        for (Transform t = c.transform; t != null; t = t.parent) world |= t.gameObject.GetComponent<Rigidbody>() != null;
+        if (world) Body(go);
         else Trigger(Ui(go), 1, 1, 1).GetComponent<Collider>().enabled = false;
         string scripts = Tables.FieldScripts.Where(kv => kv.Key.StartsWith(owner.Name + ".") && field.StartsWith(kv.Key.Substring(owner.Name.Length + 1)))
             .Select(kv => kv.Value).FirstOrDefault() ?? (depth < 1 ? GuessScript(field, owner.Name) : null);

@@ -14,6 +14,8 @@ public class Kind
     public string[] Children = new string[0];
     /// <summary>A parent made around the object, "Name#Tag:ScriptA+ScriptB" (spawns only).</summary>
     public string Parent;
+    /// <summary>A solid (non-trigger) box, for things that collide (OnCollision*) rather than trigger; Gravity: it falls.</summary>
+    public bool Solid, Gravity;
 
     public static Kind K(string scripts = null, string tag = null, string name = null, int rows = 0, string parent = null, params string[] children)
         => new Kind { Scripts = string.IsNullOrEmpty(scripts) ? new string[0] : scripts.Split('+'), Tag = tag, Name = name, Rows = rows, Parent = parent, Children = children };
@@ -24,21 +26,28 @@ public static class Tables
     static Kind K(string scripts = null, string tag = null, string name = null, int rows = 0, string parent = null, params string[] children)
         => Kind.K(scripts, tag, name, rows, parent, children);
 
+    static Kind Solid(Kind k) { k.Solid = true; return k; }
+
+    static Kind Fall(Kind k) { k.Solid = true; k.Gravity = true; return k; }
+
+    /// <summary>Tags of plain spawns ("FireWall@12,1") that are solid: the foot collider meets them with OnCollisionEnter.</summary>
+    public static readonly HashSet<string> SolidTags = new HashSet<string>(StringComparer.OrdinalIgnoreCase) { "FireWall" };
+
     /// <summary>Prefabs by Inspector field name or Resources path. Fields not listed get the script named like
     /// the field ("beeObj" -> BeeScript), if there is one.</summary>
     public static readonly Dictionary<string, Kind> Prefabs = new Dictionary<string, Kind>(StringComparer.OrdinalIgnoreCase)
     {
         ["PauseMenu"] = K("PauseMenuScript", rows: 6),
+        ["PauseMenuObj"] = K("PauseMenuScript", name: "PauseMenu", rows: 6),
         ["pauseSubMenuObj"] = K("PauseReturnSubMenuScript", rows: 3),
         ["DebugMenu"] = K("DebugMenuScript", rows: 17),
         ["debugMenuObj"] = K("DebugMenuScript", rows: 17),
         ["controlMenuObj"] = K("ControlSetupMenuScript", rows: 12),
         ["batObj"] = K("TitleScreenBatMoveScript"),
         ["boomerang"] = K("BoomerangScript", "Boomerang", "Boomerang"),
-        ["ExplodingBombWeapon"] = K("BombExplodingMainPrefabScript", "ExplodingBomb", "ExplodingBomb", 0, null, "BombExploding#ExplodingBomb:BombExplodingScript"),
-        ["bombObj"] = K("BombExplodingMainPrefabScript", "BombExplodingPrefab", "BombExplodingPrefab", 0, null, "BombExploding#ExplodingBomb:BombExplodingScript"),
+        ["ExplodingBombWeapon"] = Fall(K("BombExplodingMainPrefabScript", "ExplodingBomb", "ExplodingBomb", 0, null, "BombExploding#ExplodingBomb:BombExplodingScript")),
+        ["bombObj"] = Fall(K("BombExplodingMainPrefabScript", "BombExplodingPrefab", "BombExplodingPrefab", 0, null, "BombExploding#ExplodingBomb:BombExplodingScript")),
         ["PlayerFireRingShotPrefab"] = K("PlayerFireRingShotScript", name: "PlayerFireRingShotPrefab"),
-        ["SpearThrowPrefab"] = K("SpearThrowScript+SpearScript", name: "SpearThrowPrefab"),
         ["HelperBirdInGamePrefab"] = K("HelperBirdInGameScript", "HelperBirdInGamePrefab", "HelperBirdInGamePrefab"),
         ["helperBirdObj"] = K("HelperBirdInGameScript", "HelperBirdInGamePrefab", "HelperBirdInGamePrefab"),
         ["WhipParticles"] = K("WhipParticleScript"),
@@ -81,6 +90,10 @@ public static class Tables
         ["wormSpitRightObj"] = K("WormSpitScript"),
         ["SandObj"] = K("FallingSandObjScript"),
         ["popCornStackObj"] = K(null, "PopCornStack"),
+        ["HaabIdol1"] = K("HaabStatueScript"),
+        ["HaabIdol2"] = K("HaabStatueScript"),
+        ["HaabIdol3"] = K("HaabStatueScript"),
+        ["HaabIdol4"] = K("HaabStatueScript"),
     };
 
     /// <summary>Objects a spawn makes, by script: tag, name, children, parent. Scripts not listed get a plain object
@@ -92,6 +105,7 @@ public static class Tables
         ["DebugMenuScript"] = K(rows: 17),
         ["ControlSetupMenuScript"] = K(rows: 12),
         ["BossFinalBossSmallScript"] = K(tag: "BossFinalSmallSprite", name: "FinalBossSmallPrefab"),
+        ["BossWallScript"] = Solid(K()),
         ["BossVersion2Script"] = K(tag: "BossSprite", name: "BossSprite", parent: "BossController#BossController:CharacterController+CharacterMotor+BossCharacterMotor"),
         ["BossVersion3Script"] = K(tag: "BossSprite", name: "BossSprite", parent: "BossController#BossController:CharacterController+CharacterMotor+BossCharacterMotor"),
         ["BossScript"] = K(tag: "BossSprite", name: "BossSprite", parent: "BossController#BossController:CharacterController+CharacterMotor+BossCharacterMotor"),
@@ -116,6 +130,7 @@ public static class Tables
         ["ControllerTypeScript"] = K(tag: "ControlTypeObj"),
         ["WalkingSkeletonScript"] = K(tag: "WalkingSkeletonPrefab"),
         ["GateHeadPrefabScript"] = K(children: "GateHeadSprite:GateHeadSpriteScript"),
+        ["BigRockOutsideTemple1Script"] = K("MovingTwoPointScript"),
         ["SnakeScript"] = K(name: "IdleSnakePrefab(Clone)"),
         ["sopMainGameScript"] = K(tag: "sopMainGameLoopObj"),
         ["sopTitleScreenScript"] = K(tag: "sopMainGameLoopObj"),
@@ -128,6 +143,8 @@ public static class Tables
     {
         ["BossSerpentScript.BodySeg"] = "BossSerpentBodySegmentScript",
         ["BossSerpentScript.BodyHead"] = "BossSerpentBodySegmentScript",
+        ["BigRockOutsideTemple1Script.floorObj"] = "CollapsibleFloorScript",
+        ["CollapsibleFloorScript.floorTile"] = "FallingFloorPieceScript",
     };
 
     /// <summary>Inspector fields that hold prefabs: every first argument of Instantiate in src, plus the prefabs
@@ -158,13 +175,14 @@ public static class Tables
         "_WaterSplashParticle", "_WaterBubble", "_floatingTextPrefab", "LargeLightningObj", "LargeLightningUpObj",
     };
 
-    /// <summary>Resources.Load paths in src and what they hold (a GameObject prefab unless the path is a sound or font).</summary>
+    /// <summary>Resources.Load paths in src and what they hold (a GameObject prefab unless the path is a sound or font).
+    /// Every "Sounds/..." path written in the code is registered too, as a clip named by its file.</summary>
     public static readonly string[] Resources =
     {
         "PauseMenu", "DebugMenu", "WhipParticles", "KeyUnlockSprite", "PlayerFireRingShotPrefab", "HelperBirdInGamePrefab",
         "SunGodPrefab", "WhitePoofPrefab", "HelperBirdPotionRemainInfo", "MagicSparklePrefab", "MayanTextSpritePrefab",
         "FallingLavaRockLargePrefab", "FallingLavaRockMediumPrefab", "FallingLavaRockSmallPrefab", "StatueSmokeCubeParticle",
-        "SunBeamPrefab", "Font/sydneyhunter",
+        "SunBeamPrefab", "WarpEffect", "Font/sydneyhunter",
         "Sounds/SND_SOP_RISE", "Sounds/SndSunBeam", "Sounds/collectSound", "Sounds/flap", "Sounds/ghostHit",
         "Sounds/sfx - serpdead smp2", "Sounds/sfx serphit chip", "Sounds/tweet1", "Sounds/tweet2", "Sounds/LightningBallSnd",
         "Sounds/sfx-serpdead-short-hit",

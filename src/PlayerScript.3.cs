@@ -22,8 +22,6 @@ public partial class PlayerScript
 	public bool playerClimbSetup;
 	public float climbSpeed;
 	public Transform camMoveTransform;
-	public float camMoveStepX;
-	public float camMoveStepY;
 
 	public virtual void Awake()
 	{
@@ -827,8 +825,6 @@ public partial class PlayerScript
 	{
 		NextRoomDirection = tmpDirection;
 		camMoveTransform = cam;
-		camMoveStepX = stepX;
-		camMoveStepY = stepY;
 		TargetX = cam.position.x + stepX;
 		TargetY = cam.position.y + stepY;
 		Vector3 pos = GetPlayerPosition();

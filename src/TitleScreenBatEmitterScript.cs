@@ -41,6 +41,18 @@ public class TitleScreenBatEmitterScript : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The title's step on is lost from the game's code (only the profile select loads
+    /// "ProfileSelect"); the title scene's own script takes it: B or Start opens the profile select.
+    /// </summary>
+    public void Update()
+    {
+        if (InControlMapper.GetButtonDown("B") || InControlMapper.GetButtonDown("Start"))
+        {
+            Application.LoadLevel("ProfileSelect");
+        }
+    }
+
     public void Main()
     {
     }
