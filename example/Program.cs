@@ -41,7 +41,7 @@ public static class Program
         if (prefs == null)
         {
             // Default save file in the working folder; every run without --prefs starts clean.
-            prefs = Path.GetFullPath("prefs.txt");
+            prefs = Path.GetFullPath("run.prefs");
             if (File.Exists(prefs)) File.Delete(prefs);
         }
         // Console lines carry the frame they were printed in ("  150| [load] TitleScreen"); EngineHost.Output keeps them bare.

@@ -101,7 +101,9 @@ public static class Runner
         foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
         {
             Vector3 p = go.transform.position;
-            var comps = go.GetComponents<Component>().Where(c => !(c is Transform)).Select(c => c.GetType().Name);
+            var comps = go.GetComponents<Component>().Where(c => !(c is Transform)).Select(c => c is Collider col
+                ? c.GetType().Name + "(" + (col.isTrigger ? "trigger" : "solid") + (col.enabled ? "" : ",off") + " " + col.bounds.size.x + "x" + col.bounds.size.y + ")"
+                : c.GetType().Name);
             EngineHost.Out.WriteLine("[object] " + go.name + (go.tag != "Untagged" ? " #" + go.tag : "") + " @" + p.x + "," + p.y + "," + p.z
                 + (go.transform.parent != null ? " in " + go.transform.parent.name : "") + " : " + string.Join(" ", comps));
         }

@@ -106,10 +106,15 @@ public static class Scenes
             case "sopNewRound1":
                 BuildCamera(CamX, CamY, "soptk2dCamera");
                 ControlType();
-                Obj("BGMManager", null, null, Vector3.zero, "AudioSource", "AudioLowPassFilter", "BGMManagerScript");
-                Ui(Obj("sopMainGameLoop", "sopMainGameLoopObj", null, Vector3.zero, "sopMainGameScript", "AudioLowPassFilter"));
-                BuildSopRig(PlayerX, PlayerY);
-                Floor();
+                // The round's song plays on the loop object, which is also the music player the pause menu pauses
+                // (PauseMenuScript: BGMManagerScript.PauseSong in sopNewRound1; the control setup: sopMainGameScript.PauseSong).
+                var sopLoop = Ui(Obj("sopMainGameLoop", "sopMainGameLoopObj", null, Vector3.zero, "sopMainGameScript", "AudioSource", "AudioLowPassFilter", "BGMManagerScript"));
+                // Its score text is a scene text (the static _scoreTxt is a copy of it, not a prefab).
+                Set(Comp(sopLoop, "sopMainGameScript"), "scoreTxt", Ui(Obj("scoreTxt", null, sopLoop, Vector3.zero)));
+                // The arcade's ground: its bats fly at y 7.8-11 (sopEnemyBatScript), so the player stands at y 8 on a floor
+                // whose top is y 7.
+                BuildSopRig(PlayerX, 8f);
+                Floor().transform.position = new Vector3(0, 6.5f, 0);
                 break;
             default:
                 // StatueRoom, the temples, caves, outside levels, the sky portal, the ending: one level build.
@@ -122,6 +127,15 @@ public static class Scenes
                 }
                 if (scene == "EndingScene1")
                     Ui(Obj("EndingMain", "EndingMainObj", null, Vector3.zero, "GoodEndingScene1Script"));
+                // IdolCave's arena: the pillars the idol boss fights over stand as one ledge, top y 12, between its walls
+                // (x 171.39 and 214.75, IdolBossScript.SetPlatformPattern); the boss's head rests at y 12.78.
+                if (scene == "IdolCave")
+                {
+                    var ledge = Floor();
+                    ledge.name = "IdolArenaLedge";
+                    ledge.transform.position = new Vector3(193f, 11.5f, 0);
+                    ledge.GetComponent<BoxCollider>().size = new Vector3(44f, 1f, 40f);
+                }
                 if (!Names.Contains(scene)) EngineHost.Out.WriteLine("[host] scene " + scene + " is not one the game names; built as a level");
                 break;
         }
@@ -214,8 +228,7 @@ public static class Scenes
             "CharacterController", "CharacterMotor", "FPSInputController", "PlayerScript"));
         // The sprite's and the foot's boxes are solid, so they meet solid things with OnCollision* (a fire wall, a bomb)
         // and triggers with OnTrigger*; the controller's own Move ignores them.
-        // The sprite's box is deep in z (from -2 to 2): pickups sit in front of it at z -1 (ItemScript.Update).
-        PlayerSprite = Trigger(Ui(Obj("PlayerSprite", "PlayerSprite", Player, new Vector3(x, y, 0))), 2.05f, 3.05f, 4);
+        PlayerSprite = Trigger(Ui(Obj("PlayerSprite", "PlayerSprite", Player, new Vector3(x, y, 0))), 2.05f, 3.05f, 1);
         PlayerSprite.GetComponent<Collider>().isTrigger = false;
         Trigger(Obj("FootCollider", "PlayerFootCollider", Player, new Vector3(x, y - 0.9f, 0), "FootColliderScript"), 1f, 0.3f, 1)
             .GetComponent<Collider>().isTrigger = false;
@@ -251,6 +264,8 @@ public static class Scenes
             "CharacterController", "sopCharacterMotor", "sopFPSInputController", "sopPlayerScript"));
         PlayerSprite = Trigger(Ui(Obj("PlayerSprite", "sopPlayerSprite", Player, new Vector3(x, y, 0))), 2.05f, 3.05f, 1);
         Trigger(Obj("FootCollider", "PlayerFootCollider", Player, new Vector3(x, y - 0.9f, 0), "sopFootColliderScript"), 1f, 0.3f, 1);
+        // The player's animator is its sprite's (sopPlayerScript turns it to face the walk), not the controller's.
+        Set(Comp(Player, "sopPlayerScript"), "anim", PlayerSprite.GetComponent<tk2dSpriteAnimator>());
         return Player;
     }
 
@@ -341,6 +356,8 @@ public static class Scenes
             // Not a script: a plain trigger object carrying the name as its tag (FireWall, SpikesFloor, WaterCollider ...).
             go = Trigger(Body(Obj(name ?? script, tag ?? script, null, pos ?? Vector3.zero)), 1f, 2f, 1f);
             go.GetComponent<Collider>().isTrigger = !Tables.SolidTags.Contains(tag ?? script);
+            // "Floor@x,y": a floor as wide as the level's, its top at y (for arenas the scripts place far below it).
+            if (script == "Floor") { go.GetComponent<BoxCollider>().size = new Vector3(2000f, 1f, Depth); go.GetComponent<BoxCollider>().center = new Vector3(0, -0.5f, 0); }
         }
         else
         {
@@ -357,24 +374,30 @@ public static class Scenes
     static GameObject MakeSpawn(Type t, Vector3 pos, string tag, string name)
     {
         Tables.Spawns.TryGetValue(t.Name, out Kind kind);
+        if (tag != null && Tables.Spawns.TryGetValue(t.Name + "#" + tag, out Kind tagged)) kind = tagged;
         kind = kind ?? new Kind();
         GameObject parent = null;
-        if (kind.Parent != null) parent = Child(kind.Parent, null, pos, false);
+        // "@Script": a part of the scene's object with that script (the large K's shield and necklace).
+        if (kind.Parent != null && kind.Parent.StartsWith("@")) parent = Live.FirstOrDefault(g => Comp(g, kind.Parent.Substring(1)) != null);
+        else if (kind.Parent != null) parent = Child(kind.Parent, null, pos, false, false);
         string baseName = t.Name.EndsWith("Script") && t.Name.Length > 6 ? t.Name.Substring(0, t.Name.Length - 6) : t.Name;
         var go = Body(Obj(name ?? kind.Name ?? baseName, tag ?? kind.Tag, parent, pos, t.Name));
         go.GetComponent<Collider>().isTrigger = !kind.Solid;
         var body = go.GetComponent<Rigidbody>();
         if (body != null) body.useGravity = kind.Gravity;
         foreach (string s in kind.Scripts) AddScript(go, s);
+        // A mover that comes with the spawn (the big rock's, a zombie's) holds its place: both its points are where it stands.
+        if (t.Name != "MovingTwoPointScript" && Comp(go, "MovingTwoPointScript") is Component mover) { Set(mover, "PositionA", pos); Set(mover, "PositionB", pos); }
         foreach (string c in kind.Children) Child(c, go, pos, false);
         Rows(go, kind.Rows, false);
+        foreach (var (field, value) in ParseFields(kind.Values)) SetFromText(go.GetComponent(t), field, value);
         // One child sprite, for scripts that turn or find their first child.
         Ui(Obj(go.name + "Sprite", null, go, pos));
         return go;
     }
 
     /// <summary>Makes "Name#Tag:ScriptA+ScriptB" under parent (as an asset when asset is true).</summary>
-    static GameObject Child(string spec, GameObject parent, Vector3 pos, bool asset)
+    static GameObject Child(string spec, GameObject parent, Vector3 pos, bool asset, bool body = true)
     {
         string scripts = "", tag = null, name = spec;
         int colon = spec.IndexOf(':');
@@ -382,8 +405,11 @@ public static class Scenes
         int hash = name.IndexOf('#');
         if (hash >= 0) { tag = name.Substring(hash + 1); name = name.Substring(0, hash); }
         var go = asset ? NewAsset(name, tag, parent) : Obj(name, tag, parent, pos);
-        Body(go);
         foreach (string s in scripts.Split('+', StringSplitOptions.RemoveEmptyEntries)) AddScript(go, s, asset ? 1 : 0, asset);
+        // A parent made around a spawn gets a trigger box (unless it has a controller) but no rigidbody: the spawn keeps
+        // its own, so contacts report the spawn itself.
+        if (body) Body(go);
+        else if (go.GetComponent<Collider>() == null) Trigger(Ui(go), 1, 1);
         return go;
     }
 
@@ -437,7 +463,7 @@ public static class Scenes
     {
         if (string.IsNullOrEmpty(name)) return null;
         return GameAssembly.GetType(name) ?? typeof(GameObject).Assembly.GetType("UnityEngine." + name)
-            ?? typeof(tk2dSprite).Assembly.GetType(name);
+            ?? typeof(tk2dSprite).Assembly.GetType(name) ?? typeof(Scenes).Assembly.GetType(name);
     }
 
     /// <summary>What screen objects carry: renderer, text, sprite, animator, audio, legacy animation, particles.</summary>
@@ -452,7 +478,9 @@ public static class Scenes
     public static GameObject Body(GameObject go)
     {
         Ui(go);
-        if (go.GetComponent<Collider>() == null) { var b = (BoxCollider)AddScript(go, "BoxCollider"); b.isTrigger = true; }
+        // Boxes are deep on z: the scripts move their objects on z for drawing order, which must not part them.
+        if (go.GetComponent<Collider>() == null) { var b = (BoxCollider)AddScript(go, "BoxCollider"); b.isTrigger = true; b.size = new Vector3(1, 1, Depth); }
+        if (Tables.Boxes.TryGetValue(go.name, out var wh)) go.GetComponent<BoxCollider>().size = new Vector3(wh.W, wh.H, Depth);
         // One rigidbody per object tree (on its top object): child colliders belong to it, as in Unity.
         bool hasBody = false;
         for (Transform t = go.transform; t != null; t = t.parent) hasBody |= t.gameObject.GetComponent<Rigidbody>() != null;
@@ -460,8 +488,12 @@ public static class Scenes
         return go;
     }
 
-    static GameObject Trigger(GameObject go, float w, float h, float d)
+    /// <summary>Depth (z) of every box the host makes.</summary>
+    public static float Depth = 20f;
+
+    static GameObject Trigger(GameObject go, float w, float h, float d = 0)
     {
+        if (d < Depth) d = Depth;
         var box = go.GetComponent<BoxCollider>() ?? (BoxCollider)AddScript(go, "BoxCollider");
         box.isTrigger = true;
         box.size = new Vector3(w, h, d);
@@ -474,6 +506,8 @@ public static class Scenes
     /// Tables.Prefabs, or the script named like it, plus menu rows and children.</summary>
     public static GameObject Prefab(string key, string ownerType = null)
     {
+        // An owner's own prefab for a field name other scripts use too ("GateHeadPrefabScript.fireBallHoming").
+        if (ownerType != null && Tables.Prefabs.ContainsKey(ownerType + "." + key)) key = ownerType + "." + key;
         if (prefabs.TryGetValue(key, out GameObject p)) return p;
         Tables.Prefabs.TryGetValue(key, out Kind kind);
         string guessed = kind == null ? GuessScript(key, ownerType) : null;
@@ -487,6 +521,8 @@ public static class Scenes
         foreach (string s in kind.Scripts) AddScript(go, s, 1, true);
         foreach (string c in kind.Children) Child(c, go, Vector3.zero, true);
         Rows(go, kind.Rows, true);
+        // The Inspector values the prefab holds go to its first script (the keys' ItemScript.InventoryIdNbr).
+        foreach (var (field, value) in ParseFields(kind.Values)) SetFromText(Comp(go, kind.Scripts[0]), field, value);
         return go;
     }
 
@@ -567,6 +603,13 @@ public static class Scenes
     /// self / @Script / #Tag / a bare field name (link resolved when the build ends).</summary>
     public static void SetFromText(Component c, string field, string value)
     {
+        int dot = field.IndexOf('.');
+        if (dot > 0)
+        {
+            // "OtherScript.Field": a field of another script on the same object.
+            c = Comp(c.gameObject, field.Substring(0, dot)) ?? throw new ArgumentException("no " + field.Substring(0, dot) + " on " + c.gameObject.name);
+            field = field.Substring(dot + 1);
+        }
         FieldInfo f = FindField(c.GetType(), field);
         if (f == null) throw new ArgumentException(c.GetType().Name + " has no field " + field);
         Type ft = f.FieldType;
@@ -696,6 +739,13 @@ public static class Scenes
         bool prefabLike = Tables.PrefabFields.Contains(field) || Tables.Prefabs.ContainsKey(field) || staticCopy
             || System.Text.RegularExpressions.Regex.IsMatch(field, "(Prefab|Particles?|Poof|Sparkle|Effect)$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
         if (prefabLike) return Prefab(field, owner.Name);
+        // In a prefab, parentObj is the part's parent and a part named like the field (the bomb's explosionTrigger) is
+        // the one the field holds.
+        if (asset && field == "parentObj" && c.transform.parent != null) return c.transform.parent.gameObject;
+        // A boss's BossObj is the body it rides on: the BossController made around it.
+        if (field == "BossObj" && c.transform.parent != null) return c.transform.parent.gameObject;
+        Transform ownPart = asset ? c.transform.root.Find(field) : null;
+        if (ownPart != null && ownPart != c.transform) return ownPart.gameObject;
         if (!asset)
         {
             GameObject linked = LinkByName(field, c.gameObject);
@@ -704,15 +754,28 @@ public static class Scenes
         // A scene object of the owner (a child of the prefab when the owner is one), with the script named like the
         // field, one level deep.
         var go = asset ? NewAsset(field, null, c.gameObject) : Obj(field, null, c.gameObject, c.transform.position);
-        // Parts of a world object (one with a rigidbody) get a trigger of their own; parts of the scene's
-        // bookkeeping objects get one switched off, so they touch nothing until a script turns it on.
+        // Parts of a world object (one with a rigidbody) belong to its body; parts of the scene's bookkeeping objects
+        // stand alone.
         bool world = false;
         for (Transform t = c.transform; t != null; t = t.parent) world |= t.gameObject.GetComponent<Rigidbody>() != null;
         if (world) Body(go);
-        else Trigger(Ui(go), 1, 1, 1).GetComponent<Collider>().enabled = false;
+        else Trigger(Ui(go), 1, 1);
         string scripts = Tables.FieldScripts.Where(kv => kv.Key.StartsWith(owner.Name + ".") && field.StartsWith(kv.Key.Substring(owner.Name.Length + 1)))
             .Select(kv => kv.Value).FirstOrDefault() ?? (depth < 1 ? GuessScript(field, owner.Name) : null);
         if (scripts != null) foreach (string s in scripts.Split('+')) AddScript(go, s, depth + 1, asset);
+        // Its box is on only for a part named as one that senses (yukiCollider, SpiderFallingTrigger, ...HitBox); other
+        // parts' boxes stay off until a script turns them on, so they add no contacts of their own.
+        go.GetComponent<Collider>().enabled = System.Text.RegularExpressions.Regex.IsMatch(field, "Collider|Trigger|HitBox", System.Text.RegularExpressions.RegexOptions.IgnoreCase)
+            && !Tables.IdleParts.Contains(owner.Name + "." + field);
+        // A shop's zone and items (owners with IncomingColliderEvent) stand apart, each a trigger telling the shop its number.
+        if (!asset && Tables.ShopParts.TryGetValue(field, out var part) && owner.GetMethod("IncomingColliderEvent") != null)
+        {
+            go.transform.position = c.transform.position + new Vector3(part.X, 1, 0);
+            Set(AddScript(go, "StoreCollidersScript", depth + 1), "colliderType", part.Type);
+            var box = (BoxCollider)go.GetComponent<Collider>();
+            box.size = new Vector3(part.Width, 1, 2);
+            box.enabled = true;
+        }
         return go;
     }
 }

@@ -2,6 +2,7 @@
 // prefab or a placed object carries. Art is blank; every object only gets the components scripts look up.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 /// <summary>How to make an object of one kind: its scripts, tag, name, menu rows, children, parent.</summary>
 public class Kind
@@ -16,6 +17,8 @@ public class Kind
     public string Parent;
     /// <summary>A solid (non-trigger) box, for things that collide (OnCollision*) rather than trigger; Gravity: it falls.</summary>
     public bool Solid, Gravity;
+    /// <summary>Inspector values of a placed object's own script, as a spawn's "{...}" (spawns only; the spawn's own values win).</summary>
+    public string Values;
 
     public static Kind K(string scripts = null, string tag = null, string name = null, int rows = 0, string parent = null, params string[] children)
         => new Kind { Scripts = string.IsNullOrEmpty(scripts) ? new string[0] : scripts.Split('+'), Tag = tag, Name = name, Rows = rows, Parent = parent, Children = children };
@@ -28,10 +31,23 @@ public static class Tables
 
     static Kind Solid(Kind k) { k.Solid = true; return k; }
 
+    static Kind Values(Kind k, string values) { k.Values = values; return k; }
+
+    static Kind With(Kind k, string scripts) { k.Scripts = k.Scripts.Concat(scripts.Split('+')).ToArray(); return k; }
+
+    static Kind Removal(string tag = null) => K(tag: tag, parent: "Parent:ParentRemovalScript");
+
     static Kind Fall(Kind k) { k.Solid = true; k.Gravity = true; return k; }
 
     /// <summary>Tags of plain spawns ("FireWall@12,1") that are solid: the foot collider meets them with OnCollisionEnter.</summary>
-    public static readonly HashSet<string> SolidTags = new HashSet<string>(StringComparer.OrdinalIgnoreCase) { "FireWall" };
+    public static readonly HashSet<string> SolidTags = new HashSet<string>(StringComparer.OrdinalIgnoreCase) { "FireWall", "Floor" };
+
+    /// <summary>Box sizes (width, height) of objects by name, where the 1 × 1 box is too small: a vine to climb, a
+    /// pool of water, a bomb's blast.</summary>
+    public static readonly Dictionary<string, (float W, float H)> Boxes = new Dictionary<string, (float, float)>
+    {
+        ["VinePrefab"] = (1f, 9f), ["Water"] = (8f, 8f), ["explosionTrigger"] = (5f, 4f),
+    };
 
     /// <summary>Prefabs by Inspector field name or Resources path. Fields not listed get the script named like
     /// the field ("beeObj" -> BeeScript), if there is one.</summary>
@@ -44,8 +60,15 @@ public static class Tables
         ["debugMenuObj"] = K("DebugMenuScript", rows: 17),
         ["controlMenuObj"] = K("ControlSetupMenuScript", rows: 12),
         ["batObj"] = K("TitleScreenBatMoveScript"),
-        ["boomerang"] = K("BoomerangScript", "Boomerang", "Boomerang"),
-        ["ExplodingBombWeapon"] = Fall(K("BombExplodingMainPrefabScript", "ExplodingBomb", "ExplodingBomb", 0, null, "BombExploding#ExplodingBomb:BombExplodingScript")),
+        // The boomerang homes on the player (BoomerangScript); its part tagged Boomerang is what hits and is caught,
+        // carried out and back by its throw clip (ThrowClipFlight); the catch removes the whole (ParentRemovalScript).
+        ["boomerang"] = K("BoomerangScript+ParentRemovalScript", null, "Boomerang", 0, null, "BoomerangPrefab#Boomerang:BoomberangParentRemovalScript+ThrowClipFlight"),
+        // The bomb falls; its blast half (BombExplodingScript, own rigidbody, pinned to the bomb) arms the
+        // explosionTrigger, the ExplodingBomb box blocks and enemies test for.
+        ["ExplodingBombWeapon"] = Fall(K("BombExplodingMainPrefabScript", "ExplodingBomb", "ExplodingBomb", 0, null, "BombExploding#ExplodingBomb:BombExplodingScript+Rigidbody", "explosionTrigger#ExplodingBomb")),
+        // The player's spear flies as the shadow's does (SetDirection, SetStartPosition, StartObj); blocks and enemies
+        // take it as a thrown weapon (tag Boomerang) and name it "SpearThrowPrefab(Clone)".
+        ["SpearThrowPrefab"] = K("PlayerFireRingShotScript", "Boomerang", "SpearThrowPrefab"),
         ["bombObj"] = Fall(K("BombExplodingMainPrefabScript", "BombExplodingPrefab", "BombExplodingPrefab", 0, null, "BombExploding#ExplodingBomb:BombExplodingScript")),
         ["PlayerFireRingShotPrefab"] = K("PlayerFireRingShotScript", name: "PlayerFireRingShotPrefab"),
         ["HelperBirdInGamePrefab"] = K("HelperBirdInGameScript", "HelperBirdInGamePrefab", "HelperBirdInGamePrefab"),
@@ -80,16 +103,32 @@ public static class Tables
         ["startObj"] = K("EndingCreditStarScript", "EndingCreditStarPrefab"),
         ["leafObj"] = K("LeafScript"),
         ["leafObject"] = K("LeafScript"),
-        ["kFireball"] = K(null, "LargeKFireBallPrefab"),
+        ["kFireball"] = K("LargeKFireScript", "LargeKFireBallPrefab"),
         ["redBatObj"] = K(null, "EnemyFireBat"),
-        ["JellyFishObj"] = K(null, "JellyFish"),
+        ["JellyFishObj"] = K("MovingTwoPointScript", "JellyFish"),
         ["mediumFlameObj"] = K(null, "MediumFlame"),
         ["enemyObj"] = K(null, "WalkingSkeletonPrefab"),
         ["spitObj"] = K("enemySpitScript"),
-        ["wormSpitLeftObj"] = K("WormSpitScript"),
-        ["wormSpitRightObj"] = K("WormSpitScript"),
+        ["wormSpitLeftObj"] = K("WormSpitScript+ParentRemovalScript"),
+        ["wormSpitRightObj"] = K("WormSpitScript+ParentRemovalScript"),
+        ["beeObj"] = K("BeeScript+ParentRemovalScript"),
+        ["headSpriteObj"] = K("SkeletonBouncingHeadScript"),
+        ["headRedSpriteObj"] = K("SkeletonBouncingHeadScript"),
         ["SandObj"] = K("FallingSandObjScript"),
         ["popCornStackObj"] = K(null, "PopCornStack"),
+        ["StingerObj"] = K("EnemyParticleScript"),
+        ["GateHeadPrefabScript.fireBallHoming"] = K("GateHeadFireBallHomingScript+ParentRemovalScript", name: "fireBallHoming"),
+        ["BossSerpentScript.fireBallHoming"] = K("FireballHomingScript+ParentRemovalScript", name: "fireBallHoming"),
+        ["ObjectToSpawn"] = K("FireWallTidleWaveScript"),
+        // The idol boss's effects play once and are gone.
+        ["crumbleObj"] = K("TimedDestroyScript"), ["lavaSplashObj"] = K("TimedDestroyScript"),
+        ["smackAnimObj"] = K("TimedDestroyScript"), ["firePoofObj"] = K("TimedDestroyScript"),
+        // The loot MainGameScript.DropLoot drops (pots): keys by their item ids (ItemScript.Start), a bomb and an elixir.
+        ["KeyGreen"] = Values(K("ItemScript"), "InventoryIdNbr=20"), ["KeyRed"] = Values(K("ItemScript"), "InventoryIdNbr=13"),
+        ["KeyBlue"] = Values(K("ItemScript"), "InventoryIdNbr=5"), ["KeyPurple"] = Values(K("ItemScript"), "InventoryIdNbr=4"),
+        ["Bomb"] = Values(K("ItemScript"), "InventoryIdNbr=8;IsInventoryItem=true"), ["GreenElixir"] = Values(K("ItemScript"), "InventoryIdNbr=18;IsInventoryItem=true"),
+        // The bird's potion (HelperBirdInGameScript): it falls to the player, its timed destroy switched off.
+        ["miscItemObj"] = K("TimedDestroyScript+HelpBirdPotionFallScript"),
         ["HaabIdol1"] = K("HaabStatueScript"),
         ["HaabIdol2"] = K("HaabStatueScript"),
         ["HaabIdol3"] = K("HaabStatueScript"),
@@ -100,6 +139,22 @@ public static class Tables
     /// named after the script (without "Script").</summary>
     public static readonly Dictionary<string, Kind> Spawns = new Dictionary<string, Kind>(StringComparer.OrdinalIgnoreCase)
     {
+        // Scripts that send RemoveObject up to a parent that destroys the whole object.
+        ["ArrowScript"] = Removal(), ["BeeHiveScript"] = Removal(), ["BeeScript"] = Removal(), ["BeetleScript"] = K(parent: "Parent:ParentRemovalScript+PathwalkerScript"),
+        ["BoomberangParentRemovalScript"] = Removal(), ["BossBeeHomingScript"] = Removal(), ["EnemyBatScript"] = Removal(),
+        ["EnemyGhostScript"] = Removal(), ["EnemyRatScript"] = Removal(), ["EnemyScorpionScript"] = Solid(K(null, null, null, 0, "Parent:ParentRemovalScript", "ScorpionHitBox")),
+        ["FireballHomingScript"] = Removal(), ["FishScript"] = Removal(), ["GateHeadFireBallHomingScript"] = Removal(),
+        ["MayanGhostSoldierScript"] = With(Removal(), "MovingTwoPointScript"), ["SlimeEnemyScript"] = Removal(), ["WalkingFlameSkeletonScript"] = With(Removal(), "WalkingFlameSkeletonMasterObjScript"),
+        ["WalkingSkeletonScript"] = With(Removal("WalkingSkeletonPrefab"), "WalkingSkeletonMasterObjScript"), ["WormSpitScript"] = Removal(), ["ZombieScript"] = With(Removal(), "MovingTwoPointScript"),
+        // Scripts that use a second script on their own object.
+        ["WalkingSkeletonMasterObjScript"] = With(Removal("WalkingSkeletonPrefab"), "WalkingSkeletonScript"),
+        ["WalkingFlameSkeletonMasterObjScript"] = With(Removal(), "WalkingFlameSkeletonScript"),
+        ["BigRockOutsideTemple1Script"] = K("MovingTwoPointScript"),
+        ["BreakableBlockScript"] = K(parent: "BreakableBlockParent:BreakableBlockParentScript"),
+        // "BreakableBlockScript#ObsidianBlock@x,y": a black block, removed whole by its parent (DestroyObject).
+        ["BreakableBlockScript#ObsidianBlock"] = Values(K(parent: "BreakableBlockBlackParent:BreakableBlockBlackParentScript"), "BlockColor=9;isBlackBlock=true"),
+        ["VineWalkableTopTriggerScript"] = K(parent: "VineWalkableTop:VineWalkableTopScript"),
+        ["BreakableMysticBlockScript"] = K(parent: "BreakableBlockParent:BreakableBlockParentScript"),
         ["PauseMenuScript"] = K(rows: 6),
         ["PauseReturnSubMenuScript"] = K(rows: 3),
         ["DebugMenuScript"] = K(rows: 17),
@@ -111,13 +166,16 @@ public static class Tables
         ["BossScript"] = K(tag: "BossSprite", name: "BossSprite", parent: "BossController#BossController:CharacterController+CharacterMotor+BossCharacterMotor"),
         ["ShadowSydneyBossScript"] = K(tag: "ShadowSydneyBossSprite", parent: "ShadowSydneyController#ShadowSydneyController:CharacterController+BossCharacterMotor"),
         ["LargeKScript"] = K(tag: "LargeKulkulkan"),
-        ["LargeKShieldScript"] = K(tag: "KShield"),
+        ["LargeKShieldScript"] = K(tag: "KShield", parent: "@LargeKScript"),
+        ["kNecklaceScript"] = K(parent: "@LargeKScript"),
         ["KulkulkanBattleTriggerScript"] = K(tag: "KulkulkanBattleTrigger"),
         ["SunGodScript"] = K(tag: "SunGodPrefab", name: "SunGodPrefab"),
         ["GoodEndingScene1Script"] = K(tag: "EndingMainObj"),
         ["HelperBirdInGameScript"] = K(tag: "HelperBirdInGamePrefab", name: "HelperBirdInGamePrefab"),
         ["CollapsibleFloorScript"] = K(tag: "CollapsibleFloorTilesPrefab"),
         ["LargeCalendarSunGodTrapColliderScript"] = K(tag: "LargeCalendarMissingCenter"),
+        // The statue room's calendar holds the Sun God in its centre (LargeCalendarScript finds it by tag; SunGodScript idles there).
+        ["LargeCalendarScript"] = K(null, null, null, 0, null, "SunGodPrefab#SunGodPrefab:SunGodScript"),
         ["DoorScript"] = K(tag: "Door"),
         ["sopArcadeCabStatusScript"] = K(tag: "Cabinet_SOP"),
         ["EndingCreditStarScript"] = K(tag: "EndingCreditStarPrefab"),
@@ -128,14 +186,34 @@ public static class Tables
         ["FireWallScript"] = K(tag: "FireWall"),
         ["NameEntryChrScript"] = K(tag: "NameEntryChr"),
         ["ControllerTypeScript"] = K(tag: "ControlTypeObj"),
-        ["WalkingSkeletonScript"] = K(tag: "WalkingSkeletonPrefab"),
-        ["GateHeadPrefabScript"] = K(children: "GateHeadSprite:GateHeadSpriteScript"),
-        ["BigRockOutsideTemple1Script"] = K("MovingTwoPointScript"),
-        ["SnakeScript"] = K(name: "IdleSnakePrefab(Clone)"),
+        ["GateHeadPrefabScript"] = Values(K(children: "GateHeadSprite:GateHeadSpriteScript"), "enabledState=true;HasHiddenDoorBarrier=true;shotFireBallType=1"),
+        ["ItemIdolScript"] = Solid(K()),
+        ["SnakeScript"] = K("ParentEnemyTriggerScript", name: "IdleSnakePrefab(Clone)"),
+        // The jellyfish's shock: its collider is live during a burst, and a touch then hurts.
+        ["ElectricJellyFishAttackScript"] = K("GenericTriggerHurtPlayerScript", "JellyFish"),
+        // Bodies that fall (Rigidbody.useGravity) land on a solid box; their trigger parts take the hits and touches.
+        ["SpiderScript"] = Solid(K(null, null, null, 0, null, "SpiderFallingTrigger:SpiderFallingTriggerScript", "SpiderFallingHitBox:SpiderFallingHitboxScript")),
         ["sopMainGameScript"] = K(tag: "sopMainGameLoopObj"),
+        // The arcade's gems are picked up by OnCollisionEnter: solid.
+        ["sopItemDiamondScript"] = Solid(K()), ["sopItemRubyScript"] = Solid(K()), ["sopItemSmallEmeraldScript"] = Solid(K()),
         ["sopTitleScreenScript"] = K(tag: "sopMainGameLoopObj"),
         ["PedestalJewelScript"] = K(null, null, null, 0, null, "PedestalItemEmerald#PedestalItemEmerald", "StalactiteEmeraldPrefab#StalactiteEmeraldPrefab"),
         ["PedestalSkullScript"] = K(null, null, null, 0, null, "PedestalItemSkull#PedestalItemSkull", "StalactiteSkullPrefab#StalactiteSkullPrefab"),
+    };
+
+    /// <summary>Parts named like sensors that no script reads ("Owner.field"): their box stays off, so a hit on the boss
+    /// body is not reported a second time through them.</summary>
+    public static readonly HashSet<string> IdleParts = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+    {
+        "BossVersion2Script.BossLeftCollider", "BossScript.BossLeftCollider", "BossVersion3Script.BossLeftCollider",
+        "ShadowSydneyBossScript.BossLeftCollider",
+    };
+
+    /// <summary>A shop's parts (StoreScript, MiniStoreScript, MoneyGameScript, UndergroundCavernStoreScript): field ->
+    /// x from the shop (y is one up, where the player walks), its StoreCollidersScript.colliderType and its width.</summary>
+    public static readonly Dictionary<string, (float X, int Type, float Width)> ShopParts = new Dictionary<string, (float, int, float)>
+    {
+        ["storeMainCollider"] = (0, 0, 8), ["item1SpriteObj"] = (-3, 1, 1), ["item2SpriteObj"] = (0, 2, 1), ["item3SpriteObj"] = (3, 3, 1),
     };
 
     /// <summary>Scripts for an Inspector field that holds a scene object, "Owner.fieldPrefix" -> scripts.</summary>
@@ -143,8 +221,11 @@ public static class Tables
     {
         ["BossSerpentScript.BodySeg"] = "BossSerpentBodySegmentScript",
         ["BossSerpentScript.BodyHead"] = "BossSerpentBodySegmentScript",
+        ["WalkingFlameSkeletonScript.fireObj"] = "WalkingFlameSkeletonFlameScript",
         ["BigRockOutsideTemple1Script.floorObj"] = "CollapsibleFloorScript",
+        ["GateHeadPrefabScript.GateFire"] = "FireBlockScript",
         ["CollapsibleFloorScript.floorTile"] = "FallingFloorPieceScript",
+        ["FallingSpikeBlockScript.SpikesTrigger"] = "FallingSpikeBlockSpikeTriggerScript",
     };
 
     /// <summary>Inspector fields that hold prefabs: every first argument of Instantiate in src, plus the prefabs
@@ -173,6 +254,7 @@ public static class Tables
         // instantiated by the lost cores (MainGameScript, PlayerScript)
         "boomerang", "ExplodingBombWeapon", "SpearThrowPrefab", "PlayerFireRingShotPrefab", "ConchWarpParticleObj",
         "_WaterSplashParticle", "_WaterBubble", "_floatingTextPrefab", "LargeLightningObj", "LargeLightningUpObj",
+        "PlayerLandSmokeCubeParticle",
     };
 
     /// <summary>Resources.Load paths in src and what they hold (a GameObject prefab unless the path is a sound or font).

@@ -47,6 +47,14 @@ public class BreakableBlockScript : MonoBehaviour
 			// Coordinates are cast to int, so blocks whose positions truncate to the same x and y
 			// share one ID.
 			MapSaveItemID = MainGameScript.AssignMapSaveItemIdByPosition("BreakableBlock", (int)base.transform.position.x, (int)base.transform.position.y);
+			// A block saved as broken (any value but missing or "True") goes on the first Update,
+			// without its gem.
+			string savedValue = PlayerPrefs.GetString(MainGameScript.CurrentProfileIndex + "_" + MapSaveItemID);
+			if (savedValue != string.Empty && savedValue != "True")
+			{
+				SetHideFromLoad(true);
+				isVisible = false;
+			}
 		}
 		AllowNextHit = true;
 		HitCount = 0;

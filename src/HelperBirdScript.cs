@@ -27,7 +27,7 @@ public class HelperBirdScript : MonoBehaviour
 		// The two-second wait delays the scene and profile checks below. Until then the bird stays
 		// visible.
 		yield return new WaitForSeconds(2);
-		if (SceneIDScript._thisSceneFileName == "Challenge1" && PlayerPrefs.GetInt(RuntimeServices.op_Addition(MainGameScript.CurrentProfileIndex, "_MaskUpgrade")) == 1)
+		if (SceneIDScript._thisSceneFileName == "Challenge1" && PlayerPrefs.GetString(RuntimeServices.op_Addition(MainGameScript.CurrentProfileIndex, "_MaskUpgrade")) == "True")
 		{
 			UnityEngine.Debug.Log("Helper Bird is on Challenge1 level and player already has Mask Relic - Hide Bird.....");
 			// Destroy takes effect at the end of the frame, so the next check can still run during

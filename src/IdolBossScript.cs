@@ -190,7 +190,7 @@ public class IdolBossScript : MonoBehaviour
                     StopCoroutine("UpdateBossMovement");
                     StopCoroutine("CheckForNextPlatformPatternChange");
                     SetPlatformPattern(0);
-                    StartCoroutine(SmashFistsSeq("hitRecover"));
+                    StartCoroutine("SmashFistsSeq", "hitRecover");
                 }
                 if (startBossSmashAttackSeq)
                 {
@@ -198,7 +198,7 @@ public class IdolBossScript : MonoBehaviour
                     StopCoroutine("UpdateBossMovement");
                     StopCoroutine("CheckForNextPlatformPatternChange");
                     SetPlatformPattern(0);
-                    StartCoroutine(SmashFistsSeq("smashAttack"));
+                    StartCoroutine("SmashFistsSeq", "smashAttack");
                 }
                 // Same one-at-a-time guard as the platform check: nextBossMovementCounter stays
                 // non-zero while one move is waiting.
@@ -216,6 +216,8 @@ public class IdolBossScript : MonoBehaviour
                 AnimationManager();
                 StopCoroutine("CheckForNextPlatformPatternChange");
                 StopCoroutine("UpdateBossMovement");
+                // A smash running when the killing hit lands would set mode back to "battle" at its end.
+                StopCoroutine("SmashFistsSeq");
                 SetPlatformPattern(0);
                 StartCoroutine(DeathSeq());
             }

@@ -116,7 +116,8 @@ using System.Collections;
 
 			while (!PlayerScript.playerSetupComplete)
 			{
-				// do nothing, wait..
+				// wait a frame, so the frame loop goes on until the player is set up.
+				yield return null;
 			}
 			
 			// Check to see if the Calendar can be broken as a boss is defeated

@@ -278,6 +278,17 @@ public partial class MainGameScript : MonoBehaviour
         levelCompleteSeqInProgress = true;
         PlayerScript.SetPlayerMovement(false);
         yield return new WaitForSeconds(3f);
+        // A level with portals opens portal 1 for the player to walk into (PortalScript warps
+        // on to the statue room); without one the player warps out at once.
+        PortalScript exitPortal = (PortalScript)UnityEngine.Object.FindObjectOfType(typeof(PortalScript));
+        if (exitPortal != null)
+        {
+            exitPortal.VerifyThisPortalID(1);
+            exitPortal.SetVisibility(true);
+            levelCompleteSeqInProgress = false;
+            PlayerScript.SetPlayerMovement(true);
+            yield break;
+        }
         PlayerWarpToStatueRoomInProgress = true;
     }
 
@@ -288,18 +299,23 @@ public partial class MainGameScript : MonoBehaviour
     {
         Debug.Log("PlayerWarpToStatueRoom() Start...");
         PlayerScript.SetPlayerMovement(false);
-        MainGameScript.QueSound("WarpEffect");
         GameObject playerSprite = GameObject.FindGameObjectWithTag("PlayerSprite");
-        if (playerSprite != null)
+        // A portal has already warped the player out (x scale 0) and faded the screen.
+        bool warpedByPortal = playerSprite != null && playerSprite.transform.localScale.x == 0f;
+        if (!warpedByPortal)
         {
-            if (_WarpEffect != null)
+            MainGameScript.QueSound("WarpEffect");
+            if (playerSprite != null)
             {
-                UnityEngine.Object.Instantiate(_WarpEffect, playerSprite.transform.position, Quaternion.identity);
+                if (_WarpEffect != null)
+                {
+                    UnityEngine.Object.Instantiate(_WarpEffect, playerSprite.transform.position, Quaternion.identity);
+                }
+                playerSprite.GetComponent<Renderer>().enabled = false;
             }
-            playerSprite.GetComponent<Renderer>().enabled = false;
+            yield return new WaitForSeconds(1f);
+            StartCoroutine(FadeOutScreen());
         }
-        yield return new WaitForSeconds(1f);
-        StartCoroutine(FadeOutScreen());
         yield return new WaitForSeconds(1.5f);
         int bossId = GetBeatenBossIdOfThisLevel();
         if (bossId > 0)

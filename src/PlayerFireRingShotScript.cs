@@ -13,6 +13,7 @@ public class PlayerFireRingShotScript : MonoBehaviour
     public float speedOffset;
     public GameObject poofObj;
     public bool hitSomething = false;
+    public bool isShadowMode;
 
     public PlayerFireRingShotScript()
     {
@@ -71,6 +72,14 @@ public class PlayerFireRingShotScript : MonoBehaviour
     public virtual void SetStartPosition(Vector3 tmp)
     {
         position = tmp;
+    }
+
+    /// <summary>
+    /// The shadow boss throws its spear through this same script and marks it as the shadow's.
+    /// </summary>
+    public virtual void SetShadowMode(bool tmp)
+    {
+        isShadowMode = tmp;
     }
 
     public virtual void Update()

@@ -115,6 +115,7 @@ public class PortalScript : MonoBehaviour
 					yield return new WaitForSeconds(1f);
 					StartCoroutine(MainGameScript.FadeOutScreen());
 					yield return new WaitForSeconds(3f);
+					MainGameScript.PlayerWarpToStatueRoomInProgress = true;
 				}
 			}
 		}

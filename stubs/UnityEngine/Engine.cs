@@ -977,6 +977,7 @@ namespace UnityEngine
             Compact();
             Time.s_Time += Time.FrameSeconds * Time.s_TimeScale;
             Time.s_UnscaledTime += Time.FrameSeconds;
+            PlayerPrefs.Flush();
             if (pendingLoad != null) LoadPendingScene();
             EngineHost.s_FrameCount++;
         }

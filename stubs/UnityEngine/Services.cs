@@ -159,14 +159,19 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Kept in the file EngineHost.PrefsPath (one key a line: key TAB type TAB value), rewritten on every change.</summary>
+    /// <summary>Kept in the file EngineHost.PrefsPath (one key a line: key TAB type TAB value), rewritten after a change (see Flush).</summary>
     public static class PlayerPrefs
     {
         sealed class Entry { public string type; public object value; }
         static Dictionary<string, Entry> data;
         static string loadedFrom;
+        static bool dirty;
 
-        internal static void Unload() { data = null; loadedFrom = null; }
+        internal static void Unload() { Flush(); data = null; loadedFrom = null; }
+
+        /// <summary>Unity writes the file on Save and at quit, not on every Set; the stand-in writes what changed at
+        /// Save and at the end of each frame (Engine.Step), so the file is current after every frame.</summary>
+        internal static void Flush() { if (!dirty) return; dirty = false; Write(); }
 
         static Dictionary<string, Entry> Data
         {
@@ -174,6 +179,7 @@ namespace UnityEngine
             {
                 if (data == null || loadedFrom != EngineHost.PrefsPath)
                 {
+                    Flush();
                     data = new Dictionary<string, Entry>();
                     loadedFrom = EngineHost.PrefsPath;
                     if (loadedFrom != null && File.Exists(loadedFrom))
@@ -212,15 +218,15 @@ namespace UnityEngine
         {
             Data[key] = new Entry { type = type, value = value };
             EngineHost.Print("[prefs] " + key + "=" + Show(value));
-            Write();
+            dirty = true;
         }
         static void Write()
         {
-            if (EngineHost.PrefsPath == null || data == null) return;
+            if (loadedFrom == null || data == null) return;
             var sb = new StringBuilder();
             foreach (var kv in data)
                 sb.Append(Escape(kv.Key)).Append('\t').Append(kv.Value.type).Append('\t').Append(Escape(Show(kv.Value.value))).Append('\n');
-            File.WriteAllText(EngineHost.PrefsPath, sb.ToString());
+            File.WriteAllText(loadedFrom, sb.ToString());
         }
 
         public static void SetInt(string key, int value) => Set(key, "int", value);
@@ -238,9 +244,9 @@ namespace UnityEngine
         public static string GetString(string key) => GetString(key, "");
 
         public static bool HasKey(string key) => Data.ContainsKey(key);
-        public static void DeleteKey(string key) { if (Data.Remove(key)) Write(); }
-        public static void DeleteAll() { Data.Clear(); Write(); }
-        public static void Save() { var _ = Data; Write(); }
+        public static void DeleteKey(string key) { if (Data.Remove(key)) dirty = true; }
+        public static void DeleteAll() { Data.Clear(); dirty = true; }
+        public static void Save() { var _ = Data; dirty = true; Flush(); }
     }
 
     public static class Application
