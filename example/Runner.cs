@@ -9,6 +9,9 @@ public static class Runner
     /// <summary>Key events still to come: at the start of frame Frame (0-based), Key goes down or up.</summary>
     public static readonly List<(int Frame, KeyCode Key, bool Down)> Schedule = new List<(int, KeyCode, bool)>();
 
+    /// <summary>Spawns still to come: placed at the start of frame Frame.</summary>
+    public static readonly List<(int Frame, string Spec)> SpawnSchedule = new List<(int, string)>();
+
     /// <summary>Default keyboard keys of the InControlMapper buttons (see /README, from InControlMapper's table).</summary>
     public static readonly Dictionary<string, KeyCode> Buttons = new Dictionary<string, KeyCode>(StringComparer.OrdinalIgnoreCase)
     {
@@ -20,6 +23,11 @@ public static class Runner
     /// <summary>Fresh engine, prefs file, seed and load hook; then builds the scene with the spawns.</summary>
     public static void Start(string scene, string prefsPath = null, int? seed = null, params string[] spawns)
     {
+        // "120:Script@x,y{...}" is placed at the start of frame 120 instead of with the scene.
+        SpawnSchedule.Clear();
+        foreach (string s in spawns.Where(s => System.Text.RegularExpressions.Regex.IsMatch(s, @"^\s*\d+:")))
+            SpawnSchedule.Add((int.Parse(s.Substring(0, s.IndexOf(':'))), s.Substring(s.IndexOf(':') + 1)));
+        spawns = spawns.Where(s => !System.Text.RegularExpressions.Regex.IsMatch(s, @"^\s*\d+:")).ToArray();
         EngineHost.Reset();
         EngineHost.PrefsPath = prefsPath;
         if (seed.HasValue) UnityEngine.Random.InitState(seed.Value);
@@ -75,6 +83,8 @@ public static class Runner
             int frame = EngineHost.FrameCount;
             foreach (var e in Schedule.Where(e => e.Frame == frame).ToList())
                 EngineHost.SetKey(e.Key, e.Down);
+            foreach (var s in SpawnSchedule.Where(s => s.Frame == frame).ToList())
+                Scenes.Spawn(s.Spec);
             EngineHost.Step();
         }
     }

@@ -127,15 +127,11 @@ public static class Scenes
                 }
                 if (scene == "EndingScene1")
                     Ui(Obj("EndingMain", "EndingMainObj", null, Vector3.zero, "GoodEndingScene1Script"));
-                // IdolCave's arena: the pillars the idol boss fights over stand as one ledge, top y 12, between its walls
-                // (x 171.39 and 214.75, IdolBossScript.SetPlatformPattern); the boss's head rests at y 12.78.
-                if (scene == "IdolCave")
-                {
-                    var ledge = Floor();
-                    ledge.name = "IdolArenaLedge";
-                    ledge.transform.position = new Vector3(193f, 11.5f, 0);
-                    ledge.GetComponent<BoxCollider>().size = new Vector3(44f, 1f, 40f);
-                }
+                // Ledges the player fights from where a boss's own code holds it high above the floor: IdolCave's pillars
+                // (the idol boss's head rests at y 12.78 between its walls x 171.39 and 214.75, IdolBossScript) and the
+                // sea boss's cave (its home is 19.731, 13.5109, SeaBossMainScript.AttackPattern2).
+                if (scene == "IdolCave") Ledge(193f, 44f, 12f);
+                if (scene == "UnderGroundCave1") Ledge(10f, 40f, 12.5f);
                 if (!Names.Contains(scene)) EngineHost.Out.WriteLine("[host] scene " + scene + " is not one the game names; built as a level");
                 break;
         }
@@ -182,7 +178,8 @@ public static class Scenes
         Obj("SavingNotification", null, Camera, new Vector3(CamX, CamY, 0), "SavingNotificationScript");
         ControlType();
         BuildMainGame(scene);
-        BuildRig(PlayerX, PlayerY);
+        // The good ending is a cut scene: its Sydney is the script's own sprite and it moves the camera far away, so no player.
+        if (scene != "EndingScene1") BuildRig(PlayerX, PlayerY);
         Floor();
     }
 
@@ -267,6 +264,15 @@ public static class Scenes
         // The player's animator is its sprite's (sopPlayerScript turns it to face the walk), not the controller's.
         Set(Comp(Player, "sopPlayerScript"), "anim", PlayerSprite.GetComponent<tk2dSpriteAnimator>());
         return Player;
+    }
+
+    /// <summary>A solid ledge centred on x, w wide, whose top is y top.</summary>
+    static void Ledge(float x, float w, float top)
+    {
+        var ledge = Floor();
+        ledge.name = "Ledge";
+        ledge.transform.position = new Vector3(x, top - 0.5f, 0);
+        ledge.GetComponent<BoxCollider>().size = new Vector3(w, 1f, 40f);
     }
 
     /// <summary>A solid floor whose top is y 0.</summary>
@@ -404,8 +410,13 @@ public static class Scenes
         if (colon >= 0) { scripts = spec.Substring(colon + 1); name = spec.Substring(0, colon); }
         int hash = name.IndexOf('#');
         if (hash >= 0) { tag = name.Substring(hash + 1); name = name.Substring(0, hash); }
+        // "Script{Field=value;...}": the child's script with Inspector values (a boss prefab's bossType).
+        string values = null;
+        int brace = scripts.IndexOf('{');
+        if (brace >= 0) { values = scripts.Substring(brace + 1).TrimEnd('}'); scripts = scripts.Substring(0, brace); }
         var go = asset ? NewAsset(name, tag, parent) : Obj(name, tag, parent, pos);
         foreach (string s in scripts.Split('+', StringSplitOptions.RemoveEmptyEntries)) AddScript(go, s, asset ? 1 : 0, asset);
+        foreach (var (field, value) in ParseFields(values)) SetFromText(Comp(go, scripts.Split('+').Last()), field, value);
         // A parent made around a spawn gets a trigger box (unless it has a controller) but no rigidbody: the spawn keeps
         // its own, so contacts report the spawn itself.
         if (body) Body(go);
@@ -742,8 +753,9 @@ public static class Scenes
         // In a prefab, parentObj is the part's parent and a part named like the field (the bomb's explosionTrigger) is
         // the one the field holds.
         if (asset && field == "parentObj" && c.transform.parent != null) return c.transform.parent.gameObject;
-        // A boss's BossObj is the body it rides on: the BossController made around it.
-        if (field == "BossObj" && c.transform.parent != null) return c.transform.parent.gameObject;
+        // A boss's BossObj is the body it rides on: the BossController made around it, or beside it in a boss prefab.
+        Transform body = c.transform.parent;
+        if (field == "BossObj" && body != null) return (body.gameObject.tag == "BossController" ? body : body.Find("BossController") ?? body).gameObject;
         Transform ownPart = asset ? c.transform.root.Find(field) : null;
         if (ownPart != null && ownPart != c.transform) return ownPart.gameObject;
         if (!asset)

@@ -31,6 +31,8 @@ public static class Tables
 
     static Kind Solid(Kind k) { k.Solid = true; return k; }
 
+    const string BossBody = "BossController#BossController:CharacterController+CharacterMotor+BossCharacterMotor";
+
     static Kind Values(Kind k, string values) { k.Values = values; return k; }
 
     static Kind With(Kind k, string scripts) { k.Scripts = k.Scripts.Concat(scripts.Split('+')).ToArray(); return k; }
@@ -38,6 +40,8 @@ public static class Tables
     static Kind Removal(string tag = null) => K(tag: tag, parent: "Parent:ParentRemovalScript");
 
     static Kind Fall(Kind k) { k.Solid = true; k.Gravity = true; return k; }
+
+    static Kind Sparkle() => Values(K("TimedDestroyScript+MagicSparkleScript"), "TimeTillDestroy=1");
 
     /// <summary>Tags of plain spawns ("FireWall@12,1") that are solid: the foot collider meets them with OnCollisionEnter.</summary>
     public static readonly HashSet<string> SolidTags = new HashSet<string>(StringComparer.OrdinalIgnoreCase) { "FireWall", "Floor" };
@@ -47,6 +51,7 @@ public static class Tables
     public static readonly Dictionary<string, (float W, float H)> Boxes = new Dictionary<string, (float, float)>
     {
         ["VinePrefab"] = (1f, 9f), ["Water"] = (8f, 8f), ["explosionTrigger"] = (5f, 4f),
+        ["FloatingPlatform"] = (4f, 1f), ["FloatingPlatformTop"] = (4f, 1.4f),
     };
 
     /// <summary>Prefabs by Inspector field name or Resources path. Fields not listed get the script named like
@@ -81,8 +86,9 @@ public static class Tables
         ["whitePoofObj"] = K("WhitePoofScript"),
         ["HelperBirdPotionRemainInfo"] = K("HelperBirdPotionRemainInfoScript"),
         ["potionRemainObj"] = K("HelperBirdPotionRemainInfoScript"),
-        ["MagicSparklePrefab"] = K("MagicSparkleScript"),
-        ["_magicSparkle"] = K("MagicSparkleScript"),
+        // A sparkle rises and falls back in a second (MagicSparkleScript) and nothing in src removes it: the prefab's own timer does.
+        ["MagicSparklePrefab"] = Sparkle(), ["_magicSparkle"] = Sparkle(), ["MagicSparkle"] = Sparkle(),
+        ["MagicSparkleObj"] = Sparkle(), ["_magicSparkleObj"] = Sparkle(),
         ["MayanTextSpritePrefab"] = K("MayanTextSpriteScript", "MayanTextSprite"),
         ["mayanSpriteObj"] = K("MayanTextSpriteScript", "MayanTextSprite"),
         ["FallingLavaRockLargePrefab"] = K("FallingLavaRockScript", "FallingRock"),
@@ -103,6 +109,7 @@ public static class Tables
         ["startObj"] = K("EndingCreditStarScript", "EndingCreditStarPrefab"),
         ["leafObj"] = K("LeafScript"),
         ["leafObject"] = K("LeafScript"),
+        ["lightCrackEffectObj"] = K("SunGodLightCrackEffectScript"),
         ["kFireball"] = K("LargeKFireScript", "LargeKFireBallPrefab"),
         ["redBatObj"] = K(null, "EnemyFireBat"),
         ["JellyFishObj"] = K("MovingTwoPointScript", "JellyFish"),
@@ -117,12 +124,24 @@ public static class Tables
         ["SandObj"] = K("FallingSandObjScript"),
         ["popCornStackObj"] = K(null, "PopCornStack"),
         ["StingerObj"] = K("EnemyParticleScript"),
+        // The boss rush's gods (PortalOfTheGodsStatueScript): a root tagged as the boss scripts destroy it (Boss4..6), its
+        // BossController and its BossSprite with the boss script and bossType.
+        ["boss1"] = K(null, "Boss1", "Boss1", 0, null, BossBody, "BossSprite#BossSprite:BossScript{bossType=1}"),
+        ["boss2"] = K(null, "Boss2", "Boss2", 0, null, BossBody, "BossSprite#BossSprite:BossScript{bossType=2}"),
+        ["boss4"] = K(null, "Boss4", "Boss4", 0, null, BossBody, "BossSprite#BossSprite:BossVersion2Script{bossType=3}"),
+        ["boss5"] = K(null, "Boss5", "Boss5", 0, null, BossBody, "BossSprite#BossSprite:BossVersion2Script{bossType=5}"),
+        ["boss6"] = K(null, "Boss6", "Boss6", 0, null, BossBody, "BossSprite#BossSprite:BossVersion3Script{bossType=6}"),
+        // The shadow's spear flies on the player's fire-ring shot script (same messages, SetShadowMode).
+        ["shadowSpearObj"] = K("PlayerFireRingShotScript"),
         ["GateHeadPrefabScript.fireBallHoming"] = K("GateHeadFireBallHomingScript+ParentRemovalScript", name: "fireBallHoming"),
         ["BossSerpentScript.fireBallHoming"] = K("FireballHomingScript+ParentRemovalScript", name: "fireBallHoming"),
         ["ObjectToSpawn"] = K("FireWallTidleWaveScript"),
+        ["Brick"] = K("EnemyParticleScript"),
         // The idol boss's effects play once and are gone.
         ["crumbleObj"] = K("TimedDestroyScript"), ["lavaSplashObj"] = K("TimedDestroyScript"),
         ["smackAnimObj"] = K("TimedDestroyScript"), ["firePoofObj"] = K("TimedDestroyScript"),
+        // The boss death particles' trail (BossDeathParticleScript.CreateTrailParticle, one a step each) fades at once.
+        ["trailParticleObj"] = K("TimedDestroyScript"),
         // The loot MainGameScript.DropLoot drops (pots): keys by their item ids (ItemScript.Start), a bomb and an elixir.
         ["KeyGreen"] = Values(K("ItemScript"), "InventoryIdNbr=20"), ["KeyRed"] = Values(K("ItemScript"), "InventoryIdNbr=13"),
         ["KeyBlue"] = Values(K("ItemScript"), "InventoryIdNbr=5"), ["KeyPurple"] = Values(K("ItemScript"), "InventoryIdNbr=4"),
@@ -174,6 +193,8 @@ public static class Tables
         ["HelperBirdInGameScript"] = K(tag: "HelperBirdInGamePrefab", name: "HelperBirdInGamePrefab"),
         ["CollapsibleFloorScript"] = K(tag: "CollapsibleFloorTilesPrefab"),
         ["LargeCalendarSunGodTrapColliderScript"] = K(tag: "LargeCalendarMissingCenter"),
+        // A floating platform is solid to stand on (the motor carries what stands on it); its top part feels the feet.
+        ["FloatingPlatformScript"] = Solid(K(null, null, null, 0, null, "FloatingPlatformTop")),
         // The statue room's calendar holds the Sun God in its centre (LargeCalendarScript finds it by tag; SunGodScript idles there).
         ["LargeCalendarScript"] = K(null, null, null, 0, null, "SunGodPrefab#SunGodPrefab:SunGodScript"),
         ["DoorScript"] = K(tag: "Door"),
@@ -189,6 +210,8 @@ public static class Tables
         ["GateHeadPrefabScript"] = Values(K(children: "GateHeadSprite:GateHeadSpriteScript"), "enabledState=true;HasHiddenDoorBarrier=true;shotFireBallType=1"),
         ["ItemIdolScript"] = Solid(K()),
         ["SnakeScript"] = K("ParentEnemyTriggerScript", name: "IdleSnakePrefab(Clone)"),
+        // The bouncing skull turns up/down when its sensor (the scorpion's collider reporter) meets a wall or floor.
+        ["BouncingSkullScript"] = K(null, null, null, 0, null, "SkullSensor:EnemyScorpionCollidersScript"),
         // The jellyfish's shock: its collider is live during a burst, and a touch then hurts.
         ["ElectricJellyFishAttackScript"] = K("GenericTriggerHurtPlayerScript", "JellyFish"),
         // Bodies that fall (Rigidbody.useGravity) land on a solid box; their trigger parts take the hits and touches.
@@ -213,7 +236,7 @@ public static class Tables
     /// x from the shop (y is one up, where the player walks), its StoreCollidersScript.colliderType and its width.</summary>
     public static readonly Dictionary<string, (float X, int Type, float Width)> ShopParts = new Dictionary<string, (float, int, float)>
     {
-        ["storeMainCollider"] = (0, 0, 8), ["item1SpriteObj"] = (-3, 1, 1), ["item2SpriteObj"] = (0, 2, 1), ["item3SpriteObj"] = (3, 3, 1),
+        ["storeMainCollider"] = (0, 0, 12), ["item1SpriteObj"] = (-3, 1, 1), ["item2SpriteObj"] = (0, 2, 1), ["item3SpriteObj"] = (3, 3, 1),
     };
 
     /// <summary>Scripts for an Inspector field that holds a scene object, "Owner.fieldPrefix" -> scripts.</summary>

@@ -275,7 +275,7 @@ public partial class GoodEndingScene1Script : MonoBehaviour {
 			go.SendMessage("SetFloor", -64.4f);
 			// Each leaf is given a destroy timer, so the number alive stays bounded even though
 			// the emitter keeps spawning.
-			go.SendMessage("SetDestroyTimer", 30);
+			go.SendMessage("SetDestroyTimer", 30f);
 			go.SendMessage("StartLeaf", true);
 			yield return new WaitForSeconds(0.5f);
 			i++;

@@ -31,7 +31,7 @@ public class LeafEmitterScript : MonoBehaviour
 			go = (GameObject)Instantiate(leafObject, targetPos, Quaternion.identity);
 			go.SendMessage("SetWind", -0.02f);
 			// Each leaf is destroyed after 18 s unless its fade-out destroys it first.
-			go.SendMessage("SetDestroyTimer", 18);
+			go.SendMessage("SetDestroyTimer", 18f);
 			go.SendMessage("StartLeaf", true);
 			yield return new WaitForSeconds(emitRate);
 		}

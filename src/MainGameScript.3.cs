@@ -315,8 +315,8 @@ public partial class MainGameScript : MonoBehaviour
             }
             yield return new WaitForSeconds(1f);
             StartCoroutine(FadeOutScreen());
+            yield return new WaitForSeconds(1.5f);
         }
-        yield return new WaitForSeconds(1.5f);
         int bossId = GetBeatenBossIdOfThisLevel();
         if (bossId > 0)
         {

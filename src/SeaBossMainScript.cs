@@ -532,6 +532,9 @@ public class SeaBossMainScript : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
+		// The battle starts when the boss comes into the camera's focus, once.
+		if (other.tag == "FocusPlane" && Mode == string.Empty)
+			StartCoroutine(StartBattle());
 		// Damage counts only during the attack patterns, so the intro and death sequence cannot be
 		// hurt. Health 0 still takes a hit because the test is >= 0.
 		if (other.tag == "Boomerang" || other.tag == "WhipHitBox")
