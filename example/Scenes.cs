@@ -528,6 +528,7 @@ public static class Scenes
         prefabs[key] = go;
         Body(go);
         go.GetComponent<Collider>().isTrigger = !kind.Solid;
+        go.GetComponent<Collider>().enabled = !kind.Effect;
         go.GetComponent<Rigidbody>().useGravity = kind.Gravity;
         foreach (string s in kind.Scripts) AddScript(go, s, 1, true);
         foreach (string c in kind.Children) Child(c, go, Vector3.zero, true);
@@ -779,6 +780,7 @@ public static class Scenes
         // parts' boxes stay off until a script turns them on, so they add no contacts of their own.
         go.GetComponent<Collider>().enabled = System.Text.RegularExpressions.Regex.IsMatch(field, "Collider|Trigger|HitBox", System.Text.RegularExpressions.RegexOptions.IgnoreCase)
             && !Tables.IdleParts.Contains(owner.Name + "." + field);
+        if (Tables.HiddenParts.Any(p => (owner.Name + "." + field).StartsWith(p))) go.GetComponent<Renderer>().enabled = false;
         // A shop's zone and items (owners with IncomingColliderEvent) stand apart, each a trigger telling the shop its number.
         if (!asset && Tables.ShopParts.TryGetValue(field, out var part) && owner.GetMethod("IncomingColliderEvent") != null)
         {

@@ -17,7 +17,9 @@ public class Kind
     public string Parent;
     /// <summary>A solid (non-trigger) box, for things that collide (OnCollision*) rather than trigger; Gravity: it falls.</summary>
     public bool Solid, Gravity;
-    /// <summary>Inspector values of a placed object's own script, as a spawn's "{...}" (spawns only; the spawn's own values win).</summary>
+    /// <summary>An effect (a particle burst): its box is off, so it touches nothing (scripts that react to any trigger).</summary>
+    public bool Effect;
+    /// <summary>Inspector values of the object's own script (a prefab's: its first), as a spawn's "{...}" (the spawn's own values win).</summary>
     public string Values;
 
     public static Kind K(string scripts = null, string tag = null, string name = null, int rows = 0, string parent = null, params string[] children)
@@ -41,7 +43,9 @@ public static class Tables
 
     static Kind Fall(Kind k) { k.Solid = true; k.Gravity = true; return k; }
 
-    static Kind Sparkle() => Values(K("TimedDestroyScript+MagicSparkleScript"), "TimeTillDestroy=1");
+    static Kind Effect(Kind k) { k.Effect = true; return k; }
+
+    static Kind Sparkle() => Values(Effect(K("TimedDestroyScript+MagicSparkleScript")), "TimeTillDestroy=1");
 
     /// <summary>Tags of plain spawns ("FireWall@12,1") that are solid: the foot collider meets them with OnCollisionEnter.</summary>
     public static readonly HashSet<string> SolidTags = new HashSet<string>(StringComparer.OrdinalIgnoreCase) { "FireWall", "Floor" };
@@ -81,9 +85,9 @@ public static class Tables
         ["WhipParticles"] = K("WhipParticleScript"),
         ["KeyUnlockSprite"] = K("KeyUnlockSpriteScript"),
         ["SunGodPrefab"] = K("SunGodScript", "SunGodPrefab", "SunGodPrefab"),
-        ["WhitePoofPrefab"] = K("WhitePoofScript"),
-        ["WhitePoof"] = K("WhitePoofScript"),
-        ["whitePoofObj"] = K("WhitePoofScript"),
+        ["WhitePoofPrefab"] = Effect(K("WhitePoofScript")),
+        ["WhitePoof"] = Effect(K("WhitePoofScript")),
+        ["whitePoofObj"] = Effect(K("WhitePoofScript")),
         ["HelperBirdPotionRemainInfo"] = K("HelperBirdPotionRemainInfoScript"),
         ["potionRemainObj"] = K("HelperBirdPotionRemainInfoScript"),
         // A sparkle rises and falls back in a second (MagicSparkleScript) and nothing in src removes it: the prefab's own timer does.
@@ -105,10 +109,10 @@ public static class Tables
         ["_floatingTextPrefab"] = K("FloatingTextScript"),
         ["_WaterBubble"] = K("WaterBubbleScript"),
         ["_WaterSplashParticle"] = K("WaterSplashParticleScript"),
-        ["endingBirdObj"] = K("EndingLittleBirdScript"),
-        ["startObj"] = K("EndingCreditStarScript", "EndingCreditStarPrefab"),
-        ["leafObj"] = K("LeafScript"),
-        ["leafObject"] = K("LeafScript"),
+        ["endingBirdObj"] = Effect(K("EndingLittleBirdScript")),
+        ["startObj"] = Effect(K("EndingCreditStarScript", "EndingCreditStarPrefab")),
+        ["leafObj"] = Effect(K("LeafScript")),
+        ["leafObject"] = Effect(K("LeafScript")),
         ["lightCrackEffectObj"] = K("SunGodLightCrackEffectScript"),
         ["kFireball"] = K("LargeKFireScript", "LargeKFireBallPrefab"),
         ["redBatObj"] = K(null, "EnemyFireBat"),
@@ -120,6 +124,7 @@ public static class Tables
         ["wormSpitRightObj"] = K("WormSpitScript+ParentRemovalScript"),
         ["beeObj"] = K("BeeScript+ParentRemovalScript"),
         ["headSpriteObj"] = K("SkeletonBouncingHeadScript"),
+        ["MagicParticle"] = Values(Effect(K("TimedDestroyScript")), "TimeTillDestroy=1"),
         ["headRedSpriteObj"] = K("SkeletonBouncingHeadScript"),
         ["SandObj"] = K("FallingSandObjScript"),
         ["popCornStackObj"] = K(null, "PopCornStack"),
@@ -200,6 +205,8 @@ public static class Tables
         ["DoorScript"] = K(tag: "Door"),
         ["sopArcadeCabStatusScript"] = K(tag: "Cabinet_SOP"),
         ["EndingCreditStarScript"] = K(tag: "EndingCreditStarPrefab"),
+        // Yuki hears the touch of her child collider (YukiColliderScript: SendMessageUpwards).
+        ["YukiScript"] = K(null, null, null, 0, null, "YukiCollider:YukiColliderScript"),
         ["BoomerangScript"] = K(tag: "Boomerang", name: "Boomerang"),
         ["BombExplodingMainPrefabScript"] = K(tag: "ExplodingBomb"),
         ["BombExplodingScript"] = K(tag: "ExplodingBomb"),
@@ -215,7 +222,7 @@ public static class Tables
         // The jellyfish's shock: its collider is live during a burst, and a touch then hurts.
         ["ElectricJellyFishAttackScript"] = K("GenericTriggerHurtPlayerScript", "JellyFish"),
         // Bodies that fall (Rigidbody.useGravity) land on a solid box; their trigger parts take the hits and touches.
-        ["SpiderScript"] = Solid(K(null, null, null, 0, null, "SpiderFallingTrigger:SpiderFallingTriggerScript", "SpiderFallingHitBox:SpiderFallingHitboxScript")),
+        ["SpiderScript"] = Solid(K(null, null, null, 0, null, "SpiderFallingTrigger:SpiderFallingTriggerScript", "SpiderFallingHitBox:SpiderFallingHitboxScript{health=1}")),
         ["sopMainGameScript"] = K(tag: "sopMainGameLoopObj"),
         // The arcade's gems are picked up by OnCollisionEnter: solid.
         ["sopItemDiamondScript"] = Solid(K()), ["sopItemRubyScript"] = Solid(K()), ["sopItemSmallEmeraldScript"] = Solid(K()),
@@ -231,6 +238,10 @@ public static class Tables
         "BossVersion2Script.BossLeftCollider", "BossScript.BossLeftCollider", "BossVersion3Script.BossLeftCollider",
         "ShadowSydneyBossScript.BossLeftCollider",
     };
+
+    /// <summary>Parts (owner script.field prefix) whose renderer is off in the scene until a script shows them: the large
+    /// calendar's broken pieces (LargeCalendarScript.ShowCalendarPiece turns them on).</summary>
+    public static readonly string[] HiddenParts = { "LargeCalendarScript.Piece" };
 
     /// <summary>A shop's parts (StoreScript, MiniStoreScript, MoneyGameScript, UndergroundCavernStoreScript): field ->
     /// x from the shop (y is one up, where the player walks), its StoreCollidersScript.colliderType and its width.</summary>

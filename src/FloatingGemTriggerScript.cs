@@ -36,7 +36,7 @@ public class FloatingGemTriggerScript : MonoBehaviour {
             // gem.
             this.CollectSparkAnim(this.transform.position.x, this.transform.position.y, (this.transform.position.z - 5));
             MainGameScript.QueSound("SND_GemPickUp");
-            ParentObj.SendMessage("DestroyParentObj", 0);
+            ParentObj.SendMessage("DestroyParentObj", (object)0);
         }
     }
     

@@ -41,7 +41,7 @@ public class SmallItemEmptyTriggerScript : MonoBehaviour
 			MainGameScript.QueSound("SND_GemPickUp");
 
 			// The argument is unused; the parent is destroyed along with this trigger.
-			ParentObj.SendMessage("DestroyParentObj",0);
+			ParentObj.SendMessage("DestroyParentObj",(object)0);
 		}
 
 	}
