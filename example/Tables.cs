@@ -45,6 +45,8 @@ public static class Tables
 
     static Kind Effect(Kind k) { k.Effect = true; return k; }
 
+    static Kind Puff() => Values(Effect(K("TimedDestroyScript")), "TimeTillDestroy=1");
+
     static Kind Sparkle() => Values(Effect(K("TimedDestroyScript+MagicSparkleScript")), "TimeTillDestroy=1");
 
     /// <summary>Tags of plain spawns ("FireWall@12,1") that are solid: the foot collider meets them with OnCollisionEnter.</summary>
@@ -136,6 +138,11 @@ public static class Tables
         ["boss4"] = K(null, "Boss4", "Boss4", 0, null, BossBody, "BossSprite#BossSprite:BossVersion2Script{bossType=3}"),
         ["boss5"] = K(null, "Boss5", "Boss5", 0, null, BossBody, "BossSprite#BossSprite:BossVersion2Script{bossType=5}"),
         ["boss6"] = K(null, "Boss6", "Boss6", 0, null, BossBody, "BossSprite#BossSprite:BossVersion3Script{bossType=6}"),
+        // Kukulkan's fight: its smoke, bursts and hit sparks play once and are gone.
+        ["LargeKScript.PoofPrefab"] = Puff(), ["LargeKScript.whiteCircleBurstObj"] = Puff(), ["LargeKShieldScript.poofObj"] = Puff(),
+        ["LargeKShieldScript.particleObj"] = Puff(), ["kNecklaceScript.poofObj"] = Puff(), ["LargeKFireScript.poofObj"] = Puff(),
+        ["LargeKFireScript.whiteCircleBurstObj"] = Puff(), ["KulkulkanBattleTriggerScript.whitePoof"] = Puff(),
+        ["LargeKShieldScript.EnemyHitParticle"] = Values(Effect(K("TimedDestroyScript+EnemyParticleScript")), "TimeTillDestroy=1"),
         // The shadow's spear flies on the player's fire-ring shot script (same messages, SetShadowMode).
         ["shadowSpearObj"] = K("PlayerFireRingShotScript"),
         ["GateHeadPrefabScript.fireBallHoming"] = K("GateHeadFireBallHomingScript+ParentRemovalScript", name: "fireBallHoming"),
@@ -185,6 +192,7 @@ public static class Tables
         ["ControlSetupMenuScript"] = K(rows: 12),
         ["BossFinalBossSmallScript"] = K(tag: "BossFinalSmallSprite", name: "FinalBossSmallPrefab"),
         ["BossWallScript"] = Solid(K()),
+        ["BossColliderScript"] = Solid(K()),
         ["BossVersion2Script"] = K(tag: "BossSprite", name: "BossSprite", parent: "BossController#BossController:CharacterController+CharacterMotor+BossCharacterMotor"),
         ["BossVersion3Script"] = K(tag: "BossSprite", name: "BossSprite", parent: "BossController#BossController:CharacterController+CharacterMotor+BossCharacterMotor"),
         ["BossScript"] = K(tag: "BossSprite", name: "BossSprite", parent: "BossController#BossController:CharacterController+CharacterMotor+BossCharacterMotor"),

@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 
 /// <summary>
 /// The version 1 boss (Temple1-2, Temple2 and Temple4 set it in progress, see DialogueScript.5.cs
@@ -10,4 +11,16 @@ using System;
 [Serializable]
 public class BossScript : BossVersion2Script
 {
+	/// <summary>
+	/// In the boss rush the version 1 gods (Jaguar 1, Bee 2) end like the others: once the death
+	/// sequence has raised the just-died flag, their prefab root (tagged Boss1/Boss2) is removed, as
+	/// versions 2 and 3 remove Boss4, Boss5 and Boss6, so the next god finds its own BossController.
+	/// </summary>
+	public override System.Collections.IEnumerator UpdateBossDeathSeq(bool tmp)
+	{
+		yield return StartCoroutine(base.UpdateBossDeathSeq(tmp));
+		if (MainGameScript._battleRoyalForceBossFight && BossState == "Dead" && (this.bossType == 1 || this.bossType == 2)) {
+			Destroy(GameObject.FindGameObjectWithTag("Boss" + this.bossType));
+		}
+	}
 }

@@ -380,8 +380,6 @@ public partial class MainGameScript : MonoBehaviour
 			case "SndPlayerJump": return SndPlayerJump;
 			case "TextType": return SndTextType;
 			case "SND_GemPickUp": return SND_GemPickUp;
-			case "SndCheckPoint": return SndCheckPoint;
-			case "SndConch": return SndConch;
 			case "SndSecretFound": return SndSecretFound;
 			case "SndSignificantItemFound": return SndSignificantItemFound;
 			case "SndWaterSplash": return SndWaterSplash;
@@ -390,7 +388,6 @@ public partial class MainGameScript : MonoBehaviour
 			case "SndBlockAppearing": return SndBlockAppearing;
 			case "SndBadEvent": return SndBadEvent;
 			case "SndBatHit": return SndBatHit;
-			case "SndDiamondCollect": return SndDiamondCollect;
 			case "SndfallingScreen": return SndfallingScreen;
 			case "SndZombieHit": return SndZombieHit;
 			case "SndRatHit": return SndRatHit;
@@ -402,8 +399,6 @@ public partial class MainGameScript : MonoBehaviour
 			case "SndArrowTrap": return SndArrowTrap;
 			case "SndBossDoorOpen": return SndBossDoorOpen;
 			case "SndPlayerDeathJing": return SndPlayerDeathJing;
-			case "SndCalendarReappear": return SndCalendarReappear;
-			case "SndCalendarCongrats": return SndCalendarCongrats;
 			case "SndBirdFlap": return SndBirdFlap;
 			case "SndBirdTweet1": return SndBirdTweet1;
 			case "SndBirdTweet2": return SndBirdTweet2;
@@ -423,7 +418,6 @@ public partial class MainGameScript : MonoBehaviour
 			case "Snd3SecRumble": return Snd_3SecRumble;
 			case "SndSandWalk": return Snd_SandWalk;
 			case "BossHit": return SndBossHit;
-			case "SndBossFinalHit": return SndBossFinalHit;
 			case "BossDeathMaskSpawn": return SndBossDeathMaskSpawn;
 			case "WarpEffect": return SndWarpEffect;
 			case "SndIdolBossScream": return SndIdolBossScream;
@@ -454,8 +448,6 @@ public partial class MainGameScript : MonoBehaviour
 		SndPlayerJump = LoadSnd(SndPlayerJump, "Sounds/SndPlayerJump");
 		SndTextType = LoadSnd(SndTextType, "Sounds/SndTextType");
 		SND_GemPickUp = LoadSnd(SND_GemPickUp, "Sounds/SND_GemPickUp");
-		SndCheckPoint = LoadSnd(SndCheckPoint, "Sounds/SndCheckPoint");
-		SndConch = LoadSnd(SndConch, "Sounds/SndConch");
 		SndSecretFound = LoadSnd(SndSecretFound, "Sounds/SndSecretFound");
 		SndSignificantItemFound = LoadSnd(SndSignificantItemFound, "Sounds/SndSignificantItemFound");
 		SndWaterSplash = LoadSnd(SndWaterSplash, "Sounds/SndWaterSplash");
@@ -464,7 +456,6 @@ public partial class MainGameScript : MonoBehaviour
 		SndBlockAppearing = LoadSnd(SndBlockAppearing, "Sounds/SndBlockAppearing");
 		SndBadEvent = LoadSnd(SndBadEvent, "Sounds/SndBadEvent");
 		SndBatHit = LoadSnd(SndBatHit, "Sounds/SndBatHit");
-		SndDiamondCollect = LoadSnd(SndDiamondCollect, "Sounds/SndDiamondCollect");
 		SndfallingScreen = LoadSnd(SndfallingScreen, "Sounds/SndfallingScreen");
 		SndZombieHit = LoadSnd(SndZombieHit, "Sounds/SndZombieHit");
 		SndRatHit = LoadSnd(SndRatHit, "Sounds/SndRatHit");
@@ -477,8 +468,6 @@ public partial class MainGameScript : MonoBehaviour
 		SndArrowTrap = LoadSnd(SndArrowTrap, "Sounds/SndArrowTrap");
 		SndBossDoorOpen = LoadSnd(SndBossDoorOpen, "Sounds/SndBossDoorOpen");
 		SndPlayerDeathJing = LoadSnd(SndPlayerDeathJing, "Sounds/SndPlayerDeathJing");
-		SndCalendarReappear = LoadSnd(SndCalendarReappear, "Sounds/SndCalendarReappear");
-		SndCalendarCongrats = LoadSnd(SndCalendarCongrats, "Sounds/SndCalendarCongrats");
 		SndBirdFlap = LoadSnd(SndBirdFlap, "Sounds/flap");
 		SndBirdTweet1 = LoadSnd(SndBirdTweet1, "Sounds/tweet1");
 		SndBirdTweet2 = LoadSnd(SndBirdTweet2, "Sounds/tweet2");
@@ -498,7 +487,6 @@ public partial class MainGameScript : MonoBehaviour
 		Snd_3SecRumble = LoadSnd(Snd_3SecRumble, "Sounds/Snd_3SecRumble");
 		Snd_SandWalk = LoadSnd(Snd_SandWalk, "Sounds/Snd_SandWalk");
 		SndBossHit = LoadSnd(SndBossHit, "Sounds/SndBossHit");
-		SndBossFinalHit = LoadSnd(SndBossFinalHit, "Sounds/SndBossFinalHit");
 		SndBossDeathMaskSpawn = LoadSnd(SndBossDeathMaskSpawn, "Sounds/SndBossDeathMaskSpawn");
 		SndWarpEffect = LoadSnd(SndWarpEffect, "Sounds/SndWarpEffect");
 		SndIdolBossScream = LoadSnd(SndIdolBossScream, "Sounds/SndIdolBossScream");

@@ -13,7 +13,6 @@ public class PlayerFireRingShotScript : MonoBehaviour
     public float speedOffset;
     public GameObject poofObj;
     public bool hitSomething = false;
-    public bool isShadowMode;
 
     public PlayerFireRingShotScript()
     {
@@ -75,11 +74,10 @@ public class PlayerFireRingShotScript : MonoBehaviour
     }
 
     /// <summary>
-    /// The shadow boss throws its spear through this same script and marks it as the shadow's.
+    /// The shadow boss throws its spear through this same script and sends this too.
     /// </summary>
     public virtual void SetShadowMode(bool tmp)
     {
-        isShadowMode = tmp;
     }
 
     public virtual void Update()

@@ -21,9 +21,6 @@ public class sopPlayerScript : MonoBehaviour
 	[NonSerialized]
 	public static KeyCode PPCMap_KB_Jump_KeyCode = KeyCode.Space;
 
-	[NonSerialized]
-	public static InControlMapper inControlMapper;
-
 	public sopChrState player = new sopChrState();
 
 	public tk2dSpriteAnimator anim;
@@ -42,7 +39,6 @@ public class sopPlayerScript : MonoBehaviour
 
 	public virtual void Start()
 	{
-		inControlMapper = new InControlMapper();
 		player = new sopChrState();
 		// 1 faces left and 2 faces right, as in the main game.
 		player.direction = 2;

@@ -1,4 +1,4 @@
-// Stand-in for Boo.Lang's generator base classes (the UnityScript/Boo runtime, Boo.Lang.dll),
+// Plain stand-in for Boo.Lang's generator base classes (the UnityScript/Boo runtime, Boo.Lang.dll),
 // which no package registry serves. Only what the decompiled generators in src/ use.
 using System;
 using System.Collections;

@@ -1,4 +1,4 @@
-// Stand-in for Boo.Lang.Runtime.RuntimeServices (the UnityScript/Boo dynamic runtime, Boo.Lang.dll),
+// Plain stand-in for Boo.Lang.Runtime.RuntimeServices (the UnityScript/Boo dynamic runtime, Boo.Lang.dll),
 // which no package registry serves. Only the overloads src/ calls.
 using System;
 using System.Globalization;

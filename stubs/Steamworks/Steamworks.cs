@@ -1,4 +1,4 @@
-// Stand-in for the Steam API (Steamworks.NET: SteamAPI, SteamUserStats); no Steam client is here.
+// Plain stand-in for the Steam API (Steamworks.NET: SteamAPI, SteamUserStats); no Steam client is here.
 // The client is taken as always running: an achievement is recorded the first time it is set, and
 // that is printed as "[achievement] <id>" through UnityEngine.Debug.Log (so it lands in EngineHost.Output).
 using System.Collections.Generic;

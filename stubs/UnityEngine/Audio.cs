@@ -6,19 +6,14 @@ namespace UnityEngine
 {
     public sealed class AudioClip : Object
     {
-        public float length = 1f;
         public AudioClip() { }
-        public AudioClip(string name) { m_Name = name; }
     }
 
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public float volume = 1f;
-        public float pitch = 1f;
         public bool loop;
-        public bool mute;
-        public bool playOnAwake = true;
         [NonSerialized] internal bool m_Playing;
         [NonSerialized] internal bool m_Paused;
 
@@ -36,7 +31,6 @@ namespace UnityEngine
             if (c == null) return;
             EngineHost.Print("[sound] " + c.name);
         }
-        public void PlayOneShot(AudioClip c, float volumeScale) => PlayOneShot(c);
         public void Stop() { m_Playing = false; m_Paused = false; }
         public void Pause() { if (m_Playing) m_Paused = true; }
         public void UnPause() { m_Paused = false; }
@@ -45,12 +39,10 @@ namespace UnityEngine
     public sealed class AudioListener : Behaviour
     {
         public static float volume = 1f;
-        public static bool pause;
     }
 
     public sealed class AudioLowPassFilter : Behaviour
     {
         public float cutoffFrequency = 5000f;
-        public float lowpassResonanceQ = 1f;
     }
 }

@@ -35,7 +35,7 @@ namespace UnityEngine
 
         sealed class InvokeEntry
         {
-            public MonoBehaviour target; public string method; public double due; public float repeat; public bool done;
+            public MonoBehaviour target; public string method; public double due; public bool done;
         }
 
         sealed class Contact
@@ -116,7 +116,7 @@ namespace UnityEngine
             needCompact = false;
             fixedAccumulator = 0;
             frame = 0;
-            Time.s_Time = 0; Time.s_UnscaledTime = 0; Time.s_TimeScale = 1f; Time.s_FrameCount = 0; Time.s_InFixedStep = false;
+            Time.s_Time = 0; Time.s_TimeScale = 1f; Time.s_InFixedStep = false;
             Time.fixedDeltaTime = Time.FrameSeconds;
             Application.loadedLevelName = "";
             AudioListener.volume = 1f;
@@ -190,8 +190,7 @@ namespace UnityEngine
             }
             if (type == typeof(Transform)) return go.m_Transform;
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var t in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (t != null && go.GetComponent(t) == null) AddComponent(go, t);
+                if (rc.m_Type0 != null && go.GetComponent(rc.m_Type0) == null) AddComponent(go, rc.m_Type0);
             var c = (Component)Activator.CreateInstance(type, true);
             c.m_GameObject = go;
             go.m_Components.Add(c);
@@ -228,45 +227,6 @@ namespace UnityEngine
         {
             if (!(b is MonoBehaviour mb) || !mb.m_Awoken || mb.m_Destroyed || !mb.m_GameObject.InScene || !mb.m_GameObject.activeInHierarchy) return;
             Call(mb, mb.m_Enabled ? "OnEnable" : "OnDisable");
-        }
-
-        static void Subtree(GameObject go, List<GameObject> into)
-        {
-            into.Add(go);
-            foreach (var t in go.m_Transform.m_Children) Subtree(t.m_GameObject, into);
-        }
-
-        internal static void SetActive(GameObject go, bool value)
-        {
-            if (go.m_ActiveSelf == value) return;
-            var nodes = new List<GameObject>();
-            Subtree(go, nodes);
-            var was = nodes.Select(n => n.activeInHierarchy).ToArray();
-            go.m_ActiveSelf = value;
-            if (!go.InScene) return;
-            for (int i = 0; i < nodes.Count; i++)
-            {
-                bool now = nodes[i].activeInHierarchy;
-                if (now == was[i]) continue;
-                foreach (var c in nodes[i].m_Components.ToArray())
-                {
-                    if (c.m_Destroyed) continue;
-                    if (now)
-                    {
-                        if (!c.m_Awoken)
-                        {
-                            if (EngineHost.Loading) { if (!pending.Contains(c)) pending.Add(c); }
-                            else Wake(c);
-                        }
-                        else if (c is MonoBehaviour mb && mb.m_Enabled) Call(mb, "OnEnable");
-                    }
-                    else if (c is MonoBehaviour mb)
-                    {
-                        if (mb.m_Awoken && mb.m_Enabled) Call(mb, "OnDisable");
-                        StopCoroutines(mb, co => true);
-                    }
-                }
-            }
         }
 
         static bool Live(Component c) =>
@@ -372,13 +332,12 @@ namespace UnityEngine
                 if (c is MonoBehaviour mb && !mb.m_Destroyed && Deliver(mb, name, arg)) any = true;
         }
 
-        /// <summary>mode 0 = SendMessage, 1 = SendMessageUpwards, 2 = BroadcastMessage. Inactive objects get nothing.</summary>
+        /// <summary>mode 0 = SendMessage, 1 = SendMessageUpwards. Inactive objects get nothing.</summary>
         internal static void SendMessage(GameObject go, string name, object arg, SendMessageOptions options, int mode)
         {
             if (Object.IsNull(go)) return;
             var targets = new List<GameObject>();
             if (mode == 1) for (var t = go.m_Transform; t != null; t = t.m_Parent) targets.Add(t.m_GameObject);
-            else if (mode == 2) Subtree(go, targets);
             else targets.Add(go);
             bool any = false;
             foreach (var t in targets)
@@ -489,9 +448,9 @@ namespace UnityEngine
         // =====================================================================
         // Invoke
 
-        internal static void Invoke(MonoBehaviour mb, string method, float time, float repeat)
+        internal static void Invoke(MonoBehaviour mb, string method, float time)
         {
-            invokes.Add(new InvokeEntry { target = mb, method = method, due = Time.s_Time + time, repeat = repeat });
+            invokes.Add(new InvokeEntry { target = mb, method = method, due = Time.s_Time + time });
         }
 
         internal static void CancelInvoke(MonoBehaviour mb, string method)
@@ -500,9 +459,6 @@ namespace UnityEngine
                 if (ReferenceEquals(e.target, mb) && (method == null || e.method == method)) e.done = true;
         }
 
-        internal static bool IsInvoking(MonoBehaviour mb, string method) =>
-            invokes.Any(e => !e.done && ReferenceEquals(e.target, mb) && (method == null || e.method == method));
-
         static void RunInvokes()
         {
             foreach (var e in invokes.ToArray())
@@ -510,7 +466,7 @@ namespace UnityEngine
                 if (e.done) continue;
                 if (e.target.m_Destroyed) { e.done = true; continue; }
                 if (e.due > Time.s_Time + 1e-5) continue;
-                if (e.repeat > 0f) e.due += e.repeat; else e.done = true;
+                e.done = true;
                 var m = Methods(e.target.GetType(), e.method).FirstOrDefault(x => Params(x).Length == 0);
                 if (m == null) { EngineHost.Print("[error] Trying to Invoke method: " + e.target.GetType().Name + "." + e.method + " couldn't be called."); continue; }
                 Invoke(e.target, m, Array.Empty<object>());
@@ -519,7 +475,7 @@ namespace UnityEngine
         }
 
         // =====================================================================
-        // Destroy, DontDestroyOnLoad
+        // Destroy, scene loads
 
         internal static void Destroy(Object obj, float t)
         {
@@ -590,13 +546,6 @@ namespace UnityEngine
             pending.RemoveAll(c => c.m_Destroyed);
         }
 
-        internal static void DontDestroyOnLoad(Object target)
-        {
-            var go = target as GameObject ?? (target as Component)?.m_GameObject;
-            if (go == null) return;
-            go.m_Transform.root.m_GameObject.m_KeepOnLoad = true;
-        }
-
         internal static void RequestLoad(string name) { pendingLoad = name; }
 
         static void LoadPendingScene()
@@ -604,7 +553,7 @@ namespace UnityEngine
             string name = pendingLoad;
             pendingLoad = null;
             foreach (var go in scene.ToArray())
-                if (!go.m_Destroyed && go.m_Transform.m_Parent == null && !go.m_KeepOnLoad) DestroyTree(go);
+                if (!go.m_Destroyed && go.m_Transform.m_Parent == null) DestroyTree(go);
             destroys.RemoveAll(d => d.Key.m_Destroyed);
             Compact();
             Application.loadedLevelName = name;
@@ -615,7 +564,7 @@ namespace UnityEngine
         // =====================================================================
         // Instantiate
 
-        internal static Object Instantiate(Object original, bool place, Vector3 position, Quaternion rotation)
+        internal static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             if (Object.IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             var srcGo = original as GameObject ?? (original as Component)?.m_GameObject;
@@ -634,8 +583,7 @@ namespace UnityEngine
             foreach (var kv in map)
                 if (kv.Value is Component dc) dc.AfterClone();
             var rt = root.m_Transform;
-            if (place) { rt.m_LocalPosition = position; rt.m_LocalRotation = Quaternion.Normalized(rotation); }
-            else { rt.m_LocalPosition = srcGo.m_Transform.position; rt.m_LocalRotation = srcGo.m_Transform.rotation; }
+            rt.m_LocalPosition = position; rt.m_LocalRotation = Quaternion.Normalized(rotation);
             foreach (var go in created)
             {
                 RegisterGameObject(go);
@@ -816,8 +764,6 @@ namespace UnityEngine
             }
             t.position = t.position + total;
             cc.m_Flags = flags;
-            float dt = Time.deltaTime;
-            cc.m_Velocity = dt > 0 ? total / dt : Vector3.zero;
             return flags;
         }
 
@@ -949,7 +895,6 @@ namespace UnityEngine
         internal static void Step()
         {
             frame++;
-            Time.s_FrameCount = frame;
             Input.BeginFrame();
             RunStarts();
             // fixed steps of 1/60 s game time: one a frame at timeScale 1, none while timeScale is 0
@@ -976,7 +921,6 @@ namespace UnityEngine
             DestroyPass();
             Compact();
             Time.s_Time += Time.FrameSeconds * Time.s_TimeScale;
-            Time.s_UnscaledTime += Time.FrameSeconds;
             PlayerPrefs.Flush();
             if (pendingLoad != null) LoadPendingScene();
             EngineHost.s_FrameCount++;

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
+    public enum SendMessageOptions { RequireReceiver = 0 }
 
     public class Object
     {
@@ -18,8 +18,6 @@ namespace UnityEngine
         public string name { get => GetName(); set => SetName(value); }
         internal virtual string GetName() => m_Name;
         internal virtual void SetName(string v) { m_Name = v; }
-
-        public int GetInstanceID() => m_InstanceID;
 
         /// <summary>Copy of a non-scene asset (Material, AudioClip, ...) for Instantiate.</summary>
         internal virtual Object CloneAsset()
@@ -46,16 +44,9 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) => Engine.Destroy(obj, 0f);
         public static void Destroy(Object obj, float t) => Engine.Destroy(obj, t);
-        public static void DontDestroyOnLoad(Object target) => Engine.DontDestroyOnLoad(target);
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
-            (T)Engine.Instantiate(original, true, position, rotation);
-        public static T Instantiate<T>(T original) where T : Object =>
-            (T)Engine.Instantiate(original, false, Vector3.zero, Quaternion.identity);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) =>
-            Engine.Instantiate(original, true, position, rotation);
-        public static Object Instantiate(Object original) =>
-            Engine.Instantiate(original, false, Vector3.zero, Quaternion.identity);
+            (T)Engine.Instantiate(original, position, rotation);
 
         public static Object FindObjectOfType(Type type) => Engine.FindObjectOfType(type);
         public static T FindObjectOfType<T>() where T : Object => (T)Engine.FindObjectOfType(typeof(T));
@@ -70,7 +61,6 @@ namespace UnityEngine
         internal string m_Tag = "Untagged";
         internal bool m_ActiveSelf = true;
         internal bool m_IsAsset;          // prefab / resource: not in the scene, gets no messages
-        internal bool m_KeepOnLoad;       // DontDestroyOnLoad (set on the root)
 
         public int layer;
 
@@ -83,10 +73,6 @@ namespace UnityEngine
             m_Components.Add(m_Transform);
             Engine.RegisterGameObject(this);
         }
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (var t in components) AddComponent(t);
-        }
         // used by Instantiate: no registration until the clone is complete
         internal GameObject(string name, bool register)
         {
@@ -98,16 +84,13 @@ namespace UnityEngine
         }
 
         public Transform transform => m_Transform;
-        public GameObject gameObject => this;
 
         public string tag
         {
             get => m_Tag;
             set { Engine.RetagGameObject(this, m_Tag, value ?? "Untagged"); m_Tag = value ?? "Untagged"; }
         }
-        public bool CompareTag(string t) => m_Tag == t;
 
-        public bool activeSelf => m_ActiveSelf;
         public bool activeInHierarchy
         {
             get
@@ -117,13 +100,11 @@ namespace UnityEngine
                 return true;
             }
         }
-        public void SetActive(bool value) => Engine.SetActive(this, value);
 
         internal bool InScene => !m_IsAsset && !m_Destroyed;
 
         // ---- components
         public Component AddComponent(Type componentType) => Engine.AddComponent(this, componentType);
-        public T AddComponent<T>() where T : Component => (T)Engine.AddComponent(this, typeof(T));
 
         public Component GetComponent(Type type)
         {
@@ -137,13 +118,6 @@ namespace UnityEngine
             foreach (var c in m_Components)
                 if (!c.m_Destroyed && (c.GetType().Name == type || c.GetType().FullName == type)) return c;
             return null;
-        }
-        public Component[] GetComponents(Type type)
-        {
-            var r = new List<Component>();
-            foreach (var c in m_Components)
-                if (!c.m_Destroyed && type.IsInstanceOfType(c)) r.Add(c);
-            return r.ToArray();
         }
         public T[] GetComponents<T>()
         {
@@ -176,16 +150,9 @@ namespace UnityEngine
         // ---- messages
         public void SendMessage(string methodName) => Engine.SendMessage(this, methodName, Engine.NoArg, SendMessageOptions.RequireReceiver, 0);
         public void SendMessage(string methodName, object value) => Engine.SendMessage(this, methodName, value, SendMessageOptions.RequireReceiver, 0);
-        public void SendMessage(string methodName, object value, SendMessageOptions options) => Engine.SendMessage(this, methodName, value, options, 0);
         public void SendMessage(string methodName, SendMessageOptions options) => Engine.SendMessage(this, methodName, Engine.NoArg, options, 0);
         public void SendMessageUpwards(string methodName) => Engine.SendMessage(this, methodName, Engine.NoArg, SendMessageOptions.RequireReceiver, 1);
         public void SendMessageUpwards(string methodName, object value) => Engine.SendMessage(this, methodName, value, SendMessageOptions.RequireReceiver, 1);
-        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) => Engine.SendMessage(this, methodName, value, options, 1);
-        public void SendMessageUpwards(string methodName, SendMessageOptions options) => Engine.SendMessage(this, methodName, Engine.NoArg, options, 1);
-        public void BroadcastMessage(string methodName) => Engine.SendMessage(this, methodName, Engine.NoArg, SendMessageOptions.RequireReceiver, 2);
-        public void BroadcastMessage(string methodName, object value) => Engine.SendMessage(this, methodName, value, SendMessageOptions.RequireReceiver, 2);
-        public void BroadcastMessage(string methodName, object value, SendMessageOptions options) => Engine.SendMessage(this, methodName, value, options, 2);
-        public void BroadcastMessage(string methodName, SendMessageOptions options) => Engine.SendMessage(this, methodName, Engine.NoArg, options, 2);
 
         // ---- finding
         public static GameObject Find(string name) => Engine.FindByName(name);
@@ -206,30 +173,15 @@ namespace UnityEngine
         public GameObject gameObject => m_GameObject;
         public Transform transform => m_GameObject?.m_Transform;
         public string tag { get => m_GameObject.tag; set => m_GameObject.tag = value; }
-        public bool CompareTag(string t) => m_GameObject.m_Tag == t;
 
         public Component GetComponent(Type type) => m_GameObject.GetComponent(type);
         public T GetComponent<T>() => m_GameObject.GetComponent<T>();
-        public Component GetComponent(string type) => m_GameObject.GetComponent(type);
-        public Component[] GetComponents(Type type) => m_GameObject.GetComponents(type);
-        public T[] GetComponents<T>() => m_GameObject.GetComponents<T>();
         public Component GetComponentInChildren(Type t) => m_GameObject.GetComponentInChildren(t);
         public T GetComponentInChildren<T>() => m_GameObject.GetComponentInChildren<T>();
 
-        public void SendMessage(string methodName) => m_GameObject.SendMessage(methodName);
-        public void SendMessage(string methodName, object value) => m_GameObject.SendMessage(methodName, value);
-        public void SendMessage(string methodName, object value, SendMessageOptions options) => m_GameObject.SendMessage(methodName, value, options);
-        public void SendMessage(string methodName, SendMessageOptions options) => m_GameObject.SendMessage(methodName, options);
         public void SendMessageUpwards(string methodName) => m_GameObject.SendMessageUpwards(methodName);
         public void SendMessageUpwards(string methodName, object value) => m_GameObject.SendMessageUpwards(methodName, value);
-        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) => m_GameObject.SendMessageUpwards(methodName, value, options);
-        public void SendMessageUpwards(string methodName, SendMessageOptions options) => m_GameObject.SendMessageUpwards(methodName, options);
-        public void BroadcastMessage(string methodName) => m_GameObject.BroadcastMessage(methodName);
-        public void BroadcastMessage(string methodName, object value) => m_GameObject.BroadcastMessage(methodName, value);
-        public void BroadcastMessage(string methodName, object value, SendMessageOptions options) => m_GameObject.BroadcastMessage(methodName, value, options);
 
-        /// <summary>Whether the component counts as switched on (Behaviour.enabled, Collider.enabled, ...).</summary>
-        internal virtual bool IsOn => true;
         /// <summary>Called on the copy after Instantiate copied the fields.</summary>
         internal virtual void AfterClone() { }
     }
@@ -237,13 +189,11 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         internal bool m_Enabled = true;
-        internal override bool IsOn => m_Enabled;
         public bool enabled
         {
             get => m_Enabled;
             set { if (m_Enabled != value) { m_Enabled = value; Engine.EnabledChanged(this); } }
         }
-        public bool isActiveAndEnabled => m_Enabled && m_GameObject != null && m_GameObject.activeInHierarchy;
     }
 
     [AttributeUsage(AttributeTargets.Field)]
@@ -255,10 +205,8 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
-        public Type m_Type0, m_Type1, m_Type2;
+        public Type m_Type0;
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; m_Type2 = requiredComponent3; }
     }
 
     [AttributeUsage(AttributeTargets.Class)]

@@ -13,11 +13,9 @@ namespace UnityEngine
             get => m_Enabled;
             set => m_Enabled = value;
         }
-        internal override bool IsOn => m_Enabled;
         public bool isTrigger;
 
         public Bounds bounds => WorldBounds();
-        public Rigidbody attachedRigidbody => Engine.BodyOf(this);
 
         /// <summary>World AABB of a local box (center, size) under this transform (position, rotation, lossy scale).</summary>
         internal Bounds BoxBounds(Vector3 center, Vector3 size)
@@ -50,14 +48,9 @@ namespace UnityEngine
         public Vector3 center = Vector3.zero;
         public float height = 2f;
         public float radius = 0.5f;
-        public float slopeLimit = 45f;
-        public float stepOffset = 0.3f;
         [NonSerialized] internal CollisionFlags m_Flags;
-        [NonSerialized] internal Vector3 m_Velocity;
 
         public bool isGrounded => (m_Flags & CollisionFlags.Below) != 0;
-        public CollisionFlags collisionFlags => m_Flags;
-        public Vector3 velocity => m_Velocity;
 
         internal override Bounds WorldBounds() =>
             BoxBounds(center, new Vector3(radius * 2f, Math.Max(height, radius * 2f), radius * 2f));
@@ -68,15 +61,13 @@ namespace UnityEngine
     [Flags]
     public enum RigidbodyConstraints
     {
-        None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezePosition = 14,
-        FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezeRotation = 112, FreezeAll = 126
+        FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeAll = 126
     }
 
     public class Rigidbody : Component
     {
         public bool useGravity = true;
         public bool isKinematic;
-        public float mass = 1f;
         public RigidbodyConstraints constraints;
         [NonSerialized] public Vector3 velocity;
     }
@@ -90,11 +81,7 @@ namespace UnityEngine
     {
         internal Collider m_Collider;
         internal Rigidbody m_Rigidbody;
-        public Collider collider => m_Collider;
-        public Rigidbody rigidbody => m_Rigidbody;
         /// <summary>The object hit: the other collider's Rigidbody object if it has one, else the collider's own.</summary>
         public Transform transform => m_Rigidbody != null ? m_Rigidbody.transform : m_Collider.transform;
-        public GameObject gameObject => m_Rigidbody != null ? m_Rigidbody.gameObject : m_Collider.gameObject;
-        public Vector3 relativeVelocity;
     }
 }

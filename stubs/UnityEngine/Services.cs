@@ -12,14 +12,10 @@ namespace UnityEngine
         /// <summary>One frame of the host = 1/60 s of real time.</summary>
         public const float FrameSeconds = 1f / 60f;
         internal static double s_Time;
-        internal static double s_UnscaledTime;
         internal static float s_TimeScale = 1f;
-        internal static int s_FrameCount;
         internal static bool s_InFixedStep;
 
         public static float time => (float)s_Time;
-        public static float unscaledTime => (float)s_UnscaledTime;
-        public static float realtimeSinceStartup => (float)s_UnscaledTime;
         public static float deltaTime => s_InFixedStep ? fixedDeltaTime : FrameSeconds * s_TimeScale;
         public static float unscaledDeltaTime => FrameSeconds;
         public static float fixedDeltaTime { get; set; } = FrameSeconds;
@@ -32,7 +28,6 @@ namespace UnityEngine
                 s_TimeScale = value;
             }
         }
-        public static int frameCount => s_FrameCount;
     }
 
     public static class Input
@@ -42,15 +37,10 @@ namespace UnityEngine
         static HashSet<KeyCode> prev = new HashSet<KeyCode>();
         static readonly Dictionary<string, float> axisValue = new Dictionary<string, float>();
 
-        // Unity's default Input Manager entries (plus the project's "Attack" button, keyed like InControlMapper's ATTACK).
+        // Unity's default Input Manager "Jump" (the one src reads) plus the project's "Attack" button, keyed like InControlMapper's ATTACK.
         static readonly Dictionary<string, KeyCode[]> buttons = new Dictionary<string, KeyCode[]>
         {
             { "Jump", new[] { KeyCode.Space, KeyCode.JoystickButton3 } },
-            { "Fire1", new[] { KeyCode.LeftControl, KeyCode.Mouse0, KeyCode.JoystickButton0 } },
-            { "Fire2", new[] { KeyCode.LeftAlt, KeyCode.Mouse1, KeyCode.JoystickButton1 } },
-            { "Fire3", new[] { KeyCode.LeftShift, KeyCode.Mouse2, KeyCode.JoystickButton2 } },
-            { "Submit", new[] { KeyCode.Return, KeyCode.KeypadEnter, KeyCode.JoystickButton0 } },
-            { "Cancel", new[] { KeyCode.Escape, KeyCode.JoystickButton1 } },
             { "Attack", new[] { KeyCode.Z } },
         };
         // axis: negative keys, positive keys
@@ -94,12 +84,6 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key) => cur.Contains(key);
         public static bool GetKeyDown(KeyCode key) => cur.Contains(key) && !prev.Contains(key);
         public static bool GetKeyUp(KeyCode key) => !cur.Contains(key) && prev.Contains(key);
-        public static bool GetKey(string name) => GetKey(KeyFromName(name));
-        public static bool GetKeyDown(string name) => GetKeyDown(KeyFromName(name));
-        public static bool GetKeyUp(string name) => GetKeyUp(KeyFromName(name));
-
-        public static bool anyKey => cur.Count > 0;
-        public static bool anyKeyDown { get { foreach (var k in cur) if (!prev.Contains(k)) return true; return false; } }
 
         static KeyCode[] Button(string name) =>
             buttons.TryGetValue(name, out var k) ? k : throw new ArgumentException("Input Button " + name + " is not setup.");
@@ -109,53 +93,11 @@ namespace UnityEngine
             var ks = Button(buttonName);
             return Any(cur, ks) && !Any(prev, ks);
         }
-        public static bool GetButtonUp(string buttonName)
-        {
-            var ks = Button(buttonName);
-            return !Any(cur, ks) && Any(prev, ks);
-        }
 
         public static float GetAxis(string axisName)
         {
             if (!axes.ContainsKey(axisName)) throw new ArgumentException("Input Axis " + axisName + " is not setup.");
             return axisValue.TryGetValue(axisName, out float v) ? v : 0f;
-        }
-        public static float GetAxisRaw(string axisName)
-        {
-            if (!axes.TryGetValue(axisName, out var a)) throw new ArgumentException("Input Axis " + axisName + " is not setup.");
-            return RawAxis(a);
-        }
-
-        public static string[] GetJoystickNames() => new string[0];
-
-        static Dictionary<string, KeyCode> names;
-        /// <summary>Unity's key names: "a", "1", "space", "left", "left shift", "[1]", "joystick button 0", ...</summary>
-        static KeyCode KeyFromName(string name)
-        {
-            if (names == null)
-            {
-                var n = new Dictionary<string, KeyCode>();
-                for (char c = 'a'; c <= 'z'; c++) n[c.ToString()] = KeyCode.A + (c - 'a');
-                for (int i = 0; i <= 9; i++) { n[i.ToString()] = KeyCode.Alpha0 + i; n["[" + i + "]"] = KeyCode.Keypad0 + i; }
-                for (int i = 1; i <= 15; i++) n["f" + i] = KeyCode.F1 + (i - 1);
-                for (int i = 0; i < 20; i++)
-                {
-                    n["joystick button " + i] = KeyCode.JoystickButton0 + i;
-                    for (int j = 1; j <= 4; j++) n["joystick " + j + " button " + i] = KeyCode.JoystickButton0 + 20 * j + i;
-                }
-                for (int i = 0; i < 7; i++) n["mouse " + i] = KeyCode.Mouse0 + i;
-                n["up"] = KeyCode.UpArrow; n["down"] = KeyCode.DownArrow; n["left"] = KeyCode.LeftArrow; n["right"] = KeyCode.RightArrow;
-                n["space"] = KeyCode.Space; n["escape"] = KeyCode.Escape; n["return"] = KeyCode.Return; n["enter"] = KeyCode.KeypadEnter;
-                n["backspace"] = KeyCode.Backspace; n["tab"] = KeyCode.Tab; n["delete"] = KeyCode.Delete; n["insert"] = KeyCode.Insert;
-                n["home"] = KeyCode.Home; n["end"] = KeyCode.End; n["page up"] = KeyCode.PageUp; n["page down"] = KeyCode.PageDown;
-                n["left shift"] = KeyCode.LeftShift; n["right shift"] = KeyCode.RightShift;
-                n["left ctrl"] = KeyCode.LeftControl; n["right ctrl"] = KeyCode.RightControl;
-                n["left alt"] = KeyCode.LeftAlt; n["right alt"] = KeyCode.RightAlt;
-                n["-"] = KeyCode.Minus; n["="] = KeyCode.Equals; n[","] = KeyCode.Comma; n["."] = KeyCode.Period; n["/"] = KeyCode.Slash;
-                names = n;
-            }
-            if (name != null && names.TryGetValue(name, out var k)) return k;
-            throw new ArgumentException("Input Key named: " + name + " is unknown");
         }
     }
 
@@ -243,17 +185,13 @@ namespace UnityEngine
             Data.TryGetValue(key, out var e) && e.value is string s ? s : defaultValue;
         public static string GetString(string key) => GetString(key, "");
 
-        public static bool HasKey(string key) => Data.ContainsKey(key);
         public static void DeleteKey(string key) { if (Data.Remove(key)) dirty = true; }
-        public static void DeleteAll() { Data.Clear(); dirty = true; }
         public static void Save() { var _ = Data; dirty = true; Flush(); }
     }
 
     public static class Application
     {
         public static string loadedLevelName { get; internal set; } = "";
-        public static bool isEditor => false;
-        public static bool isPlaying => true;
 
         /// <summary>The load happens at the end of the frame (see EngineHost.SceneLoadRequested).</summary>
         public static void LoadLevel(string name) => Engine.RequestLoad(name);
@@ -276,8 +214,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => EngineHost.Print(message == null ? "Null" : message.ToString());
-        public static void Log(object message, Object context) => Log(message);
-        public static void LogWarning(object message) => Log(message);
         public static void LogError(object message) => Log(message);
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for 2D Toolkit's tk2dBaseSprite / tk2dSprite (a paid Unity asset, not served by any registry).
+// Plain stand-in for 2D Toolkit's tk2dBaseSprite / tk2dSprite (a paid Unity asset, not served by any registry).
 // No art: a sprite only remembers its tint colour and which sprite of its collection it shows.
 using System.Collections.Generic;
 using UnityEngine;

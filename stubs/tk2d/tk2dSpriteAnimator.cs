@@ -1,4 +1,4 @@
-// Stand-in for 2D Toolkit's tk2dSpriteAnimator (a paid Unity asset, not served by any registry).
+// Plain stand-in for 2D Toolkit's tk2dSpriteAnimator (a paid Unity asset, not served by any registry).
 // No art: a clip is only a name. Play(name) (re)starts it; it runs for ClipLength seconds of scaled
 // time (advanced in Update, or by UpdateAnimation) and then stops, unless its name is in LoopingClips.
 using System.Collections.Generic;
@@ -27,11 +27,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
     public string CurrentClip
     {
         get { return currentClip; }
-    }
-
-    public float ClipTime
-    {
-        get { return clipTime; }
     }
 
     public void Play()
