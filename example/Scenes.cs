@@ -386,6 +386,7 @@ public static class Scenes
         // "@Script": a part of the scene's object with that script (the large K's shield and necklace).
         if (kind.Parent != null && kind.Parent.StartsWith("@")) parent = Live.FirstOrDefault(g => Comp(g, kind.Parent.Substring(1)) != null);
         else if (kind.Parent != null) parent = Child(kind.Parent, null, pos, false, false);
+        if (parent != null && kind.OuterX != null) parent.transform.parent = Obj(parent.name + "Area", null, null, new Vector3(kind.OuterX.Value, pos.y, pos.z)).transform;
         string baseName = t.Name.EndsWith("Script") && t.Name.Length > 6 ? t.Name.Substring(0, t.Name.Length - 6) : t.Name;
         var go = Body(Obj(name ?? kind.Name ?? baseName, tag ?? kind.Tag, parent, pos, t.Name));
         go.GetComponent<Collider>().isTrigger = !kind.Solid;

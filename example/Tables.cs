@@ -21,6 +21,8 @@ public class Kind
     public bool Effect;
     /// <summary>Inspector values of the object's own script (a prefab's: its first), as a spawn's "{...}" (the spawn's own values win).</summary>
     public string Values;
+    /// <summary>The spawn's parent sits in a container at this x (the scripts move it by local position).</summary>
+    public float? OuterX;
 
     public static Kind K(string scripts = null, string tag = null, string name = null, int rows = 0, string parent = null, params string[] children)
         => new Kind { Scripts = string.IsNullOrEmpty(scripts) ? new string[0] : scripts.Split('+'), Tag = tag, Name = name, Rows = rows, Parent = parent, Children = children };
@@ -44,6 +46,8 @@ public static class Tables
     static Kind Fall(Kind k) { k.Solid = true; k.Gravity = true; return k; }
 
     static Kind Effect(Kind k) { k.Effect = true; return k; }
+
+    static Kind Outer(Kind k, float x) { k.OuterX = x; return k; }
 
     static Kind Puff() => Values(Effect(K("TimedDestroyScript")), "TimeTillDestroy=1");
 
@@ -130,7 +134,8 @@ public static class Tables
         ["headRedSpriteObj"] = K("SkeletonBouncingHeadScript"),
         ["SandObj"] = K("FallingSandObjScript"),
         ["popCornStackObj"] = K(null, "PopCornStack"),
-        ["StingerObj"] = K("EnemyParticleScript"),
+        // The gods' thrown corn, bones and stingers fly off and are gone after a few seconds.
+        ["StingerObj"] = Values(K("TimedDestroyScript+EnemyParticleScript"), "TimeTillDestroy=3"),
         // The boss rush's gods (PortalOfTheGodsStatueScript): a root tagged as the boss scripts destroy it (Boss4..6), its
         // BossController and its BossSprite with the boss script and bossType.
         ["boss1"] = K(null, "Boss1", "Boss1", 0, null, BossBody, "BossSprite#BossSprite:BossScript{bossType=1}"),
@@ -143,6 +148,8 @@ public static class Tables
         ["LargeKShieldScript.particleObj"] = Puff(), ["kNecklaceScript.poofObj"] = Puff(), ["LargeKFireScript.poofObj"] = Puff(),
         ["LargeKFireScript.whiteCircleBurstObj"] = Puff(), ["KulkulkanBattleTriggerScript.whitePoof"] = Puff(),
         ["LargeKShieldScript.EnemyHitParticle"] = Values(Effect(K("TimedDestroyScript+EnemyParticleScript")), "TimeTillDestroy=1"),
+        // The shadow's whip: a short-lived box that hurts the player it touches.
+        ["ShadowSydneyBossScript.whipCollider"] = Values(K("TimedDestroyScript+ShadowWhipColliderScript"), "TimeTillDestroy=0.5"),
         // The shadow's spear flies on the player's fire-ring shot script (same messages, SetShadowMode).
         ["shadowSpearObj"] = K("PlayerFireRingShotScript"),
         ["GateHeadPrefabScript.fireBallHoming"] = K("GateHeadFireBallHomingScript+ParentRemovalScript", name: "fireBallHoming"),
@@ -196,7 +203,9 @@ public static class Tables
         ["BossVersion2Script"] = K(tag: "BossSprite", name: "BossSprite", parent: "BossController#BossController:CharacterController+CharacterMotor+BossCharacterMotor"),
         ["BossVersion3Script"] = K(tag: "BossSprite", name: "BossSprite", parent: "BossController#BossController:CharacterController+CharacterMotor+BossCharacterMotor"),
         ["BossScript"] = K(tag: "BossSprite", name: "BossSprite", parent: "BossController#BossController:CharacterController+CharacterMotor+BossCharacterMotor"),
-        ["ShadowSydneyBossScript"] = K(tag: "ShadowSydneyBossSprite", parent: "ShadowSydneyController#ShadowSydneyController:CharacterController+BossCharacterMotor"),
+        // Shadow Sydney's controller is kept by local x between -84 and -46 (Update, RecenterBoss, ZapBlackBeam): its container
+        // stands at x 442, so that is x 358..396, the black beam's lane (357.6..399.7).
+        ["ShadowSydneyBossScript"] = Outer(K(tag: "ShadowSydneyBossSprite", parent: "ShadowSydneyController#ShadowSydneyController:CharacterController+BossCharacterMotor"), 442f),
         ["LargeKScript"] = K(tag: "LargeKulkulkan"),
         ["LargeKShieldScript"] = K(tag: "KShield", parent: "@LargeKScript"),
         ["kNecklaceScript"] = K(parent: "@LargeKScript"),
@@ -244,7 +253,7 @@ public static class Tables
     public static readonly HashSet<string> IdleParts = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
     {
         "BossVersion2Script.BossLeftCollider", "BossScript.BossLeftCollider", "BossVersion3Script.BossLeftCollider",
-        "ShadowSydneyBossScript.BossLeftCollider",
+        "ShadowSydneyBossScript.BossLeftCollider", "ShadowSydneyBossScript.BossStartBattleCollider",
     };
 
     /// <summary>Parts (owner script.field prefix) whose renderer is off in the scene until a script shows them: the large

@@ -15,7 +15,6 @@ public partial class PlayerScript
 	// "true" in the ItemUseOption pref: Up + attack uses the current item.
 	public static bool ItemUseOption;
 	public bool animationLoopStarted;
-	public string animationLoopLastError;
 	// -1 left, 1 right, 0 stand: the heading handed to the motor in LateUpdate.
 	public int playerMoveDirection;
 	public bool playerWasGrounded;
@@ -115,21 +114,7 @@ public partial class PlayerScript
 			System.Collections.Generic.IEnumerator<WaitForSeconds> pass = new agi(this).GetEnumerator();
 			while (true)
 			{
-				bool more = false;
-				try
-				{
-					more = pass.MoveNext();
-				}
-				catch (System.Exception exception)
-				{
-					if (animationLoopLastError != exception.Message)
-					{
-						animationLoopLastError = exception.Message;
-						Debug.Log("PlayAnimations : error : " + exception.Message);
-					}
-					more = false;
-				}
-				if (!more) break;
+				if (!pass.MoveNext()) break;
 				yield return pass.Current;
 			}
 			yield return null;
