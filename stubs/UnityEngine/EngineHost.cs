@@ -1,5 +1,5 @@
 // Plain stand-in for the Unity engine: the host side (what Unity's player loop and editor would do), written for the
-// callers in src/ and the host program. See /tmp/coord/CONTRACT.md for the frame order.
+// callers in src/ and the host program. Frame order: Start, FixedUpdate, triggers/collisions, Update, coroutines, Invoke, LateUpdate, Destroy, then a pending scene load.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -12,7 +12,7 @@ namespace UnityEngine
         public static bool Loading;
 
         /// <summary>Called at the end of the frame in which Application.LoadLevel(name) was called, after the old scene
-        /// (all but DontDestroyOnLoad objects) is gone and Application.loadedLevelName is set.</summary>
+        /// is gone and Application.loadedLevelName is set.</summary>
         public static Action<string> SceneLoadRequested;
 
         /// <summary>PlayerPrefs file (key TAB type TAB value a line); null = in memory only.</summary>
@@ -27,7 +27,7 @@ namespace UnityEngine
         internal static int s_FrameCount;
         public static int FrameCount => s_FrameCount;
 
-        /// <summary>Drops every object (scene, DontDestroyOnLoad, prefabs, resources); time 0, frame 0, timeScale 1,
+        /// <summary>Drops every object (scene, prefabs, resources); time 0, frame 0, timeScale 1,
         /// keys up, no pending load, Output cleared. Game statics are not touched.</summary>
         public static void Reset()
         {

@@ -1,0 +1,223 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>J35-J39: the temple gods, the serpent, the Sun God prop and Shadow Sydney, Kukulkan and both endings, the
+/// boss rush. The final fights' scene is not named in the game: they run in SkyPortal with their start scripts spawned,
+/// on a floor placed where the scripts put the arena (y about -62).</summary>
+public class FinalBossJobsTests
+{
+    /// <summary>Walk keys, then [B] presses from frame first, every gap frames.</summary>
+    static string Whips(string walk, int first, int count, int gap)
+        => walk + string.Concat(Enumerable.Range(0, count).Select(i => "," + (first + i * gap) + ":[B]"));
+
+    /// <summary>Jump-and-whip from frame first, every gap frames (Space held 18 frames, [B] at the top).</summary>
+    static string JumpWhips(int first, int count, int gap)
+        => string.Concat(Enumerable.Range(0, count).Select(i => "," + (first + i * gap) + ":Space+," + (first + i * gap + 10) + ":[B]," + (first + i * gap + 18) + ":Space-"));
+
+    static (string, object)[] Profile(params (string, object)[] more)
+        => new (string, object)[] { ("currentProfileIndex", 1), ("1_profileName", "SYD") }.Concat(more).ToArray();
+
+    // A temple god's room: the player comes from x -40, the door at -36, the battle trigger at -32, the god at 3.
+    static string[] TempleRoom(string boss) => new[]
+    {
+        "SceneIDScript{PlayerStartingPosX=-40;CamStartingPosX=-30}", "BossWallScript@-36,1",
+        "BossStartBattleColliderScript@-32,1{FinalBossSmall=@BossFinalBossSmallScript}", "BossFinalBossSmallScript@-10,2", boss,
+    };
+
+    [Fact]
+    public void TempleGodBosses()
+    {
+        // The Maize god (BossVersion2, type 3): 18 whips from a full meter of 105 at 6 each.
+        var run = new GameRun(Profile(("1_SGDia_boss3", 1))).Run("Temple3", keys: Whips("280-400:[Right]", 1050, 45, 45), frames: 3200,
+            spawns: TempleRoom("BossVersion2Script@3,1{bossType=3;ThisBossCalId=3}"));
+        Assert.True(run.Has("------------ RaiseWall() "));
+        int fill = run.FrameOf("FillPowerMeter");
+        Assert.True(fill > run.FrameOf("RaiseWall") && run.FrameOf("[sound] SndBossHit") > fill);
+        Assert.Equal(18, run.Count("[sound] SndBossHit"));
+        Assert.Equal(105 - 18 * 6, BossVersion2Script.health);
+        Assert.Equal("Dead", BossVersion2Script.BossState);
+        Assert.True(run.FrameOf("[prefs] 1_BOSSID3=true") > run.FrameOf("BGM : StartNewSong : StopSong"));
+        Assert.True(run.Has("SetSaveLevelCompleteFlag : Temple3 : True"));
+        Assert.Equal(3, UnityEngine.Object.FindObjectOfType<CalendarPieceScript>().calId);
+
+        // The Death god (BossVersion3, type 6) loses 5 a hit; brought near its end, its last hit runs the death steps.
+        run = new GameRun(Profile(("1_SGDia_boss6", 1))).Run("Temple6", keys: Whips("280-400:[Right]", 1050, 40, 45), frames: 1300,
+            spawns: TempleRoom("BossVersion3Script@3,1{bossType=6;ThisBossCalId=6}"));
+        Assert.Equal(2, run.Count("[sound] SndBossHit"));
+        Assert.Equal(105 - 2 * 5, BossVersion3Script.health);
+        BossVersion3Script.health = 5;
+        run.Frames(900);
+        Assert.True(run.FrameOf("...UpdateBossDeathSeq()... 1") > 1300);
+        Assert.True(run.FrameOf("...UpdateBossDeathSeq()... 4") > run.FrameOf("...UpdateBossDeathSeq()... 1"));
+        Assert.True(run.Has("[prefs] 1_BOSSID6=true"));
+    }
+
+    [Fact]
+    public void SerpentBoss()
+    {
+        // Temple4: the serpent starts when the room's boss (BossScript, type 4; it sits out of reach below the floor)
+        // reports type 4. Only the head takes hits: 7 each, from 100 to -5 in 15.
+        var run = new GameRun(Profile(("1_SGDia_boss4", 1))).Run("Temple4", keys: Whips("260-330:[Right],1140-1215:[Right]", 1560, 16, 25), frames: 2450,
+            spawns: new[]
+            {
+                "BossStartBattleColliderScript@4,1{FinalBossSmall=@BossFinalBossSmallScript}", "BossFinalBossSmallScript@10,4",
+                "BossScript@60,-5{bossType=4}", "BossSerpentBodySegmentScript@14,1{BodyPartType=1}",
+                "BossSerpentScript@14,1{BodyHead=@BossSerpentBodySegmentScript;ThisBossCalId=4}",
+            });
+        int start = run.FrameOf("Serpent update() : startBattle");
+        Assert.True(start > 0 && run.FrameOf("Serpent SetState() : startBattle") <= start);
+        Assert.True(run.FrameOf("AnimationManagerAttackPattern1 - SerpentPattern1") > start);
+        Assert.Equal(15, run.Count("[sound] sfx serphit chip"));
+        Assert.Equal(100 - 15 * 7, UnityEngine.Object.FindObjectOfType<BossSerpentScript>().health);
+        int death = run.Lines.Where(l => l.Line == "[sound] sfx serphit chip").Select(l => l.Frame).Last();
+        Assert.Equal(death, run.Lines.Where(l => l.Line == "[sound] sfx - serpdead smp2").Select(l => l.Frame).Last());
+        Assert.True(run.FrameOf("[prefs] 1_BOSSID4=true") > death);
+        Assert.True(run.FrameOf("[sound] SndBossDeathMaskSpawn") > death && run.FrameOf("[sound] SndWarpEffect") > run.FrameOf("[sound] SndBossDeathMaskSpawn"));
+        Assert.Equal(4, UnityEngine.Object.FindObjectOfType<CalendarPieceScript>().calId);
+    }
+
+    // Kukulkan's arena: the floor top at y -62.3, the player from x 370, the trigger at 372, the large K at 379 with its
+    // shield and necklace on it, the small K and the Sun God prop.
+    static readonly string[] KukulkanArena =
+    {
+        "SceneIDScript{PlayerStartingPosX=370;PlayerStartingPosY=-61.3;CamStartingPosX=378;CamStartingPosY=-52}", "Floor@370,-62.3",
+        "KulkulkanBattleTriggerScript@372,-61.3{smallK=@SmallKulkulkanScript;sunGodProp=@SunGodPropShadowFightScript}",
+        "LargeKScript@379,-53{smallK=@SmallKulkulkanScript;sunGodProp=@SunGodPropShadowFightScript;kShield=@LargeKShieldScript;kNecklace=@kNecklaceScript}",
+        "LargeKShieldScript@379,-53", "kNecklaceScript@379,-53", "SmallKulkulkanScript@379,-59.3", "SunGodPropShadowFightScript@379,-30",
+    };
+
+    /// <summary>Walk into the trigger; [B] through dialogues 83-84; jump-whip the shield and necklace from x 372.4; with the
+    /// shield at its last point step under the K (its touch costs 3) and break it; [B] through dialogues 85-87.</summary>
+    static readonly string KukulkanKeys = "260-290:[Right],3470-3516:[Right]"
+        + string.Concat(Enumerable.Range(0, 30).Select(i => "," + (700 + 20 * i) + ":[B]"))
+        + JumpWhips(1900, 71, 22) + JumpWhips(3520, 2, 45)
+        + string.Concat(Enumerable.Range(0, 60).Select(i => "," + (4600 + 20 * i) + ":[B]"));
+
+    static (string, object)[] KukulkanProfile(bool sunScreen) => Profile(("1_HasSunScreen", sunScreen ? "True" : "False"), ("1_hasHelperBird", "True"),
+        ("1_HasHeart4", "True"), ("1_HasHeart5", "True"), ("1_HasHeart6", "True"));
+
+    [Fact]
+    public void KukulkanEndings()
+    {
+        // No sun screen: the Sun God turns the player to stone and the bad ending starts.
+        var run = new GameRun(KukulkanProfile(false)).Run("SkyPortal", keys: KukulkanKeys, frames: 5900, seed: 1, spawns: KukulkanArena);
+        Assert.True(run.FrameOf("SunGodEntersSeq() Started...") > run.FrameOf("QueD :: 83"));
+        Assert.True(run.FrameOf("PlayerScript.AllowPlayerControl = true;") > run.FrameOf("SunGodEnlarge() Started..."));
+        Assert.Equal(4, run.Count("NecklaceHealthUpdate : Respawn Shield : "));
+        int broke = run.FrameOf("NecklaceJustBroke()... ");
+        Assert.True(broke > 0 && run.FrameOf("[achievement] BigK") > broke);
+        Assert.True(run.FrameOf("StartBirdTurnToStoneAnim() Started...") > broke);
+        int bad = run.FrameOf("StartBadEnding() Start... ");
+        Assert.True(bad >= run.FrameOf("SydneyGetsBlasted() Player DOES NOT HAVE lotion... ") && bad > 0);
+        Assert.Equal(bad, run.FrameOf("[prefs] 1_currentCPOwnerSceneFileName=StatueRoom"));
+        Assert.True(run.Has("[prefs] 1_currentCPID=0") && run.Has("[prefs] 1_BossRushComplete=false"));
+        Assert.Contains(run.Lines, l => l.Frame > bad && l.Line == "[sound] Snd_Stoned");
+        Assert.False(run.Has("StartShadowSydneyFight()"));
+    }
+
+    const string Shadow = "ShadowSydneyBossScript@385,-61.2{ShadowBossController=#ShadowSydneyController;sunGodProp=@SunGodPropShadowFightScript}";
+
+    /// <summary>A black beam the shadow fired and the player whipped back, at the right end of its lane: it climbs back
+    /// to the Sun God prop (BlackBeamMainScript.BounceToSunGod).</summary>
+    const string ReturnedBeam = "BlackBeamMainScript:BlackBeamPrefab(Clone)@399.7,-61.2{mode=bounceToSungod;direction=2;isBounceBack=true}";
+
+    [Fact]
+    public void ShadowSydneyFight()
+    {
+        // Kukulkan beaten with sun screen: the shadow appears, its meter is the Sun God prop's; then two whips on it.
+        var run = new GameRun(KukulkanProfile(true)).Run("SkyPortal", keys: KukulkanKeys + ",6620:[B],6680:[B]", frames: 6740, seed: 1,
+            spawns: KukulkanArena.Concat(new[] { Shadow }).ToArray());
+        Assert.True(run.Has("Player HAS lotion... "));
+        int fight = run.FrameOf("StartShadowSydneyFight()");
+        Assert.True(fight >= run.FrameOf("SydneyGetsBlasted() Player HAS lotion... ") && fight > 0);
+        Assert.False(run.Has("StartBadEnding()"));
+        Assert.True(run.FrameOf("SetBossBannerVisibility : True : shadow") > fight);
+        var shadow = UnityEngine.Object.FindObjectOfType<ShadowSydneyBossScript>();
+        var prop = UnityEngine.Object.FindObjectOfType<SunGodPropShadowFightScript>();
+        Assert.Equal("Live", ShadowSydneyBossScript.BossState);
+        Assert.Equal(100, prop.GetHealth());
+        // Whips land on the shadow (its hit sound) but take nothing off (health -= 0).
+        Assert.Contains(run.Lines, l => l.Frame > 6600 && l.Line == "[sound] SndBlockAppearing");
+        Assert.Equal(100, shadow.health);
+
+        // Only its own beam, sent back into the prop, hurts the Sun God: 15 a hit.
+        Scenes.Spawn(ReturnedBeam);
+        run.Frames(150);
+        Assert.Equal(85, prop.GetHealth());
+        Assert.Contains(run.Lines, l => l.Frame > 6740 && l.Line == "[sound] SndIdolBossFistSmash");
+
+        // The last beam: the prop breaks, the shadow is pulled into the player, and the good ending loads.
+        prop.SetHealth(15);
+        Scenes.Spawn(ReturnedBeam);
+        run.Frames(1650);
+        int death = run.FrameOf("StartDeathSeq()... Started");
+        Assert.True(death > 6890);
+        Assert.True(run.FrameOf("[achievement] SunGod") > death);
+        Assert.True(run.FrameOf("PullIntoPlayer() Started...") > death);
+        Assert.True(run.Has("[prefs] 1_BadEnding=1"));
+        Assert.Equal("StatueRoom", PlayerPrefs.GetString("1_currentCPOwnerSceneFileName"));
+        Assert.True(run.FrameOf("[load] EndingScene1") > run.FrameOf("PullIntoPlayer() Ended..."));
+    }
+
+    // The Portal of the Gods in SkyPortal: the player from x 300 on a floor at y -60.6 (where the gods are set down),
+    // the battle trigger, the small final boss, the calendar that slides in, the floor that falls after the rush, the
+    // statues, and the BossController the first fight removes.
+    static readonly string[] Portal =
+    {
+        "SceneIDScript{PlayerStartingPosX=300;PlayerStartingPosY=-59.6;CamStartingPosX=315;CamStartingPosY=-54}", "Floor@320,-60.6",
+        "BossStartBattleColliderScript@303,-59.6{FinalBossSmall=@BossFinalBossSmallScript}",
+        "BossFinalBossSmallScript@340,-50{isMainBattleRoyalFinalBossSprite=true}", "LargeCalendarSunGodTrapColliderScript@330,-45",
+        "CollapsibleFloorScript@330,-70", "PortalOfTheGodsStatueScript@330,-40", "ParentRemovalScript#BossController@330,-35",
+    };
+
+    [Fact]
+    public void BossRushChain()
+    {
+        // First visit: the calendar slides in, dialogue 31 ends, and a god wakes. The others are marked beaten (as the
+        // statue script keeps them), so the Jaguar (boss 1) is the last one: whipped dead, the rush completes.
+        var run = new GameRun(Profile()).Run("SkyPortal", keys: Whips("260-290:[Right]", 400, 120, 30), frames: 300, seed: 1, spawns: Portal);
+        PortalOfTheGodsStatueScript._battleRoyalBossStatus2defeated = PortalOfTheGodsStatueScript._battleRoyalBossStatus4defeated = true;
+        PortalOfTheGodsStatueScript._battleRoyalBossStatus5defeated = PortalOfTheGodsStatueScript._battleRoyalBossStatus6defeated = true;
+        run.Frames(3700);
+        Assert.True(run.FrameOf("SetDialogueCompletedFlag(31)....") > run.FrameOf("QueD :: 31"));
+        int setup = run.FrameOf("SetupBossForBattleRoyalFight...1");
+        Assert.True(setup > run.FrameOf("SetDialogueCompletedFlag(31)...."));
+        Assert.True(run.Has("SetBattleRoyalForceBossFight : True"));
+        int died = run.FrameOf("_battleRoyalCurrentBossJustDiedFlag = true");
+        Assert.True(died > setup);
+        Assert.True(run.FrameOf("Running logic to prep for next boss fight.") >= died);
+        Assert.True(run.FrameOf("[destroy] Boss1(Clone)") >= died);
+        Assert.False(run.Has("BOSSID1=true"));
+        int done = run.FrameOf("All Boss Rush Bosses are dead. Stop song.");
+        Assert.True(done > died);
+        Assert.True(run.FrameOf("[prefs] 1_BossRushComplete=true") >= died);
+        Assert.True(run.FrameOf("QueD :: 81") >= done && run.FrameOf("[achievement] BossRushDone") >= done);
+
+        // A finished rush is skipped: the floor falls at once and no god wakes.
+        run = new GameRun(Profile(("1_BossRushComplete", "true"), ("1_SGDia_boss7", 1))).Run("SkyPortal", keys: "260-290:[Right]", frames: 500, spawns: Portal);
+        Assert.True(run.Has("SKIP Boss Rushtrue"));
+        Assert.True(run.Has("[sound] SndSecretFound"));
+        Assert.False(run.Has("SetupBossForBattleRoyalFight"));
+    }
+
+    [Fact]
+    public void BossSideCollidersAndContact()
+    {
+        // A boss side collider (BossColliderScript) writes BossScript's flags; the fighting god (BossVersion2) copies
+        // the same flag, so it sees the player it touched.
+        var run = new GameRun(Profile(("1_SGDia_boss3", 1))).Run("Temple3", keys: "280-400:[Right]", frames: 1100,
+            spawns: TempleRoom("BossVersion2Script@3,1{bossType=3}").Concat(new[] { "BossColliderScript@-26,1{ColliderSideType=Left}" }).ToArray());
+        Assert.True(run.Has("Boss Left Collider Hit : PlayerController"));
+        Assert.Equal("Live", BossVersion2Script.BossState);
+        Assert.True(BossScript.BossLeftColliderHit);
+        Assert.True(UnityEngine.Object.FindObjectOfType<BossVersion2Script>()._BossLeftColliderHit);
+        Assert.False(BossScript.BossRightColliderHit);
+
+        // Walking into a god costs 1 health; the god itself takes nothing from being touched.
+        run = new GameRun(Profile(("1_SGDia_boss3", 1))).Run("Temple3", keys: "280-400:[Right]", frames: 500,
+            spawns: TempleRoom("BossVersion2Script@-28,1{bossType=3}"));
+        Assert.True(run.Has("ChangePlayerHealth : 1 : health 2"));
+        Assert.False(run.Has("[sound] SndBossHit"));
+    }
+}
