@@ -49,7 +49,7 @@ public static class Scenes
         Current = scene;
         // The first scene is not loaded through Application.LoadLevel; give it its name the same way.
         if (Application.loadedLevelName != scene)
-            typeof(Application).GetProperty("loadedLevelName").GetSetMethod(true)?.Invoke(null, new object[] { scene });
+            EngineHost.SetLoadedLevel(scene);
         Player = PlayerSprite = Camera = MainGame = Hud = null;
         made.Clear(); spawned.Clear(); toFill.Clear(); setByHand.Clear(); links.Clear(); prefabs.Clear();
         foreach (string clip in Tables.LoopingClips) tk2dSpriteAnimator.LoopingClips.Add(clip);

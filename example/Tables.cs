@@ -109,7 +109,7 @@ public static class Tables
         ["LavaRockSmallPrefab"] = K("FallingLavaRockScript", "FallingRock"),
         ["SunBeamPrefab"] = K("SunBeamScript", name: "SunBeamPrefab"),
         ["SunBeam"] = K("SunBeamScript", name: "SunBeamPrefab"),
-        ["beam"] = K("BlackBeamMainScript", name: "BlackBeamPrefab"),
+        ["beam"] = K("BlackBeamMainScript", name: "BlackBeamPrefab"), ["blackBeamChargeObj"] = K("BlackBeamMainScript", name: "BlackBeamPrefab"),
         ["EnemyHitParticle"] = K("EnemyParticleScript"),
         ["smallItem"] = K("SmallItemScript"),
         ["_floatingTextPrefab"] = K("FloatingTextScript"),

@@ -725,9 +725,11 @@ public class ShadowSydneyBossScript : MonoBehaviour
 
 			showChargeAnim = true;
 			
-			// The charge object spawns 3 units left of the boss. It is a one-off instance that
-			// this script neither tracks nor destroys.
-			UnityEngine.Object.Instantiate((GameObject)blackBeamChargeObj, new Vector3 (transform.position.x-3, transform.position.y, transform.position.z),Quaternion.identity);
+			// The charge object spawns 3 units left of the boss and is launched left, toward the
+			// player (BlackBeamMainScript). This script neither tracks nor destroys it.
+			GameObject beamObj = (GameObject)UnityEngine.Object.Instantiate((GameObject)blackBeamChargeObj, new Vector3 (transform.position.x-3, transform.position.y, transform.position.z),Quaternion.identity);
+			beamObj.SendMessage("InitDirection", 1);
+			beamObj.SendMessage("InitBeam", true);
 
 			StartCoroutine(ShowShadowSpin(false));
 

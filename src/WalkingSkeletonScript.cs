@@ -186,6 +186,7 @@ public class WalkingSkeletonScript : UnityEngine.MonoBehaviour {
             if (ifShadowSkeleton == true) {
                 // x still holds the last round's offset.
                 UnityEngine.Object.Instantiate(ShadowCollectParticle, new UnityEngine.Vector3((transform.position.x + x), (transform.position.y + x), (transform.position.z - 4)), UnityEngine.Quaternion.Euler(((float)(0)), ((float)(0)), ((float)(0))));
+                UnityEngine.GameObject.FindGameObjectWithTag("ShadowSydneyBossSprite").SendMessage("PowerBlastReady");
             }
             MainGameScript.QueSound("blockhit");
             // The parent is expected to handle RemoveObject and destroy the enemy.

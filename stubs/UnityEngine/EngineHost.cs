@@ -37,6 +37,9 @@ namespace UnityEngine
             Output.Clear();
         }
 
+        /// <summary>Names the scene the host builds first (Application.LoadLevel names the later ones).</summary>
+        public static void SetLoadedLevel(string name) => Application.loadedLevelName = name;
+
         /// <summary>Ends Loading: Awake, Main, OnEnable for every component added meanwhile, in creation order.</summary>
         public static void FinishLoading() => Engine.FinishLoading();
 

@@ -141,18 +141,25 @@ public class FinalBossJobsTests
         Assert.Contains(run.Lines, l => l.Frame > 6600 && l.Line == "[sound] SndBlockAppearing");
         Assert.Equal(100, shadow.health);
 
-        // Only its own beam, sent back into the prop, hurts the Sun God: 15 a hit.
-        Scenes.Spawn(ReturnedBeam);
-        run.Frames(150);
+        // Only its own beam, sent back into the prop, hurts the Sun God: 15 a hit. The shadow's power blast (as a shadow
+        // skeleton's death gives it) launches the beam left; a whip as it nears the player sends it back up into the prop.
+        shadow.PowerBlastReady();
+        run.Frames(72);
+        EngineHost.SetKey(KeyCode.Z, true);
+        run.Frames(1);
+        EngineHost.SetKey(KeyCode.Z, false);
+        run.Frames(187);
+        Assert.True(run.FrameOf("InitBeam().  started..") > 6740);
         Assert.Equal(85, prop.GetHealth());
         Assert.Contains(run.Lines, l => l.Frame > 6740 && l.Line == "[sound] SndIdolBossFistSmash");
 
-        // The last beam: the prop breaks, the shadow is pulled into the player, and the good ending loads.
+        // The last beam (placed, once the prop takes hits again): the prop breaks, the shadow is pulled into the player,
+        // and the good ending loads.
         prop.SetHealth(15);
         Scenes.Spawn(ReturnedBeam);
-        run.Frames(1650);
+        run.Frames(1540);
         int death = run.FrameOf("StartDeathSeq()... Started");
-        Assert.True(death > 6890);
+        Assert.True(death > 7000);
         Assert.True(run.FrameOf("[achievement] SunGod") > death);
         Assert.True(run.FrameOf("PullIntoPlayer() Started...") > death);
         Assert.True(run.Has("[prefs] 1_BadEnding=1"));
