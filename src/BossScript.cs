@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using Boo.Lang.Runtime;
 
 /// <summary>
 /// The version 1 boss (Temple1-2, Temple2 and Temple4 set it in progress, see DialogueScript.5.cs
@@ -19,8 +20,9 @@ public class BossScript : BossVersion2Script
 	public override System.Collections.IEnumerator UpdateBossDeathSeq(bool tmp)
 	{
 		yield return StartCoroutine(base.UpdateBossDeathSeq(tmp));
-		if (MainGameScript._battleRoyalForceBossFight && BossState == "Dead" && (this.bossType == 1 || this.bossType == 2)) {
-			Destroy(GameObject.FindGameObjectWithTag("Boss" + this.bossType));
+		if (MainGameScript._battleRoyalForceBossFight && BossState == "Dead" && (this.bossType == 1 || this.bossType == 2))
+		{
+			Destroy(GameObject.FindGameObjectWithTag(RuntimeServices.op_Addition("Boss", this.bossType)));
 		}
 	}
 }

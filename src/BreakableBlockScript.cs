@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using UnityEngine;
+using Boo.Lang.Runtime;
 
 [Serializable]
 public class BreakableBlockScript : MonoBehaviour
@@ -49,7 +50,7 @@ public class BreakableBlockScript : MonoBehaviour
 			MapSaveItemID = MainGameScript.AssignMapSaveItemIdByPosition("BreakableBlock", (int)base.transform.position.x, (int)base.transform.position.y);
 			// A block saved as broken (any value but missing or "True") goes on the first Update,
 			// without its gem.
-			string savedValue = PlayerPrefs.GetString(MainGameScript.CurrentProfileIndex + "_" + MapSaveItemID);
+			string savedValue = PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(MainGameScript.CurrentProfileIndex, "_"), MapSaveItemID));
 			if (savedValue != string.Empty && savedValue != "True")
 			{
 				SetHideFromLoad(true);

@@ -82,7 +82,7 @@ public partial class MainGameScript : MonoBehaviour
     /// boss's statue change, then the return of an idol brought back from a level, and last the
     /// completed calendar once all seven bosses are beaten. The queue key is used up here.
     /// </summary>
-    IEnumerator RunStatueRoomCutSceneQue()
+    public virtual IEnumerator RunStatueRoomCutSceneQue()
     {
         string cutSceneName = _CutSceneQue;
         PlayerPrefs.DeleteKey(RuntimeServices.op_Addition(CurrentProfileIndex, "_cSQue"));
@@ -182,7 +182,7 @@ public partial class MainGameScript : MonoBehaviour
     /// After the first level the large calendar shakes and breaks apart; from then on its pieces
     /// come back one per beaten boss.
     /// </summary>
-    IEnumerator FirstLevelCompleteSeq()
+    public virtual IEnumerator FirstLevelCompleteSeq()
     {
         Debug.Log("FirstLevelCompleteSeq() Start...");
         PlayerScript.SetPlayerMovement(false);
@@ -208,17 +208,38 @@ public partial class MainGameScript : MonoBehaviour
     /// <summary>
     /// The beaten boss's statue turns, and its calendar piece flickers back in.
     /// </summary>
-    IEnumerator BossDefeatedStatueSeq(int bossId)
+    public virtual IEnumerator BossDefeatedStatueSeq(int bossId)
     {
         Debug.Log(RuntimeServices.op_Addition("BossDefeatedStatueSeq() Start... ", bossId));
         GameObject statueObj = null;
-        if (bossId == 1) statueObj = StatueGameMainScript._Statue1;
-        if (bossId == 2) statueObj = StatueGameMainScript._Statue2;
-        if (bossId == 3) statueObj = StatueGameMainScript._Statue3;
-        if (bossId == 4) statueObj = StatueGameMainScript._Statue4;
-        if (bossId == 5) statueObj = StatueGameMainScript._Statue5;
-        if (bossId == 6) statueObj = StatueGameMainScript._Statue6;
-        if (bossId == 7) statueObj = StatueGameMainScript._Statue7;
+        if (bossId == 1)
+        {
+            statueObj = StatueGameMainScript._Statue1;
+        }
+        if (bossId == 2)
+        {
+            statueObj = StatueGameMainScript._Statue2;
+        }
+        if (bossId == 3)
+        {
+            statueObj = StatueGameMainScript._Statue3;
+        }
+        if (bossId == 4)
+        {
+            statueObj = StatueGameMainScript._Statue4;
+        }
+        if (bossId == 5)
+        {
+            statueObj = StatueGameMainScript._Statue5;
+        }
+        if (bossId == 6)
+        {
+            statueObj = StatueGameMainScript._Statue6;
+        }
+        if (bossId == 7)
+        {
+            statueObj = StatueGameMainScript._Statue7;
+        }
         PlayerScript.SetPlayerMovement(false);
         StatueGameMainScript.EnableCinemaBars = true;
         yield return new WaitForSeconds(1f);
@@ -240,7 +261,7 @@ public partial class MainGameScript : MonoBehaviour
     /// <summary>
     /// An idol brought back from its level is returned to its Haab statue in the statue room.
     /// </summary>
-    IEnumerator ReturnIdolSeq(int idolId)
+    public virtual IEnumerator ReturnIdolSeq(int idolId)
     {
         HaabStatueScript haabStatue = null;
         UnityEngine.Object[] haabStatues = UnityEngine.Object.FindObjectsOfType(typeof(HaabStatueScript));
@@ -272,7 +293,7 @@ public partial class MainGameScript : MonoBehaviour
     /// <summary>
     /// The beaten boss's death particles reached the player: the level clear pose, then the warp.
     /// </summary>
-    IEnumerator PlayerWonBossBattle()
+    public virtual IEnumerator PlayerWonBossBattle()
     {
         Debug.Log(RuntimeServices.op_Addition("PlayerWonBossBattle() Start... boss ", currentBossID));
         levelCompleteSeqInProgress = true;
@@ -295,7 +316,7 @@ public partial class MainGameScript : MonoBehaviour
     /// <summary>
     /// The player warps out to the statue room, where the beaten boss's statue change is queued.
     /// </summary>
-    IEnumerator PlayerWarpToStatueRoom()
+    public virtual IEnumerator PlayerWarpToStatueRoom()
     {
         Debug.Log("PlayerWarpToStatueRoom() Start...");
         PlayerScript.SetPlayerMovement(false);

@@ -26,7 +26,10 @@ public partial class PlayerScript
 	{
 		_playerScript = this;
 		climbSpeed = 5f;
-		if (player == null) player = new ChrState();
+		if (player == null)
+		{
+			player = new ChrState();
+		}
 	}
 
 	public virtual void Update()
@@ -36,8 +39,14 @@ public partial class PlayerScript
 		mainCounter++;
 		if (!animationLoopStarted)
 		{
-			if (anim == null) anim = ((tk2dSpriteAnimator)(GetComponent(typeof(tk2dSpriteAnimator))));
-			if (anim == null && PlayerSprite != null) anim = ((tk2dSpriteAnimator)(PlayerSprite.GetComponent(typeof(tk2dSpriteAnimator))));
+			if (anim == null)
+			{
+				anim = ((tk2dSpriteAnimator)(GetComponent(typeof(tk2dSpriteAnimator))));
+			}
+			if (anim == null && PlayerSprite != null)
+			{
+				anim = ((tk2dSpriteAnimator)(PlayerSprite.GetComponent(typeof(tk2dSpriteAnimator))));
+			}
 			if (anim != null && chrController != null)
 			{
 				animationLoopStarted = true;
@@ -49,7 +58,10 @@ public partial class PlayerScript
 			ReDrawHudWeaponAndItemIconsQue = false;
 			ReDrawHudWeaponAndItemIcons();
 		}
-		if (chrController == null || chrMotor == null || !playerSetupComplete) return;
+		if (chrController == null || chrMotor == null || !playerSetupComplete)
+		{
+			return;
+		}
 		UpdatePlayerState();
 		UpdateInvincibility();
 		UpdateTurnToStone();
@@ -57,9 +69,15 @@ public partial class PlayerScript
 		if (forceClosedSubMenu)
 		{
 			forceClosedSubMenu = false;
-			if (subMenuVisible || subMenuAnimInProgress) StartCoroutine(ShowSubMenu(false));
+			if (subMenuVisible || subMenuAnimInProgress)
+			{
+				StartCoroutine(ShowSubMenu(false));
+			}
 		}
-		if (gamePaused) return;
+		if (gamePaused)
+		{
+			return;
+		}
 		// [Select] or Escape opens the pause menu, which clears gamePaused again when it closes.
 		if ((InControlMapper.GetButtonDown("Select") || Input.GetKeyDown(KeyCode.Escape)) && !subMenuVisible && !subMenuAnimInProgress && AllowPlayerControl && !player.isDead && !_CameraMoveInProgress && PauseMenuObj != null)
 		{
@@ -77,7 +95,10 @@ public partial class PlayerScript
 			return;
 		}
 		CheckForRoomChange();
-		if (_CameraMoveInProgress) return;
+		if (_CameraMoveInProgress)
+		{
+			return;
+		}
 		// The motor takes input only while the player has control; walking into a boss room moves
 		// the player on its own.
 		CharacterMotor.canControl = AllowPlayerControl && !player.isDead && !turnToStone;
@@ -94,7 +115,10 @@ public partial class PlayerScript
 	/// </summary>
 	public virtual void LateUpdate()
 	{
-		if (chrMotor == null) return;
+		if (chrMotor == null)
+		{
+			return;
+		}
 		if (player != null && player.isClimbing)
 		{
 			chrMotor.inputMoveDirection = Vector3.zero;
@@ -114,7 +138,10 @@ public partial class PlayerScript
 			System.Collections.Generic.IEnumerator<WaitForSeconds> pass = new agi(this).GetEnumerator();
 			while (true)
 			{
-				if (!pass.MoveNext()) break;
+				if (!pass.MoveNext())
+				{
+					break;
+				}
 				yield return pass.Current;
 			}
 			yield return null;
@@ -123,7 +150,10 @@ public partial class PlayerScript
 
 	public virtual Vector3 GetPlayerPosition()
 	{
-		if (chrController != null) return chrController.transform.position;
+		if (chrController != null)
+		{
+			return chrController.transform.position;
+		}
 		return transform.position;
 	}
 
@@ -132,7 +162,10 @@ public partial class PlayerScript
 	public virtual void UpdatePlayerState()
 	{
 		bool grounded = chrController.isGrounded || chrMotor.grounded;
-		if (player.isClimbing) grounded = false;
+		if (player.isClimbing)
+		{
+			grounded = false;
+		}
 		_isGrounded = grounded;
 		player.isGrounded = grounded;
 		_isJumping = CharacterMotor.isJumping;
@@ -142,7 +175,10 @@ public partial class PlayerScript
 		if (didJustJump && CharacterMotor.isJumping)
 		{
 			didJustJumpCounter++;
-			if (didJustJumpCounter == 1) MainGameScript.QueSound("SndPlayerJump");
+			if (didJustJumpCounter == 1)
+			{
+				MainGameScript.QueSound("SndPlayerJump");
+			}
 		}
 		if (!playerWasGrounded && grounded && !player.isClimbing)
 		{
@@ -192,41 +228,65 @@ public partial class PlayerScript
 		else
 		{
 			attackStuckCounter = 0;
-			if (player.attackCounter != 0 && !player.isSpearing && !_isCatchingBoomerang && GameObject.FindGameObjectWithTag("Boomerang") == null) player.attackCounter = 0;
+			if (player.attackCounter != 0 && !player.isSpearing && !_isCatchingBoomerang && GameObject.FindGameObjectWithTag("Boomerang") == null)
+			{
+				player.attackCounter = 0;
+			}
 		}
 	}
 
 	public virtual void UpdateInvincibility()
 	{
-		if (invincibilityCounter <= 0) return;
+		if (invincibilityCounter <= 0)
+		{
+			return;
+		}
 		invincibilityCounter--;
 		Renderer spriteRenderer = null;
-		if (PlayerSprite != null) spriteRenderer = PlayerSprite.GetComponent<Renderer>();
+		if (PlayerSprite != null)
+		{
+			spriteRenderer = PlayerSprite.GetComponent<Renderer>();
+		}
 		if (invincibilityCounter > 0)
 		{
-			if (spriteRenderer != null && !player.isDead) spriteRenderer.enabled = (invincibilityCounter % 8) < 4;
+			if (spriteRenderer != null && !player.isDead)
+			{
+				spriteRenderer.enabled = (invincibilityCounter % 8) < 4;
+			}
 		}
 		else
 		{
 			isInvincible = false;
 			_isInvincible = false;
-			if (spriteRenderer != null) spriteRenderer.enabled = true;
+			if (spriteRenderer != null)
+			{
+				spriteRenderer.enabled = true;
+			}
 		}
 	}
 
 	public virtual void UpdateTurnToStone()
 	{
-		if (!turnToStone) return;
+		if (!turnToStone)
+		{
+			return;
+		}
 		turnToStoneCounter++;
 		if (turnToStoneCounter == 1)
 		{
 			SetPlayerMovement(false);
 			AllowChrControllerInput = false;
-			if (anim != null) anim.Stop();
+			if (anim != null)
+			{
+				anim.Stop();
+			}
 		}
 		// The player greys over one second and stays that way.
 		tk2dSprite stoneSprite = PlayerTk2dSprite;
-		if (stoneSprite == null && PlayerSprite != null) stoneSprite = ((tk2dSprite)(PlayerSprite.GetComponent(typeof(tk2dSprite))));
+		if (stoneSprite == null && PlayerSprite != null)
+		{
+			stoneSprite = ((tk2dSprite)(PlayerSprite.GetComponent(typeof(tk2dSprite))));
+		}
 		if (stoneSprite != null && turnToStoneCounter <= 60)
 		{
 			float grey = 1f - (0.5f * turnToStoneCounter / 60f);
@@ -238,13 +298,22 @@ public partial class PlayerScript
 
 	public virtual void UpdateWalking()
 	{
-		if (player.isClimbing) return;
+		if (player.isClimbing)
+		{
+			return;
+		}
 		bool canWalk = AllowPlayerControl && AllowChrControllerInput && !PlayerWalkingIntoBossRoom && !player.isDead && !_isTired && !_isReceivingPowerUp && !turnToStone && !_cutSceneInProgress && !MainGameScript.levelCompleteSeqInProgress;
 		bool leftHeld = InControlMapper.GetButton("Left");
 		bool rightHeld = InControlMapper.GetButton("Right");
 		int moveDir = 0;
-		if (canWalk && leftHeld && !rightHeld) moveDir = -1;
-		if (canWalk && rightHeld && !leftHeld) moveDir = 1;
+		if (canWalk && leftHeld && !rightHeld)
+		{
+			moveDir = -1;
+		}
+		if (canWalk && rightHeld && !leftHeld)
+		{
+			moveDir = 1;
+		}
 		// Down on the ground ducks, and a ducking player does not walk.
 		if (canWalk && _isGrounded && InControlMapper.GetButton("Down") && !_isTouchingClimable && !player.isWhipping && !player.isSpearing)
 		{
@@ -259,8 +328,14 @@ public partial class PlayerScript
 		// A whip or spear keeps the way the player faces; turning waits until it ends.
 		if (moveDir != 0 && !player.isWhipping && !player.isSpearing)
 		{
-			if (moveDir < 0) player.@direction = 1;
-			else player.@direction = 2;
+			if (moveDir < 0)
+			{
+				player.@direction = 1;
+			}
+			else
+			{
+				player.@direction = 2;
+			}
 		}
 		_PlayerDirection = player.direction;
 		player.isWalking = moveDir != 0 && _isGrounded;
@@ -268,8 +343,14 @@ public partial class PlayerScript
 		walking = player.isWalking;
 		// A grounded whip against a platform pushes along forceLeft/forceRight at the negative
 		// speed the animation loop sets, so the swing nudges the player back.
-		if (forceLeft) moveDir = -1;
-		if (forceRight) moveDir = 1;
+		if (forceLeft)
+		{
+			moveDir = -1;
+		}
+		if (forceRight)
+		{
+			moveDir = 1;
+		}
 		playerMoveDirection = moveDir;
 	}
 
@@ -293,7 +374,10 @@ public partial class PlayerScript
 		{
 			playerClimbSetup = false;
 			chrMotor.movement.velocity = Vector3.zero;
-			if (lvlStartAllowPlayerMovement) chrMotor.enabled = true;
+			if (lvlStartAllowPlayerMovement)
+			{
+				chrMotor.enabled = true;
+			}
 		}
 		if (!player.isClimbing)
 		{
@@ -305,10 +389,19 @@ public partial class PlayerScript
 		bool downHeld = InControlMapper.GetButton("Down") && AllowPlayerControl;
 		Vector3 pos = GetPlayerPosition();
 		float dy = 0f;
-		if (upHeld) dy = climbSpeed * Time.deltaTime;
-		if (downHeld) dy = -climbSpeed * Time.deltaTime;
+		if (upHeld)
+		{
+			dy = climbSpeed * Time.deltaTime;
+		}
+		if (downHeld)
+		{
+			dy = -climbSpeed * Time.deltaTime;
+		}
 		// The climb goes no higher than the vine's top.
-		if (dy > 0 && pos.y + dy > _climableItemYMax) dy = Mathf.Max(0f, _climableItemYMax - pos.y);
+		if (dy > 0 && pos.y + dy > _climableItemYMax)
+		{
+			dy = Mathf.Max(0f, _climableItemYMax - pos.y);
+		}
 		chrController.Move(new Vector3(_climableItemXCenter - pos.x, dy, 0));
 		// Holding still, or pressing on at the top, shows the climb idle.
 		player.isIdle = dy == 0;
@@ -332,8 +425,14 @@ public partial class PlayerScript
 		if (playerWalkingIntoBossRoomCounter <= 90 && !player.isDead)
 		{
 			CharacterMotor.canControl = true;
-			if (player.direction == 1) playerMoveDirection = -1;
-			else playerMoveDirection = 1;
+			if (player.direction == 1)
+			{
+				playerMoveDirection = -1;
+			}
+			else
+			{
+				playerMoveDirection = 1;
+			}
 			player.isWalking = true;
 			player.isIdle = false;
 		}
@@ -381,10 +480,22 @@ public partial class PlayerScript
 		PPCMap_B = PlayerPrefs.GetString("PPCMap_B");
 		PPCMap_X = PlayerPrefs.GetString("PPCMap_X");
 		PPCMap_Y = PlayerPrefs.GetString("PPCMap_Y");
-		if (PPCMap_A != "A" && PPCMap_A != "B" && PPCMap_A != "Y") PPCMap_A = "A";
-		if (PPCMap_B != "A" && PPCMap_B != "B" && PPCMap_B != "Y") PPCMap_B = "B";
-		if (PPCMap_X != "A" && PPCMap_X != "B" && PPCMap_X != "Y") PPCMap_X = "B";
-		if (PPCMap_Y != "A" && PPCMap_Y != "B" && PPCMap_Y != "Y") PPCMap_Y = "Y";
+		if (PPCMap_A != "A" && PPCMap_A != "B" && PPCMap_A != "Y")
+		{
+			PPCMap_A = "A";
+		}
+		if (PPCMap_B != "A" && PPCMap_B != "B" && PPCMap_B != "Y")
+		{
+			PPCMap_B = "B";
+		}
+		if (PPCMap_X != "A" && PPCMap_X != "B" && PPCMap_X != "Y")
+		{
+			PPCMap_X = "B";
+		}
+		if (PPCMap_Y != "A" && PPCMap_Y != "B" && PPCMap_Y != "Y")
+		{
+			PPCMap_Y = "Y";
+		}
 		PPCMap_KB_Attack = PlayerPrefs.GetString("PPCMap_KB_Attack");
 		PPCMap_KB_Jump = PlayerPrefs.GetString("PPCMap_KB_Jump");
 		PPCMap_KB_Item = PlayerPrefs.GetString("PPCMap_KB_Item");
@@ -404,7 +515,7 @@ public partial class PlayerScript
 		PPCMap_KB_WPNSelect_KeyCode = InControlMapper.GetKeyCode(PPCMap_KB_WPNSelect);
 		PPCMap_KB_ItemSelect_KeyCode = InControlMapper.GetKeyCode(PPCMap_KB_ItemSelect);
 		ItemUseOption = PlayerPrefs.GetString("ItemUseOption") == "true";
-		Debug.Log("LoadPPCMappings : " + PPCMap_A + PPCMap_B + PPCMap_X + PPCMap_Y + " : " + PPCMap_KB_Attack + "/" + PPCMap_KB_Jump + "/" + PPCMap_KB_Item + "/" + PPCMap_KB_WPNSelect + "/" + PPCMap_KB_ItemSelect + " : ItemUseOption " + ItemUseOption.ToString());
+		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("LoadPPCMappings : ", PPCMap_A), PPCMap_B), PPCMap_X), PPCMap_Y), " : "), PPCMap_KB_Attack), "/"), PPCMap_KB_Jump), "/"), PPCMap_KB_Item), "/"), PPCMap_KB_WPNSelect), "/"), PPCMap_KB_ItemSelect), " : ItemUseOption "), ItemUseOption.ToString()));
 	}
 
 	// ------------------------------------------------------------------ attack, items, weapons
@@ -412,9 +523,18 @@ public partial class PlayerScript
 	public virtual void UpdateAttackAndItems()
 	{
 		bool canAct = AllowPlayerControl && AllowChrControllerInput && !player.isDead && !player.isClimbing && !_isReceivingPowerUp && !_isTired && !turnToStone && !PlayerWalkingIntoBossRoom && !_cutSceneInProgress && !MainGameScript.levelCompleteSeqInProgress;
-		if (!canAct) return;
-		if (Input.GetKeyDown(PPCMap_KB_WPNSelect_KeyCode) || InControlMapper.GetButtonDown("RB")) SelectNextWeapon(1);
-		else if (InControlMapper.GetButtonDown("LB")) SelectNextWeapon(-1);
+		if (!canAct)
+		{
+			return;
+		}
+		if (Input.GetKeyDown(PPCMap_KB_WPNSelect_KeyCode) || InControlMapper.GetButtonDown("RB"))
+		{
+			SelectNextWeapon(1);
+		}
+		else if (InControlMapper.GetButtonDown("LB"))
+		{
+			SelectNextWeapon(-1);
+		}
 		if (IsSubMenuTogglePressed())
 		{
 			StartCoroutine(ShowSubMenu(true));
@@ -427,10 +547,22 @@ public partial class PlayerScript
 			UseCurrentItem();
 			return;
 		}
-		if (!attackPressed) return;
-		if (CurrentWeaponId == 3 && hasBoomerang) ThrowBoomerang();
-		else if (CurrentWeaponId == 60 && hasSpear) ThrowSpear();
-		else WhipAttack();
+		if (!attackPressed)
+		{
+			return;
+		}
+		if (CurrentWeaponId == 3 && hasBoomerang)
+		{
+			ThrowBoomerang();
+		}
+		else if (CurrentWeaponId == 60 && hasSpear)
+		{
+			ThrowSpear();
+		}
+		else
+		{
+			WhipAttack();
+		}
 	}
 
 	/// <summary>
@@ -440,7 +572,10 @@ public partial class PlayerScript
 	/// </summary>
 	public virtual void WhipAttack()
 	{
-		if (player.isWhipping || player.isSpearing || player.isAttacking) return;
+		if (player.isWhipping || player.isSpearing || player.isAttacking)
+		{
+			return;
+		}
 		player.isWhipping = true;
 		_isWhipping = true;
 		MainGameScript.QueSound("Throw");
@@ -460,8 +595,14 @@ public partial class PlayerScript
 	/// </summary>
 	public virtual void ThrowBoomerang()
 	{
-		if (player.isAttacking || player.isWhipping || player.isSpearing) return;
-		if (GameObject.FindGameObjectWithTag("Boomerang") != null) return;
+		if (player.isAttacking || player.isWhipping || player.isSpearing)
+		{
+			return;
+		}
+		if (GameObject.FindGameObjectWithTag("Boomerang") != null)
+		{
+			return;
+		}
 		player.isAttacking = true;
 		player.isThrowingBoomerang = true;
 		player.attackCounter = 1;
@@ -474,7 +615,10 @@ public partial class PlayerScript
 	/// </summary>
 	public virtual void ThrowSpear()
 	{
-		if (player.isSpearing || player.isWhipping || player.isAttacking) return;
+		if (player.isSpearing || player.isWhipping || player.isAttacking)
+		{
+			return;
+		}
 		player.isSpearing = true;
 		_isSpearing = true;
 		player.isAttacking = true;
@@ -497,14 +641,26 @@ public partial class PlayerScript
 	public virtual void SelectNextWeapon(int step)
 	{
 		int slot = CurrentWeaponSlotId;
-		if (slot < 11 || slot > 13) slot = 11;
+		if (slot < 11 || slot > 13)
+		{
+			slot = 11;
+		}
 		int i = 0;
 		while (i < 3)
 		{
 			slot = slot + step;
-			if (slot > 13) slot = 11;
-			if (slot < 11) slot = 13;
-			if (IsWeaponOwned(subMenuInventory[slot])) break;
+			if (slot > 13)
+			{
+				slot = 11;
+			}
+			if (slot < 11)
+			{
+				slot = 13;
+			}
+			if (IsWeaponOwned(subMenuInventory[slot]))
+			{
+				break;
+			}
 			i++;
 		}
 		SelectWeaponSlot(slot);
@@ -512,20 +668,38 @@ public partial class PlayerScript
 
 	public static bool IsWeaponOwned(int weaponId)
 	{
-		if (weaponId == 2) return true;
-		if (weaponId == 3) return hasBoomerang;
-		if (weaponId == 60) return hasSpear;
+		if (weaponId == 2)
+		{
+			return true;
+		}
+		if (weaponId == 3)
+		{
+			return hasBoomerang;
+		}
+		if (weaponId == 60)
+		{
+			return hasSpear;
+		}
 		return false;
 	}
 
 	public virtual void SelectWeaponSlot(int slot)
 	{
-		if (subMenuInventory == null || slot < 11 || slot > 13) return;
-		if (!IsWeaponOwned(subMenuInventory[slot])) return;
+		if (subMenuInventory == null || slot < 11 || slot > 13)
+		{
+			return;
+		}
+		if (!IsWeaponOwned(subMenuInventory[slot]))
+		{
+			return;
+		}
 		CurrentWeaponSlotId = slot;
 		CurrentWeaponId = subMenuInventory[slot];
-		if (SubMenuActiveWeaponIcon != null && subMenuInventorySlot != null && subMenuInventorySlot[slot] != null) SubMenuActiveWeaponIcon.transform.position = subMenuInventorySlot[slot].transform.position;
-		Debug.Log("CurrentWeaponId : " + CurrentWeaponId.ToString());
+		if (SubMenuActiveWeaponIcon != null && subMenuInventorySlot != null && subMenuInventorySlot[slot] != null)
+		{
+			SubMenuActiveWeaponIcon.transform.position = subMenuInventorySlot[slot].transform.position;
+		}
+		Debug.Log(RuntimeServices.op_Addition("CurrentWeaponId : ", CurrentWeaponId.ToString()));
 		ReDrawHudWeaponAndItemIcons();
 	}
 
@@ -536,23 +710,38 @@ public partial class PlayerScript
 	/// </summary>
 	public virtual void UseCurrentItem()
 	{
-		if (subMenuInventory == null) return;
+		if (subMenuInventory == null)
+		{
+			return;
+		}
 		int slot = CurrentItemSlotId;
-		if (slot < 1 || slot > 10) return;
+		if (slot < 1 || slot > 10)
+		{
+			return;
+		}
 		int itemId = subMenuInventory[slot];
 		int remaining = 0;
 		if (itemId == 8)
 		{
-			if (ExplodingBombWeapon == null) return;
+			if (ExplodingBombWeapon == null)
+			{
+				return;
+			}
 			Vector3 pos = GetPlayerPosition();
 			float bombX = pos.x + 1.5f;
-			if (player.direction == 1) bombX = pos.x - 1.5f;
+			if (player.direction == 1)
+			{
+				bombX = pos.x - 1.5f;
+			}
 			UnityEngine.Object.Instantiate(ExplodingBombWeapon, new Vector3(bombX, pos.y, pos.z), Quaternion.identity);
 			MainGameScript.QueSound("SndFuse");
 		}
 		else if (itemId == 18 || itemId == 19)
 		{
-			if (itemId == 19) remaining = 18;
+			if (itemId == 19)
+			{
+				remaining = 18;
+			}
 			ChangePlayerHealth(-1);
 			MainGameScript.NewFloatingText("+1 HEALTH", GetPlayerPosition().x, GetPlayerPosition().y);
 		}
@@ -565,7 +754,7 @@ public partial class PlayerScript
 		{
 			return;
 		}
-		Debug.Log("Used item " + itemId.ToString() + " from slot " + slot.ToString());
+		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Used item ", itemId.ToString()), " from slot "), slot.ToString()));
 		subMenuInventory[slot] = remaining;
 		CurrentItemId = remaining;
 		StartCoroutine(ReDrawSubMenuInventory());
@@ -592,14 +781,20 @@ public partial class PlayerScript
 	public virtual void flickerPlayerColliders()
 	{
 		Collider spriteCollider = null;
-		if (PlayerSprite != null) spriteCollider = PlayerSprite.GetComponent<Collider>();
+		if (PlayerSprite != null)
+		{
+			spriteCollider = PlayerSprite.GetComponent<Collider>();
+		}
 		if (spriteCollider != null && spriteCollider.enabled)
 		{
 			spriteCollider.enabled = false;
 			spriteCollider.enabled = true;
 		}
 		Collider surroundingCollider = null;
-		if (playerSurroundingCollider != null) surroundingCollider = playerSurroundingCollider.GetComponent<Collider>();
+		if (playerSurroundingCollider != null)
+		{
+			surroundingCollider = playerSurroundingCollider.GetComponent<Collider>();
+		}
 		if (surroundingCollider != null && surroundingCollider.enabled)
 		{
 			surroundingCollider.enabled = false;
@@ -630,7 +825,10 @@ public partial class PlayerScript
 	/// </summary>
 	public virtual IEnumerator ShowSubMenu(bool tmp)
 	{
-		if (subMenuAnimInProgress && tmp) yield break;
+		if (subMenuAnimInProgress && tmp)
+		{
+			yield break;
+		}
 		subMenuAnimInProgress = true;
 		playerMoveDirection = 0;
 		player.isWalking = false;
@@ -639,10 +837,13 @@ public partial class PlayerScript
 			subMenuVisible = true;
 			relicDescScreenVisible = false;
 			StartCoroutine(ReDrawSubMenuInventory());
-			if (currentSubMenuItem < 1 || currentSubMenuItem > 15) currentSubMenuItem = 1;
+			if (currentSubMenuItem < 1 || currentSubMenuItem > 15)
+			{
+				currentSubMenuItem = 1;
+			}
 			SetSubMenuSelectionLocation(currentSubMenuItem - 1);
 		}
-		Debug.Log("SubMenu : " + tmp.ToString());
+		Debug.Log(RuntimeServices.op_Addition("SubMenu : ", tmp.ToString()));
 		yield return new WaitForSeconds(0.2f);
 		if (!tmp)
 		{
@@ -655,11 +856,17 @@ public partial class PlayerScript
 
 	public virtual void UpdateSubMenu()
 	{
-		if (subMenuAnimInProgress) return;
+		if (subMenuAnimInProgress)
+		{
+			return;
+		}
 		// The relics screen: [Back] or [A] returns to the inventory.
 		if (relicDescScreenVisible)
 		{
-			if (InControlMapper.GetButtonDown("Select") || InControlMapper.GetButtonDown("A") || Input.GetKeyDown(KeyCode.Escape)) relicDescScreenVisible = false;
+			if (InControlMapper.GetButtonDown("Select") || InControlMapper.GetButtonDown("A") || Input.GetKeyDown(KeyCode.Escape))
+			{
+				relicDescScreenVisible = false;
+			}
 			return;
 		}
 		if (InControlMapper.GetButtonDown("Select") || Input.GetKeyDown(KeyCode.Escape))
@@ -672,13 +879,34 @@ public partial class PlayerScript
 			StartCoroutine(ShowSubMenu(false));
 			return;
 		}
-		if (InControlMapper.GetButtonDown("Right")) SelectSubMenuItem(subMenuMovement.Right);
-		if (InControlMapper.GetButtonDown("Left")) SelectSubMenuItem(subMenuMovement.Left);
-		if (InControlMapper.GetButtonDown("Down")) SelectSubMenuItem(subMenuMovement.Down);
-		if (InControlMapper.GetButtonDown("Up")) SelectSubMenuItem(subMenuMovement.Up);
-		if (Input.GetKeyDown(PPCMap_KB_WPNSelect_KeyCode) || InControlMapper.GetButtonDown("RB")) SelectNextWeapon(1);
-		else if (InControlMapper.GetButtonDown("LB")) SelectNextWeapon(-1);
-		if (IsAttackPressed()) ChooseSubMenuItem();
+		if (InControlMapper.GetButtonDown("Right"))
+		{
+			SelectSubMenuItem(subMenuMovement.Right);
+		}
+		if (InControlMapper.GetButtonDown("Left"))
+		{
+			SelectSubMenuItem(subMenuMovement.Left);
+		}
+		if (InControlMapper.GetButtonDown("Down"))
+		{
+			SelectSubMenuItem(subMenuMovement.Down);
+		}
+		if (InControlMapper.GetButtonDown("Up"))
+		{
+			SelectSubMenuItem(subMenuMovement.Up);
+		}
+		if (Input.GetKeyDown(PPCMap_KB_WPNSelect_KeyCode) || InControlMapper.GetButtonDown("RB"))
+		{
+			SelectNextWeapon(1);
+		}
+		else if (InControlMapper.GetButtonDown("LB"))
+		{
+			SelectNextWeapon(-1);
+		}
+		if (IsAttackPressed())
+		{
+			ChooseSubMenuItem();
+		}
 	}
 
 	/// <summary>
@@ -691,29 +919,53 @@ public partial class PlayerScript
 		if (tmpMove == subMenuMovement.Right)
 		{
 			item++;
-			if (item > 15) item = 1;
+			if (item > 15)
+			{
+				item = 1;
+			}
 		}
 		if (tmpMove == subMenuMovement.Left)
 		{
 			item--;
-			if (item < 1) item = 15;
+			if (item < 1)
+			{
+				item = 15;
+			}
 		}
 		if (tmpMove == subMenuMovement.Down)
 		{
 			item = item + 5;
-			if (item > 15) item = item - 15;
+			if (item > 15)
+			{
+				item = item - 15;
+			}
 		}
 		if (tmpMove == subMenuMovement.Up)
 		{
 			item = item - 5;
-			if (item < 1) item = item + 15;
+			if (item < 1)
+			{
+				item = item + 15;
+			}
 		}
-		if (item < 1) item = 1;
+		if (item < 1)
+		{
+			item = 1;
+		}
 		currentSubMenuItem = item;
 		_currentSubMenuItem = item;
-		if (item >= 11 && item <= 13) currSubMenuSelectType = subMenuSelectType.Weapon;
-		else currSubMenuSelectType = subMenuSelectType.Item;
-		if (subMenuVisible) SetSubMenuSelectionLocation(item - 1);
+		if (item >= 11 && item <= 13)
+		{
+			currSubMenuSelectType = subMenuSelectType.Weapon;
+		}
+		else
+		{
+			currSubMenuSelectType = subMenuSelectType.Item;
+		}
+		if (subMenuVisible)
+		{
+			SetSubMenuSelectionLocation(item - 1);
+		}
 	}
 
 	/// <summary>
@@ -723,16 +975,28 @@ public partial class PlayerScript
 	public virtual void SetSubMenuSelectionLocation(int tmpLocation)
 	{
 		int slot = tmpLocation + 1;
-		if (slot < 1 || slot > 15) return;
+		if (slot < 1 || slot > 15)
+		{
+			return;
+		}
 		GameObject selector = GameObject.FindGameObjectWithTag("SubMenuItemSelector");
-		if (selector != null && subMenuInventorySlot != null && subMenuInventorySlot[slot] != null) selector.transform.position = subMenuInventorySlot[slot].transform.position;
-		if (subMenuVisible && subMenuInventory != null) SetSubMenuItemText(GetSubMenuItemName(subMenuInventory[slot]));
+		if (selector != null && subMenuInventorySlot != null && subMenuInventorySlot[slot] != null)
+		{
+			selector.transform.position = subMenuInventorySlot[slot].transform.position;
+		}
+		if (subMenuVisible && subMenuInventory != null)
+		{
+			SetSubMenuItemText(GetSubMenuItemName(subMenuInventory[slot]));
+		}
 	}
 
 	public virtual void SetSubMenuItemText(string tmpText)
 	{
 		GameObject itemText = GameObject.FindGameObjectWithTag("SubMenuItemText");
-		if (itemText != null && itemText.GetComponent(typeof(TextMesh)) != null) ((TextMesh)(itemText.GetComponent(typeof(TextMesh)))).text = tmpText;
+		if (itemText != null && itemText.GetComponent(typeof(TextMesh)) != null)
+		{
+			((TextMesh)(itemText.GetComponent(typeof(TextMesh)))).text = tmpText;
+		}
 	}
 
 	/// <summary>
@@ -740,15 +1004,42 @@ public partial class PlayerScript
 	/// </summary>
 	public static string GetSubMenuItemName(int itemId)
 	{
-		if (itemId == 2) return "WHIP";
-		if (itemId == 3) return "BOOMERANG";
-		if (itemId == 60) return "SPEAR";
-		if (itemId == 8) return "BOMB";
-		if (itemId == 11) return "COCOA SEEDS";
-		if (itemId == 14) return "PAPAYA SEEDS";
-		if (itemId == 18) return "GREEN ELIXIR";
-		if (itemId == 19) return "GREEN ELIXIR x2";
-		if (itemId == 21) return "YELLOW ELIXIR";
+		if (itemId == 2)
+		{
+			return "WHIP";
+		}
+		if (itemId == 3)
+		{
+			return "BOOMERANG";
+		}
+		if (itemId == 60)
+		{
+			return "SPEAR";
+		}
+		if (itemId == 8)
+		{
+			return "BOMB";
+		}
+		if (itemId == 11)
+		{
+			return "COCOA SEEDS";
+		}
+		if (itemId == 14)
+		{
+			return "PAPAYA SEEDS";
+		}
+		if (itemId == 18)
+		{
+			return "GREEN ELIXIR";
+		}
+		if (itemId == 19)
+		{
+			return "GREEN ELIXIR x2";
+		}
+		if (itemId == 21)
+		{
+			return "YELLOW ELIXIR";
+		}
 		return string.Empty;
 	}
 
@@ -758,18 +1049,27 @@ public partial class PlayerScript
 	public virtual void ChooseSubMenuItem()
 	{
 		int slot = currentSubMenuItem;
-		if (subMenuInventory == null || slot < 1 || slot > 15) return;
+		if (subMenuInventory == null || slot < 1 || slot > 15)
+		{
+			return;
+		}
 		int itemId = subMenuInventory[slot];
 		if (slot <= 10 && itemId != 0 && itemId != 10)
 		{
 			CurrentItemSlotId = slot;
 			_currentItemSlotId = slot;
 			CurrentItemId = itemId;
-			if (SubMenuActiveItemIcon != null && subMenuInventorySlot != null && subMenuInventorySlot[slot] != null) SubMenuActiveItemIcon.transform.position = subMenuInventorySlot[slot].transform.position;
-			Debug.Log("CurrentItemId : " + CurrentItemId.ToString());
+			if (SubMenuActiveItemIcon != null && subMenuInventorySlot != null && subMenuInventorySlot[slot] != null)
+			{
+				SubMenuActiveItemIcon.transform.position = subMenuInventorySlot[slot].transform.position;
+			}
+			Debug.Log(RuntimeServices.op_Addition("CurrentItemId : ", CurrentItemId.ToString()));
 			MainGameScript.QueSound("CollectedItem");
 		}
-		if (slot >= 11 && slot <= 13) SelectWeaponSlot(slot);
+		if (slot >= 11 && slot <= 13)
+		{
+			SelectWeaponSlot(slot);
+		}
 		ReDrawHudWeaponAndItemIcons();
 	}
 
@@ -777,9 +1077,15 @@ public partial class PlayerScript
 
 	public virtual Transform GetCameraTransform()
 	{
-		if (Cam != null) return Cam;
+		if (Cam != null)
+		{
+			return Cam;
+		}
 		GameObject cam = GameObject.FindGameObjectWithTag("tk2dCamera");
-		if (cam != null) return cam.transform;
+		if (cam != null)
+		{
+			return cam.transform;
+		}
 		return null;
 	}
 
@@ -790,20 +1096,38 @@ public partial class PlayerScript
 	/// </summary>
 	public virtual void CheckForRoomChange()
 	{
-		if (player.isDead || _cutSceneInProgress || !lvlStartAllowPlayerMovement) return;
+		if (player.isDead || _cutSceneInProgress || !lvlStartAllowPlayerMovement)
+		{
+			return;
+		}
 		Transform cam = GetCameraTransform();
 		GameObject leftBezel = GameObject.FindGameObjectWithTag("LeftBezel");
 		GameObject rightBezel = GameObject.FindGameObjectWithTag("RightBezel");
 		GameObject topBezel = GameObject.FindGameObjectWithTag("TopBezel");
 		GameObject bottomBezel = GameObject.FindGameObjectWithTag("BottomBezel");
-		if (cam == null || leftBezel == null || rightBezel == null || topBezel == null || bottomBezel == null) return;
+		if (cam == null || leftBezel == null || rightBezel == null || topBezel == null || bottomBezel == null)
+		{
+			return;
+		}
 		Vector3 pos = GetPlayerPosition();
 		float roomWidth = rightBezel.transform.position.x - leftBezel.transform.position.x + 1f;
 		float roomHeight = topBezel.transform.position.y - bottomBezel.transform.position.y + 0.4f;
-		if (pos.x > rightBezel.transform.position.x) StartCameraMove(1, roomWidth, 0f, cam);
-		else if (pos.x < leftBezel.transform.position.x) StartCameraMove(2, -roomWidth, 0f, cam);
-		else if (pos.y > topBezel.transform.position.y) StartCameraMove(3, 0f, roomHeight, cam);
-		else if (pos.y < bottomBezel.transform.position.y) StartCameraMove(4, 0f, -roomHeight, cam);
+		if (pos.x > rightBezel.transform.position.x)
+		{
+			StartCameraMove(1, roomWidth, 0f, cam);
+		}
+		else if (pos.x < leftBezel.transform.position.x)
+		{
+			StartCameraMove(2, -roomWidth, 0f, cam);
+		}
+		else if (pos.y > topBezel.transform.position.y)
+		{
+			StartCameraMove(3, 0f, roomHeight, cam);
+		}
+		else if (pos.y < bottomBezel.transform.position.y)
+		{
+			StartCameraMove(4, 0f, -roomHeight, cam);
+		}
 	}
 
 	public virtual void StartCameraMove(int tmpDirection, float stepX, float stepY, Transform cam)
@@ -816,9 +1140,18 @@ public partial class PlayerScript
 		// The player is walked two units into the new room (or lifted two units going up).
 		PlayerNudgeTargetX = pos.x;
 		PlayerNudgeTargetY = pos.y;
-		if (tmpDirection == 1) PlayerNudgeTargetX = pos.x + 2f;
-		if (tmpDirection == 2) PlayerNudgeTargetX = pos.x - 2f;
-		if (tmpDirection == 3) PlayerNudgeTargetY = pos.y + 2f;
+		if (tmpDirection == 1)
+		{
+			PlayerNudgeTargetX = pos.x + 2f;
+		}
+		if (tmpDirection == 2)
+		{
+			PlayerNudgeTargetX = pos.x - 2f;
+		}
+		if (tmpDirection == 3)
+		{
+			PlayerNudgeTargetY = pos.y + 2f;
+		}
 		MoveCameraCounter = 0;
 		MoveCameraCounterMax = 40;
 		_CameraMoveInProgress = true;
@@ -826,7 +1159,7 @@ public partial class PlayerScript
 		_PlayerCameraMoveInProgress = true;
 		PlayerCameraMoveInProgress = true;
 		CharacterMotor.canControl = false;
-		Debug.Log("Camera move : room direction " + tmpDirection.ToString());
+		Debug.Log(RuntimeServices.op_Addition("Camera move : room direction ", tmpDirection.ToString()));
 	}
 
 	public virtual void UpdateCameraMove()
@@ -840,7 +1173,10 @@ public partial class PlayerScript
 		MoveCameraCounter++;
 		Vector3 camPos = camMoveTransform.position;
 		Vector3 newCamPos = new Vector3(Mathf.Lerp(camPos.x, TargetX, CamMoveSpeed * Time.deltaTime), Mathf.Lerp(camPos.y, TargetY, CamMoveSpeed * Time.deltaTime), camPos.z);
-		if (MoveCameraCounter >= MoveCameraCounterMax) newCamPos = new Vector3(TargetX, TargetY, camPos.z);
+		if (MoveCameraCounter >= MoveCameraCounterMax)
+		{
+			newCamPos = new Vector3(TargetX, TargetY, camPos.z);
+		}
 		Vector3 delta = newCamPos - camPos;
 		camMoveTransform.position = newCamPos;
 		// Bezels that are not children of the camera are carried along with it.
@@ -849,20 +1185,32 @@ public partial class PlayerScript
 		for (; i < bezelTags.Length; i++)
 		{
 			GameObject bezel = GameObject.FindGameObjectWithTag(bezelTags[i]);
-			if (bezel != null && !bezel.transform.IsChildOf(camMoveTransform)) bezel.transform.position = bezel.transform.position + delta;
+			if (bezel != null && !bezel.transform.IsChildOf(camMoveTransform))
+			{
+				bezel.transform.position = bezel.transform.position + delta;
+			}
 		}
 		Transform playerT = chrController.transform;
 		Vector3 playerPos = playerT.position;
 		float nudgeX = Mathf.Lerp(playerPos.x, PlayerNudgeTargetX, PlayerCamMoveSpeed * Time.deltaTime);
 		float nudgeY = playerPos.y;
-		if (NextRoomDirection == 3) nudgeY = Mathf.Lerp(playerPos.y, PlayerNudgeTargetY, PlayerCamMoveSpeed * Time.deltaTime);
+		if (NextRoomDirection == 3)
+		{
+			nudgeY = Mathf.Lerp(playerPos.y, PlayerNudgeTargetY, PlayerCamMoveSpeed * Time.deltaTime);
+		}
 		if (MoveCameraCounter >= MoveCameraCounterMax)
 		{
 			nudgeX = PlayerNudgeTargetX;
-			if (NextRoomDirection == 3) nudgeY = PlayerNudgeTargetY;
+			if (NextRoomDirection == 3)
+			{
+				nudgeY = PlayerNudgeTargetY;
+			}
 		}
 		playerT.position = new Vector3(nudgeX, nudgeY, playerPos.z);
-		if (MoveCameraCounter >= MoveCameraCounterMax) FinishCameraMove();
+		if (MoveCameraCounter >= MoveCameraCounterMax)
+		{
+			FinishCameraMove();
+		}
 	}
 
 	public virtual void FinishCameraMove()
@@ -884,14 +1232,26 @@ public partial class PlayerScript
 	/// </summary>
 	public virtual void UpdateWater()
 	{
-		if (!_isInWater || player.isDead) return;
+		if (!_isInWater || player.isDead)
+		{
+			return;
+		}
 		InWaterLifeCounter++;
 		if (chrMotor.enabled && !player.isClimbing)
 		{
-			if (AllowPlayerControl && !subMenuVisible && !gamePaused && IsJumpPressed()) chrMotor.movement.velocity = new Vector3(chrMotor.movement.velocity.x, 6f, chrMotor.movement.velocity.z);
-			if (chrMotor.movement.velocity.y < -3f) chrMotor.movement.velocity = new Vector3(chrMotor.movement.velocity.x, -3f, chrMotor.movement.velocity.z);
+			if (AllowPlayerControl && !subMenuVisible && !gamePaused && IsJumpPressed())
+			{
+				chrMotor.movement.velocity = new Vector3(chrMotor.movement.velocity.x, 6f, chrMotor.movement.velocity.z);
+			}
+			if (chrMotor.movement.velocity.y < -3f)
+			{
+				chrMotor.movement.velocity = new Vector3(chrMotor.movement.velocity.x, -3f, chrMotor.movement.velocity.z);
+			}
 		}
-		if (hasAirTank || gamePaused) return;
+		if (hasAirTank || gamePaused)
+		{
+			return;
+		}
 		float airLeft = waterEndTime - Time.time;
 		waterTextDelay++;
 		if (waterTextDelay >= 60)
@@ -909,11 +1269,17 @@ public partial class PlayerScript
 
 	public virtual void ShowWaterTimerText(string tmpText)
 	{
-		if (MainGameScript.FloatingTextPrefab == null) return;
+		if (MainGameScript.FloatingTextPrefab == null)
+		{
+			return;
+		}
 		Vector3 pos = GetPlayerPosition();
 		GameObject waterText = (GameObject)UnityEngine.Object.Instantiate(MainGameScript.FloatingTextPrefab, new Vector3(pos.x, pos.y, -2f), Quaternion.identity);
 		FloatingTextScript waterTextScript = (FloatingTextScript)waterText.GetComponent(typeof(FloatingTextScript));
-		if (waterTextScript != null) waterTextScript.StartCoroutine(waterTextScript.StartWaterTimerFloatingText(tmpText));
+		if (waterTextScript != null)
+		{
+			waterTextScript.StartCoroutine(waterTextScript.StartWaterTimerFloatingText(tmpText));
+		}
 	}
 
 	/// <summary>
@@ -946,7 +1312,10 @@ public partial class PlayerScript
 	public static void CreateWaterSplash()
 	{
 		MainGameScript.QueSound("SndWaterSplash");
-		if (WaterSplashParticle == null || _playerScript == null) return;
+		if (WaterSplashParticle == null || _playerScript == null)
+		{
+			return;
+		}
 		Vector3 pos = _playerScript.GetPlayerPosition();
 		UnityEngine.Object.Instantiate(WaterSplashParticle, new Vector3(pos.x, pos.y, pos.z), Quaternion.identity);
 	}
@@ -956,13 +1325,25 @@ public partial class PlayerScript
 	/// </summary>
 	public static void CreateWaterBubble(float x, float y)
 	{
-		if (WaterBubble == null || !playerBubbleReady) return;
+		if (WaterBubble == null || !playerBubbleReady)
+		{
+			return;
+		}
 		playerBubbleReady = false;
 		float z = 0f;
-		if (_playerScript != null) z = _playerScript.GetPlayerPosition().z;
+		if (_playerScript != null)
+		{
+			z = _playerScript.GetPlayerPosition().z;
+		}
 		UnityEngine.Object.Instantiate(WaterBubble, new Vector3(x, y + 1f, z), Quaternion.identity);
-		if (_playerScript != null) _playerScript.StartCoroutine(_playerScript.ResetPlayerBubbleReady());
-		else playerBubbleReady = true;
+		if (_playerScript != null)
+		{
+			_playerScript.StartCoroutine(_playerScript.ResetPlayerBubbleReady());
+		}
+		else
+		{
+			playerBubbleReady = true;
+		}
 	}
 
 	public virtual IEnumerator ResetPlayerBubbleReady()
@@ -981,7 +1362,10 @@ public partial class PlayerScript
 	public static void SetPlayerMovement(bool tmp)
 	{
 		bool allow = tmp;
-		if (_playerScript != null && !_playerScript.lvlStartAllowPlayerMovement) allow = false;
+		if (_playerScript != null && !_playerScript.lvlStartAllowPlayerMovement)
+		{
+			allow = false;
+		}
 		AllowPlayerControl = allow;
 		CharacterMotor.canControl = allow;
 		if (!tmp && _playerScript != null && _playerScript.player != null)
@@ -990,16 +1374,28 @@ public partial class PlayerScript
 			_playerScript.walking = false;
 			_playerScript.player.isWalking = false;
 			_playerScript.player.isDucking = false;
-			if (!_playerScript.player.isClimbing) _playerScript.player.isIdle = true;
+			if (!_playerScript.player.isClimbing)
+			{
+				_playerScript.player.isIdle = true;
+			}
 		}
 	}
 
 	public static int GetPlayerMaxHealth()
 	{
 		int maxHealth = 3;
-		if (hasHeart4) maxHealth++;
-		if (hasHeart5) maxHealth++;
-		if (hasHeart6) maxHealth++;
+		if (hasHeart4)
+		{
+			maxHealth++;
+		}
+		if (hasHeart5)
+		{
+			maxHealth++;
+		}
+		if (hasHeart6)
+		{
+			maxHealth++;
+		}
 		return maxHealth;
 	}
 
@@ -1010,14 +1406,26 @@ public partial class PlayerScript
 	/// </summary>
 	public static void ChangePlayerHealth(int tmpChange)
 	{
-		if (_isDead) return;
+		if (_isDead)
+		{
+			return;
+		}
 		int newHealth = (int)_health;
-		if (_playerScript != null) newHealth = _playerScript.health;
+		if (_playerScript != null)
+		{
+			newHealth = _playerScript.health;
+		}
 		if (tmpChange > 0)
 		{
-			if (isInvincible || bossDefeatedPlayerInv || _startReviveInProgress || _helperBirdLifeRefillInProgress) return;
+			if (isInvincible || bossDefeatedPlayerInv || _startReviveInProgress || _helperBirdLifeRefillInProgress)
+			{
+				return;
+			}
 			newHealth = newHealth - tmpChange;
-			if (tmpChange >= 60) _isInstantDeath = true;
+			if (tmpChange >= 60)
+			{
+				_isInstantDeath = true;
+			}
 			isInvincible = true;
 			if (_playerScript != null)
 			{
@@ -1030,11 +1438,20 @@ public partial class PlayerScript
 		{
 			newHealth = newHealth - tmpChange;
 		}
-		if (newHealth > GetPlayerMaxHealth()) newHealth = GetPlayerMaxHealth();
-		if (newHealth < 0) newHealth = 0;
+		if (newHealth > GetPlayerMaxHealth())
+		{
+			newHealth = GetPlayerMaxHealth();
+		}
+		if (newHealth < 0)
+		{
+			newHealth = 0;
+		}
 		_health = newHealth;
-		if (_playerScript != null) _playerScript.health = newHealth;
-		Debug.Log("ChangePlayerHealth : " + tmpChange.ToString() + " : health " + newHealth.ToString());
+		if (_playerScript != null)
+		{
+			_playerScript.health = newHealth;
+		}
+		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("ChangePlayerHealth : ", tmpChange.ToString()), " : health "), newHealth.ToString()));
 		ECGScript.ChangeStatus(GetHealthStatus(newHealth));
 		if (newHealth <= 0)
 		{
@@ -1052,9 +1469,18 @@ public partial class PlayerScript
 	/// </summary>
 	public static int GetHealthStatus(int tmpHealth)
 	{
-		if (tmpHealth <= 0) return 4;
-		if (tmpHealth == 1) return 3;
-		if (tmpHealth == 2) return 2;
+		if (tmpHealth <= 0)
+		{
+			return 4;
+		}
+		if (tmpHealth == 1)
+		{
+			return 3;
+		}
+		if (tmpHealth == 2)
+		{
+			return 2;
+		}
 		return 1;
 	}
 
@@ -1074,17 +1500,29 @@ public partial class PlayerScript
 		int i = 1;
 		for (; i <= 10; i++)
 		{
-			if (potionSlot == 0 && (subMenuInventory[i] == 18 || subMenuInventory[i] == 19 || subMenuInventory[i] == 21)) potionSlot = i;
+			if (potionSlot == 0 && (subMenuInventory[i] == 18 || subMenuInventory[i] == 19 || subMenuInventory[i] == 21))
+			{
+				potionSlot = i;
+			}
 		}
 		if (hasBird && potionSlot > 0 && !_isInstantDeath && GameObject.FindGameObjectWithTag("HelperBirdInGamePrefab") != null)
 		{
 			int potionType = subMenuInventory[potionSlot];
-			Debug.Log("Helper bird revives the player with potion " + potionType.ToString());
+			Debug.Log(RuntimeServices.op_Addition("Helper bird revives the player with potion ", potionType.ToString()));
 			_startReviveInProgress = true;
 			_startReviveAnim = false;
-			if (potionType == 19) subMenuInventory[potionSlot] = 18;
-			else subMenuInventory[potionSlot] = 0;
-			if (CurrentItemSlotId == potionSlot) CurrentItemId = subMenuInventory[potionSlot];
+			if (potionType == 19)
+			{
+				subMenuInventory[potionSlot] = 18;
+			}
+			else
+			{
+				subMenuInventory[potionSlot] = 0;
+			}
+			if (CurrentItemSlotId == potionSlot)
+			{
+				CurrentItemId = subMenuInventory[potionSlot];
+			}
 			_helperBirdLifeRefillPotionType = potionType;
 			_helperBirdLifeRefillInProgress = true;
 			// The bird sets _startReviveAnim when it hands the elixir over; the world runs in
@@ -1098,7 +1536,10 @@ public partial class PlayerScript
 			_isDead = false;
 			player.isDead = false;
 			health = 1;
-			if (potionType == 21) health = GetPlayerMaxHealth();
+			if (potionType == 21)
+			{
+				health = GetPlayerMaxHealth();
+			}
 			_health = health;
 			ECGScript.ChangeStatus(GetHealthStatus(health));
 			_startReviveAnim = false;
@@ -1116,14 +1557,20 @@ public partial class PlayerScript
 		MainGameScript.QueSound("SndPlayerDeathJing");
 		yield return new WaitForSeconds(2f);
 		string levelName = SceneIDScript.GetSceneFileName();
-		if (levelName == null || levelName == string.Empty) levelName = MainGameScript.CurrentlyActiveLevelFileName;
+		if (levelName == null || levelName == string.Empty)
+		{
+			levelName = MainGameScript.CurrentlyActiveLevelFileName;
+		}
 		MainGameScript.LoadLevel(levelName, false, false);
 	}
 
 	public static void SetTurnToStone()
 	{
 		turnToStone = true;
-		if (_playerScript != null) _playerScript.turnToStoneCounter = 0;
+		if (_playerScript != null)
+		{
+			_playerScript.turnToStoneCounter = 0;
+		}
 	}
 
 	// ------------------------------------------------------------------ climbing and platforms
@@ -1131,7 +1578,10 @@ public partial class PlayerScript
 	public static void SetPlayerTouchingClimable(bool tmp)
 	{
 		_isTouchingClimable = tmp;
-		if (_playerScript != null) _playerScript.player.isTouchingClimable = tmp;
+		if (_playerScript != null)
+		{
+			_playerScript.player.isTouchingClimable = tmp;
+		}
 	}
 
 	public static void SetPlayerClimbingStatus(bool tmp)
@@ -1140,20 +1590,29 @@ public partial class PlayerScript
 		if (_playerScript != null)
 		{
 			_playerScript.player.isClimbing = tmp;
-			if (tmp) _playerScript.player.isIdle = true;
+			if (tmp)
+			{
+				_playerScript.player.isIdle = true;
+			}
 		}
 	}
 
 	public static void SetClimableItemXCenter(float tmp)
 	{
 		_climableItemXCenter = tmp;
-		if (_playerScript != null) _playerScript.player.climableItemXCenter = tmp;
+		if (_playerScript != null)
+		{
+			_playerScript.player.climableItemXCenter = tmp;
+		}
 	}
 
 	public static void SetClimableItemYMax(float tmp)
 	{
 		_climableItemYMax = tmp;
-		if (_playerScript != null) _playerScript.player.climableItemYMax = tmp;
+		if (_playerScript != null)
+		{
+			_playerScript.player.climableItemYMax = tmp;
+		}
 	}
 
 	public static void SetTouchingPlatform(bool tmp)
@@ -1170,13 +1629,16 @@ public partial class PlayerScript
 	public static IEnumerator ReceivedPowerUp(int itemId)
 	{
 		_isReceivingPowerUp = true;
-		Debug.Log("ReceivedPowerUp : " + itemId.ToString());
+		Debug.Log(RuntimeServices.op_Addition("ReceivedPowerUp : ", itemId.ToString()));
 		if (ItemReceivedOverHeadPrefab != null && _playerScript != null)
 		{
 			Vector3 pos = _playerScript.GetPlayerPosition();
 			GameObject overHead = (GameObject)UnityEngine.Object.Instantiate(ItemReceivedOverHeadPrefab, new Vector3(pos.x, pos.y + 3f, pos.z - 1f), Quaternion.identity);
 			ItemReceivedOverHeadScript overHeadScript = (ItemReceivedOverHeadScript)overHead.GetComponent(typeof(ItemReceivedOverHeadScript));
-			if (overHeadScript != null) overHeadScript.StartCoroutine(overHeadScript.ShowReceivedItem(itemId));
+			if (overHeadScript != null)
+			{
+				overHeadScript.StartCoroutine(overHeadScript.ShowReceivedItem(itemId));
+			}
 		}
 		ReDrawHudWeaponAndItemIconsQue = true;
 		yield return new WaitForSeconds(3f);
@@ -1193,28 +1655,40 @@ public partial class PlayerScript
 	/// </summary>
 	public static bool InsertInventory(int itemId)
 	{
-		if (subMenuInventory == null) return false;
+		if (subMenuInventory == null)
+		{
+			return false;
+		}
 		int slot = 1;
 		for (; slot <= 10; slot++)
 		{
 			if (subMenuInventory[slot] == 0 || subMenuInventory[slot] == 10)
 			{
 				subMenuInventory[slot] = itemId;
-				if (slot == _currentItemSlotId) CurrentItemId = itemId;
-				Debug.Log("InsertInventory : " + itemId.ToString() + " in slot " + slot.ToString());
+				if (slot == _currentItemSlotId)
+				{
+					CurrentItemId = itemId;
+				}
+				Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("InsertInventory : ", itemId.ToString()), " in slot "), slot.ToString()));
 				RedrawInventoryNow();
 				return true;
 			}
 		}
-		Debug.Log("InsertInventory : no room for " + itemId.ToString());
+		Debug.Log(RuntimeServices.op_Addition("InsertInventory : no room for ", itemId.ToString()));
 		return false;
 	}
 
 	public static void ForceInsertInventory(int slot, int itemId)
 	{
-		if (subMenuInventory == null || slot < 1 || slot > 15) return;
+		if (subMenuInventory == null || slot < 1 || slot > 15)
+		{
+			return;
+		}
 		subMenuInventory[slot] = itemId;
-		if (slot == _currentItemSlotId) CurrentItemId = itemId;
+		if (slot == _currentItemSlotId)
+		{
+			CurrentItemId = itemId;
+		}
 		RedrawInventoryNow();
 	}
 
@@ -1223,11 +1697,23 @@ public partial class PlayerScript
 	/// </summary>
 	public static bool InsertWeapon(int weaponId)
 	{
-		if (subMenuInventory == null) return false;
+		if (subMenuInventory == null)
+		{
+			return false;
+		}
 		int slot = 0;
-		if (weaponId == 3) slot = 12;
-		if (weaponId == 60) slot = 13;
-		if (slot == 0) return false;
+		if (weaponId == 3)
+		{
+			slot = 12;
+		}
+		if (weaponId == 60)
+		{
+			slot = 13;
+		}
+		if (slot == 0)
+		{
+			return false;
+		}
 		subMenuInventory[slot] = weaponId;
 		RedrawInventoryNow();
 		return true;
@@ -1235,7 +1721,10 @@ public partial class PlayerScript
 
 	public static void RedrawInventoryNow()
 	{
-		if (_playerScript != null) _playerScript.StartCoroutine(ReDrawSubMenuInventory());
+		if (_playerScript != null)
+		{
+			_playerScript.StartCoroutine(ReDrawSubMenuInventory());
+		}
 		ReDrawHudWeaponAndItemIconsQue = true;
 	}
 
@@ -1262,8 +1751,14 @@ public partial class PlayerScript
 			_subMenuInventory[slot] = MainGameScript.GetInventoryItemFromSave(MainGameScript.CurrentProfileIndex, slot);
 		}
 		_subMenuInventory[11] = 2;
-		if (MainGameScript.GetWeaponBoomerang(MainGameScript.CurrentProfileIndex)) _subMenuInventory[12] = 3;
-		if (PlayerPrefs.GetString(RuntimeServices.op_Addition(MainGameScript.CurrentProfileIndex, "_Spear")) == "True") _subMenuInventory[13] = 60;
+		if (MainGameScript.GetWeaponBoomerang(MainGameScript.CurrentProfileIndex))
+		{
+			_subMenuInventory[12] = 3;
+		}
+		if (PlayerPrefs.GetString(RuntimeServices.op_Addition(MainGameScript.CurrentProfileIndex, "_Spear")) == "True")
+		{
+			_subMenuInventory[13] = 60;
+		}
 	}
 
 	/// <summary>
@@ -1271,25 +1766,49 @@ public partial class PlayerScript
 	/// </summary>
 	public static IEnumerator ReDrawSubMenuInventory()
 	{
-		if (subMenuInventorySlot == null || subMenuInventory == null) yield break;
+		if (subMenuInventorySlot == null || subMenuInventory == null)
+		{
+			yield break;
+		}
 		int slot = 1;
 		for (; slot <= 15; slot++)
 		{
-			if (subMenuInventorySlot[slot] == null) continue;
+			if (subMenuInventorySlot[slot] == null)
+			{
+				continue;
+			}
 			tk2dSprite slotSprite = (tk2dSprite)subMenuInventorySlot[slot].GetComponent(typeof(tk2dSprite));
-			if (slotSprite == null) continue;
-			if (subMenuInventory[slot] == 0) slotSprite.SetSprite(10);
-			else slotSprite.SetSprite(subMenuInventory[slot]);
+			if (slotSprite == null)
+			{
+				continue;
+			}
+			if (subMenuInventory[slot] == 0)
+			{
+				slotSprite.SetSprite(10);
+			}
+			else
+			{
+				slotSprite.SetSprite(subMenuInventory[slot]);
+			}
 		}
 	}
 
 	public virtual void ReDrawHudWeaponAndItemIcons()
 	{
-		if (HUDWeaponSpriteTexture != null) HUDWeaponSpriteTexture.SetSprite(CurrentWeaponId);
+		if (HUDWeaponSpriteTexture != null)
+		{
+			HUDWeaponSpriteTexture.SetSprite(CurrentWeaponId);
+		}
 		if (HUDItemSpriteTexture != null)
 		{
-			if (CurrentItemId == 0) HUDItemSpriteTexture.SetSprite(10);
-			else HUDItemSpriteTexture.SetSprite(CurrentItemId);
+			if (CurrentItemId == 0)
+			{
+				HUDItemSpriteTexture.SetSprite(10);
+			}
+			else
+			{
+				HUDItemSpriteTexture.SetSprite(CurrentItemId);
+			}
 		}
 	}
 
@@ -1298,9 +1817,18 @@ public partial class PlayerScript
 	/// </summary>
 	public static void AddItemCount(int itemId)
 	{
-		if (itemId == 15) _necklaceCount++;
-		if (itemId == 16) _yellowDiamondCount++;
-		if (itemId == 17) _blueDiamondCount++;
+		if (itemId == 15)
+		{
+			_necklaceCount++;
+		}
+		if (itemId == 16)
+		{
+			_yellowDiamondCount++;
+		}
+		if (itemId == 17)
+		{
+			_blueDiamondCount++;
+		}
 		if (_playerScript != null)
 		{
 			_playerScript.NecklaceCount = _necklaceCount;
@@ -1312,14 +1840,26 @@ public partial class PlayerScript
 	public static void SetPlayerCollectedItem(string tmpItem)
 	{
 		_itemCollected = tmpItem;
-		if (tmpItem == "idol") _hasItemIdol = true;
-		if (tmpItem == "emerald") _hasItemEmerald = true;
+		if (tmpItem == "idol")
+		{
+			_hasItemIdol = true;
+		}
+		if (tmpItem == "emerald")
+		{
+			_hasItemEmerald = true;
+		}
 	}
 
 	public static void SetBossDefeated(int bossId)
 	{
-		if (bossDefeated == null) bossDefeated = new bool[10];
-		if (bossId < 1 || bossId >= bossDefeated.Length) return;
+		if (bossDefeated == null)
+		{
+			bossDefeated = new bool[10];
+		}
+		if (bossId < 1 || bossId >= bossDefeated.Length)
+		{
+			return;
+		}
 		bossDefeated[bossId] = true;
 		PlayerPrefs.DeleteKey(RuntimeServices.op_Addition(RuntimeServices.op_Addition(MainGameScript.CurrentProfileIndex, "_BOSSID"), bossId));
 		PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(MainGameScript.CurrentProfileIndex, "_BOSSID"), bossId), "true");
@@ -1330,11 +1870,26 @@ public partial class PlayerScript
 	/// </summary>
 	public static bool DoesPlayerHaveKey(int keyId)
 	{
-		if (keyId == 4) return PurpleKeyCount > 0;
-		if (keyId == 13) return RedKeyCount > 0;
-		if (keyId == 5) return BlueKeyCount > 0;
-		if (keyId == 20) return GreenKeyCount > 0;
-		if (keyId == 24) return hasSilverKey;
+		if (keyId == 4)
+		{
+			return PurpleKeyCount > 0;
+		}
+		if (keyId == 13)
+		{
+			return RedKeyCount > 0;
+		}
+		if (keyId == 5)
+		{
+			return BlueKeyCount > 0;
+		}
+		if (keyId == 20)
+		{
+			return GreenKeyCount > 0;
+		}
+		if (keyId == 24)
+		{
+			return hasSilverKey;
+		}
 		return false;
 	}
 
@@ -1344,16 +1899,34 @@ public partial class PlayerScript
 	/// </summary>
 	public static void KeyUnlockSeq(string keyColor, Vector3 lockPos)
 	{
-		if (keyColor == "purple" && PurpleKeyCount > 0) PurpleKeyCount--;
-		else if (keyColor == "red" && RedKeyCount > 0) RedKeyCount--;
-		else if (keyColor == "blue" && BlueKeyCount > 0) BlueKeyCount--;
-		else if (keyColor == "green" && GreenKeyCount > 0) GreenKeyCount--;
+		if (keyColor == "purple" && PurpleKeyCount > 0)
+		{
+			PurpleKeyCount--;
+		}
+		else if (keyColor == "red" && RedKeyCount > 0)
+		{
+			RedKeyCount--;
+		}
+		else if (keyColor == "blue" && BlueKeyCount > 0)
+		{
+			BlueKeyCount--;
+		}
+		else if (keyColor == "green" && GreenKeyCount > 0)
+		{
+			GreenKeyCount--;
+		}
 		MainGameScript.RedrawHudText();
-		if (_keyUnlockSprite == null || _playerScript == null) return;
+		if (_keyUnlockSprite == null || _playerScript == null)
+		{
+			return;
+		}
 		Vector3 pos = _playerScript.GetPlayerPosition();
 		GameObject keySprite = (GameObject)UnityEngine.Object.Instantiate(_keyUnlockSprite, new Vector3(pos.x, pos.y + 1f, -2f), Quaternion.identity);
 		KeyUnlockSpriteScript keyScript = (KeyUnlockSpriteScript)keySprite.GetComponent(typeof(KeyUnlockSpriteScript));
-		if (keyScript == null) return;
+		if (keyScript == null)
+		{
+			return;
+		}
 		keyScript.SetColor(keyColor);
 		keyScript.SetTargetDoorPos(lockPos);
 		keyScript.StartObj();
@@ -1361,11 +1934,20 @@ public partial class PlayerScript
 
 	public static void CreateHelperBird()
 	{
-		if (helperBirdObj == null) return;
+		if (helperBirdObj == null)
+		{
+			return;
+		}
 		GameObject playerSprite = GameObject.FindGameObjectWithTag("PlayerSprite");
 		Vector3 pos = Vector3.zero;
-		if (playerSprite != null) pos = playerSprite.transform.position;
-		else if (_playerScript != null) pos = _playerScript.GetPlayerPosition();
+		if (playerSprite != null)
+		{
+			pos = playerSprite.transform.position;
+		}
+		else if (_playerScript != null)
+		{
+			pos = _playerScript.GetPlayerPosition();
+		}
 		UnityEngine.Object.Instantiate(helperBirdObj, new Vector3(pos.x, pos.y, 0), Quaternion.identity);
 		hasBird = true;
 	}
@@ -1406,11 +1988,17 @@ public partial class PlayerScript
 		for (; i < heartTags.Length; i++)
 		{
 			GameObject heart = GameObject.FindGameObjectWithTag(heartTags[i]);
-			if (heart != null && heart.GetComponent<Renderer>() != null) heart.GetComponent<Renderer>().enabled = hearts[i];
+			if (heart != null && heart.GetComponent<Renderer>() != null)
+			{
+				heart.GetComponent<Renderer>().enabled = hearts[i];
+			}
 		}
 		GameObject kaakTablet = GameObject.FindGameObjectWithTag("SubMenuItemKaakTablet");
-		if (kaakTablet != null && kaakTablet.GetComponent<Renderer>() != null) kaakTablet.GetComponent<Renderer>().enabled = hasKaakTablet;
-		Debug.Log("ShowHudRelics : boomerang " + hasBoomerang.ToString() + " : spear " + hasSpear.ToString() + " : obsidian " + hasObsidianUpgrade.ToString() + " : fire ring " + hasObsidianFireRingUpgrade.ToString() + " : health " + health.ToString());
+		if (kaakTablet != null && kaakTablet.GetComponent<Renderer>() != null)
+		{
+			kaakTablet.GetComponent<Renderer>().enabled = hasKaakTablet;
+		}
+		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("ShowHudRelics : boomerang ", hasBoomerang.ToString()), " : spear "), hasSpear.ToString()), " : obsidian "), hasObsidianUpgrade.ToString()), " : fire ring "), hasObsidianFireRingUpgrade.ToString()), " : health "), health.ToString()));
 	}
 
 	/// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using UnityEngine;
+using Boo.Lang.Runtime;
 
 /// <summary>
 /// The arcade cabinet game's round loop, on the object tagged sopMainGameLoopObj in sopNewRound1.
@@ -55,7 +56,7 @@ public class sopMainGameScript : MonoBehaviour
 		RedrawScore();
 		if (livesTxt != null)
 		{
-			((TextMesh)livesTxt.GetComponent(typeof(TextMesh))).text = "LIVES : " + lives.ToString();
+			((TextMesh)livesTxt.GetComponent(typeof(TextMesh))).text = RuntimeServices.op_Addition("LIVES : ", lives.ToString());
 		}
 		if (messageTxt != null)
 		{
@@ -67,7 +68,7 @@ public class sopMainGameScript : MonoBehaviour
 			GetComponent<AudioSource>().loop = true;
 			GetComponent<AudioSource>().Play();
 		}
-		Debug.Log("sop Round 1 Start. Score : " + score.ToString() + " Lives : " + lives.ToString());
+		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("sop Round 1 Start. Score : ", score.ToString()), " Lives : "), lives.ToString()));
 	}
 
 	public virtual void Update()
@@ -81,7 +82,7 @@ public class sopMainGameScript : MonoBehaviour
 	public static void AwardPoints(int points)
 	{
 		score += points;
-		Debug.Log("sop AwardPoints : " + points.ToString() + " Score : " + score.ToString());
+		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("sop AwardPoints : ", points.ToString()), " Score : "), score.ToString()));
 		RedrawScore();
 		GameObject playerSprite = GameObject.FindGameObjectWithTag("sopPlayerSprite");
 		if (_awardPointsPrefab != null && playerSprite != null)
@@ -109,7 +110,7 @@ public class sopMainGameScript : MonoBehaviour
 	{
 		if (_scoreTxt != null)
 		{
-			((TextMesh)_scoreTxt.GetComponent(typeof(TextMesh))).text = "SCORE : " + score.ToString("D6");
+			((TextMesh)_scoreTxt.GetComponent(typeof(TextMesh))).text = RuntimeServices.op_Addition("SCORE : ", score.ToString("D6"));
 		}
 	}
 
@@ -136,14 +137,14 @@ public class sopMainGameScript : MonoBehaviour
 	{
 		roundOver = true;
 		lives--;
-		Debug.Log("sop Player Died. Lives left : " + lives.ToString());
+		Debug.Log(RuntimeServices.op_Addition("sop Player Died. Lives left : ", lives.ToString()));
 		if (GetComponent<AudioSource>() != null)
 		{
 			GetComponent<AudioSource>().Stop();
 		}
 		if (livesTxt != null)
 		{
-			((TextMesh)livesTxt.GetComponent(typeof(TextMesh))).text = "LIVES : " + lives.ToString();
+			((TextMesh)livesTxt.GetComponent(typeof(TextMesh))).text = RuntimeServices.op_Addition("LIVES : ", lives.ToString());
 		}
 		yield return new WaitForSeconds(3f);
 		if (lives > 0)
@@ -152,7 +153,7 @@ public class sopMainGameScript : MonoBehaviour
 		}
 		else
 		{
-			Debug.Log("sop GAME OVER. Score : " + score.ToString());
+			Debug.Log(RuntimeServices.op_Addition("sop GAME OVER. Score : ", score.ToString()));
 			if (messageTxt != null)
 			{
 				((TextMesh)messageTxt.GetComponent(typeof(TextMesh))).text = "GAME OVER";
