@@ -19,6 +19,9 @@ public partial class PlayerScript
 	public int playerMoveDirection;
 	public bool playerWasGrounded;
 	public bool playerClimbSetup;
+	// The climb line of the vine last let go of: being in the air catches that vine again only
+	// after a landing.
+	public float vineLeftX = float.NaN;
 	public float climbSpeed;
 	public Transform camMoveTransform;
 
@@ -102,6 +105,12 @@ public partial class PlayerScript
 		// The motor takes input only while the player has control; walking into a boss room moves
 		// the player on its own.
 		CharacterMotor.canControl = AllowPlayerControl && !player.isDead && !turnToStone;
+		// Control given back after a dialogue that turned the motor off (the boss intros) brings the
+		// motor back too; on a vine it stays off.
+		if (AllowPlayerControl && lvlStartAllowPlayerMovement && !player.isClimbing)
+		{
+			chrMotor.enabled = true;
+		}
 		UpdateClimbing();
 		UpdateWalking();
 		UpdateAttackAndItems();
@@ -356,9 +365,13 @@ public partial class PlayerScript
 
 	public virtual void UpdateClimbing()
 	{
-		// The vine renews _isTouchingClimable while the player is in it; Up (or being in the air)
-		// catches it.
-		if (!player.isClimbing && _isTouchingClimable && AllowPlayerControl && !player.isDead && (InControlMapper.GetButton("Up") || !_isGrounded))
+		// The vine renews _isTouchingClimable while the player is in it; Up (or being in the air,
+		// but not off the vine just let go of) catches it.
+		if (chrController.isGrounded)
+		{
+			vineLeftX = float.NaN;
+		}
+		if (!player.isClimbing && _isTouchingClimable && AllowPlayerControl && !player.isDead && (InControlMapper.GetButton("Up") || (!_isGrounded && _climableItemXCenter != vineLeftX)))
 		{
 			SetPlayerClimbingStatus(true);
 		}
@@ -410,6 +423,7 @@ public partial class PlayerScript
 		{
 			SetPlayerClimbingStatus(false);
 			SetPlayerTouchingClimable(false);
+			vineLeftX = _climableItemXCenter;
 		}
 	}
 

@@ -51,6 +51,14 @@ public class FinalBossJobsTests
         Assert.True(run.FrameOf("...UpdateBossDeathSeq()... 1") > 1300);
         Assert.True(run.FrameOf("...UpdateBossDeathSeq()... 4") > run.FrameOf("...UpdateBossDeathSeq()... 1"));
         Assert.True(run.Has("[prefs] 1_BOSSID6=true"));
+
+        // A first visit shows the Maize god's intro (dialogue 76, read with [B]); once the small boss gives control back
+        // (frame 1321), the player walks again.
+        run = new GameRun(Profile()).Run("Temple3", keys: Whips("280-400:[Right],1330-1360:[Left]", 760, 13, 20), frames: 1330,
+            spawns: TempleRoom("BossVersion2Script@3,1{bossType=3;ThisBossCalId=3}"));
+        float x = Scenes.Player.transform.position.x;
+        run.Frames(30);
+        Assert.True(Scenes.Player.transform.position.x < x - 2);
     }
 
     [Fact]
@@ -58,13 +66,14 @@ public class FinalBossJobsTests
     {
         // Temple4: the serpent starts when the room's boss (BossScript, type 4; it sits out of reach below the floor)
         // reports type 4. Only the head takes hits: 7 each, from 100 to -5 in 15.
+        var room = new[]
+        {
+            "BossStartBattleColliderScript@4,1{FinalBossSmall=@BossFinalBossSmallScript}", "BossFinalBossSmallScript@10,4",
+            "BossScript@60,-5{bossType=4}", "BossSerpentBodySegmentScript@14,1{BodyPartType=1}",
+            "BossSerpentScript@14,1{BodyHead=@BossSerpentBodySegmentScript;ThisBossCalId=4}",
+        };
         var run = new GameRun(Profile(("1_SGDia_boss4", 1))).Run("Temple4", keys: Whips("260-330:[Right],1140-1215:[Right]", 1560, 16, 25), frames: 2450,
-            spawns: new[]
-            {
-                "BossStartBattleColliderScript@4,1{FinalBossSmall=@BossFinalBossSmallScript}", "BossFinalBossSmallScript@10,4",
-                "BossScript@60,-5{bossType=4}", "BossSerpentBodySegmentScript@14,1{BodyPartType=1}",
-                "BossSerpentScript@14,1{BodyHead=@BossSerpentBodySegmentScript;ThisBossCalId=4}",
-            });
+            spawns: room);
         int start = run.FrameOf("Serpent update() : startBattle");
         Assert.True(start > 0 && run.FrameOf("Serpent SetState() : startBattle") <= start);
         Assert.True(run.FrameOf("AnimationManagerAttackPattern1 - SerpentPattern1") > start);
@@ -75,6 +84,13 @@ public class FinalBossJobsTests
         Assert.True(run.FrameOf("[prefs] 1_BOSSID4=true") > death);
         Assert.True(run.FrameOf("[sound] SndBossDeathMaskSpawn") > death && run.FrameOf("[sound] SndWarpEffect") > run.FrameOf("[sound] SndBossDeathMaskSpawn"));
         Assert.Equal(4, UnityEngine.Object.FindObjectOfType<CalendarPieceScript>().calId);
+
+        // A first visit shows the intro (dialogue 77, read with [B]); once the small boss gives control back (frame 1261),
+        // the player walks again.
+        run = new GameRun(Profile()).Run("Temple4", keys: Whips("260-330:[Right],1400-1440:[Left]", 700, 10, 20), frames: 1400, spawns: room);
+        float x = Scenes.Player.transform.position.x;
+        run.Frames(40);
+        Assert.True(Scenes.Player.transform.position.x < x - 2);
     }
 
     // Kukulkan's arena: the floor top at y -62.3, the player from x 370, the trigger at 372, the large K at 379 with its

@@ -81,7 +81,7 @@ public class PlayerJobsTests
     public void VineClimb()
     {
         // The vines' boxes are 9 high, so the climb stops at y 1 + 9.1 / 3; the walkable top sits on vine 1.
-        var run = new GameRun().Run("Temple1-1", keys: "300-350:[Right],360-460:[Up],470-540:[Down],560-700:[Right]", frames: 375,
+        var run = new GameRun().Run("Temple1-1", keys: "300-350:[Right],360-460:[Up],470-540:[Down],560-700:[Right],705-785:[Left],790-830:[Up],840-870:[Right],840:Space+,855:Space-", frames: 375,
             spawns: new[] { "VinePrefabScript@6,1{vine=self}", "VinePrefabScript@12,1", "VineWalkableTopTriggerScript@6,5" });
         Assert.True(PlayerScript._isClimbing);
         Assert.Equal(6.17f, PlayerPos.x, 3);
@@ -102,6 +102,9 @@ public class PlayerJobsTests
         run.Frames(140);
         Assert.True(PlayerPos.x > 14f);
         Assert.False(PlayerScript._isClimbing);
+        // Back at vine 2, Up catches it; a jump off it with [Right] leaves it and lands on the floor beside it.
+        run.Frames(270);
+        Assert.True(PlayerPos.x > 14f && PlayerPos.y < 1.01f);
     }
 
     [Fact]
