@@ -2,12 +2,11 @@ using System.Linq;
 using Steamworks;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 /// <summary>J41-J45: the good and bad endings, achievements, music and sound, effects.</summary>
 public class EndingJobsTests
 {
-    static string Text(GameObject g) => g.GetComponent<TextMesh>().text;
-
     // [B] every second from f300 answers the ending's dialogues (events 88-92); they are over by f6000.
     static string DialogueKeys => string.Join(",", Enumerable.Range(0, 95).Select(i => (300 + 60 * i) + ":[B]"));
 

@@ -71,3 +71,24 @@ public class GameRun
         public override void Write(char value) { }
     }
 }
+
+/// <summary>What the job tests share (`using static Play;`): key lists, a second run on the same save, shown texts.</summary>
+public static class Play
+{
+    /// <summary>Walk keys, then [B] presses from frame first, every gap frames.</summary>
+    public static string Whips(string walk, int first, int count, int gap = 30)
+        => walk + string.Concat(Enumerable.Range(0, count).Select(i => "," + (first + i * gap) + ":[B]"));
+
+    /// <summary>The same save (prefs file) played again, as a second run of the example on it.</summary>
+    public static GameRun Again(GameRun run, string scene, string keys, int frames, params string[] spawns)
+    {
+        run.Lines.Clear();
+        return run.Run(scene, keys, frames, 1, spawns);
+    }
+
+    public static string Text(GameObject g) => g.GetComponent<TextMesh>().text;
+
+    /// <summary>The text of the scene's TextMesh object of that name.</summary>
+    public static string Text(string objectName) =>
+        UnityEngine.Object.FindObjectsOfType<TextMesh>().Where(t => t.gameObject.name == objectName).Select(t => t.text).FirstOrDefault();
+}

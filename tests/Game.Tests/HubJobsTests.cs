@@ -3,18 +3,13 @@ using System.Linq;
 using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
+using static Play;
 using Object = UnityEngine.Object;
 
 /// <summary>J25-J27: the statue room hub and the idol return, the calendar puzzle, traps and hazards.</summary>
 public class HubJobsTests
 {
     static string Sprite(GameObject go) => ((tk2dSprite)go.GetComponent(typeof(tk2dSprite))).CurrentSpriteName;
-
-    static GameRun Again(GameRun run, string scene, int frames, params string[] spawns)
-    {
-        run.Lines.Clear();
-        return run.Run(scene, "", frames, 1, spawns);
-    }
 
     static readonly string[] Hub =
     {
@@ -49,7 +44,7 @@ public class HubJobsTests
         Assert.False(PlayerScript._cutSceneInProgress);
 
         // The next visit plays neither again.
-        Again(run, "StatueRoom", 1300, Hub);
+        Again(run, "StatueRoom", "", 1300, Hub);
         Assert.True(run.Has("SetupStatues() :: true"));
         Assert.Equal("Statues_SpriteSheet1/3", Sprite(StatueGameMainScript._Statue2));
         Assert.False(run.Has("SndBlockHit"));
@@ -86,7 +81,7 @@ public class HubJobsTests
         Assert.InRange(run.FrameOf("[sound] SND_SOP_RISE"), rise + 200, rise + 220);
         int done = run.FrameOf("[prefs] 1_EventCalendarCompleted=true");
         Assert.InRange(done, rise + 350, rise + 370);
-        Again(run, "StatueRoom", 400, room);
+        Again(run, "StatueRoom", "", 400, room);
         Assert.True(run.Has("QuickAppear() sop Arcade appear......"));
         Assert.False(run.Has("ShowEventCalendarCompleted"));
         Assert.False(run.Has("SndCollectedItem"));

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 /// <summary>J1-J4: boot, title, profile select, opening story.</summary>
 public class MenuJobsTests
@@ -46,8 +47,6 @@ public class MenuJobsTests
     }
 
     static ProfileSelectScript Profiles => UnityEngine.Object.FindObjectOfType<ProfileSelectScript>();
-
-    static string Text(GameObject g) => g.GetComponent<TextMesh>().text;
 
     [Fact]
     public void ProfileNewLoadDelete()

@@ -60,8 +60,12 @@ public class MenuSetupJobsTests
     [Fact]
     public void PauseReturnTitleStatue()
     {
-        // Row 2 (return to the statue room), [Down] to Yes, [B].
-        var run = new GameRun(("1_BOSSID2", "false")).Run("Temple2", frames: 320, keys: "300:[Select],330:[Down],340:[B],360:[Down],370:[B]");
+        // Row 2 (return to the statue room), [Down] to Yes, [B]. Boss 2 not beaten: a block broken in Temple2 (by a bomb's
+        // blast) is saved as taken, and leaving puts it back (J24).
+        var run = new GameRun(("1_BOSSID2", "false")).Run("Temple2", frames: 320, keys: "300:[Select],330:[Down],340:[B],360:[Down],370:[B]",
+            spawns: new[] { "BreakableBlockScript@98,-13", "ExplodingBomb@98,-13" });
+        Assert.True(run.Has("--------- SAVE ID ARRAY START -------------"));
+        Assert.Equal(0, run.FrameOf("[prefs] 1_BreakableBlock_Temple2_x98_y-13=False"));
         Assert.True(run.Has("[sound] Snd_Pause"));
         Assert.True(run.Has("SceneIDScript._thisSceneFileName : Temple2"));
         Assert.Equal(1E-05f, Time.timeScale);
@@ -75,6 +79,8 @@ public class MenuSetupJobsTests
         Assert.Equal(1E-05f, Time.timeScale);
         run.Frames(90);
         Assert.Equal(370, run.FrameOf("RevertMapSaveItems() Start. 1 : Temple2"));
+        Assert.True(run.Has("1 : Contains found :BreakableBlock_Temple2_x98_y-13"));
+        Assert.Equal(370, run.FrameOf("[prefs] 1_BreakableBlock_Temple2_x98_y-13=True"));
         Assert.Equal(436, run.FrameOf("[load] StatueRoom"));   // 1.1 s after Yes
 
         // Row 3 (return to title) + Yes.

@@ -1,20 +1,11 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 /// <summary>J21-J24: NPC dialogue and story events, doors and level ends, portals, saving and map-item save ids.</summary>
 public class StoryJobsTests
 {
-    static string Text(string objectName) =>
-        Object.FindObjectsOfType<TextMesh>().Where(t => t.gameObject.name == objectName).Select(t => t.text).FirstOrDefault();
-
-    /// <summary>The same save (prefs file) played again, as a second run of the example on it.</summary>
-    static GameRun Again(GameRun run, string scene, string keys, int frames, params string[] spawns)
-    {
-        run.Lines.Clear();
-        return run.Run(scene, keys, frames, 1, spawns);
-    }
-
     [Fact]
     public void NpcDialogueBranch()
     {
@@ -146,20 +137,10 @@ public class StoryJobsTests
     [Fact]
     public void MapItemSaveRevert()
     {
-        // Boss 2 not beaten: a block broken in Temple2 (by a bomb's blast) is saved as taken, and leaving through the pause
-        // menu (row 2, Yes) puts it back.
+        // Boss 2 not beaten, the block's save and revert: PauseReturnTitleStatue. Boss 2 beaten: the sub-menu says so,
+        // and nothing is put back.
         string[] block = { "BreakableBlockScript@98,-13", "ExplodingBomb@98,-13" };
-        const string leave = "300:[Select],330:[Down],340:[B],360:[Down],370:[B]";
-        var run = new GameRun(("1_BOSSID2", "false")).Run("Temple2", leave, 440, spawns: block);
-        Assert.True(run.Has("--------- SAVE ID ARRAY START -------------"));
-        Assert.Equal(0, run.FrameOf("[prefs] 1_BreakableBlock_Temple2_x98_y-13=False"));
-        Assert.Equal(370, run.FrameOf("RevertMapSaveItems() Start. 1 : Temple2"));
-        Assert.True(run.Has("1 : Contains found :BreakableBlock_Temple2_x98_y-13"));
-        Assert.Equal(370, run.FrameOf("[prefs] 1_BreakableBlock_Temple2_x98_y-13=True"));
-        Assert.Equal(436, run.FrameOf("[load] StatueRoom"));
-
-        // Boss 2 beaten: the sub-menu says so, and nothing is put back.
-        run = new GameRun(("1_BOSSID2", "true")).Run("Temple2", "300:[Select],330:[Down],340:[B]", 360, spawns: block);
+        var run = new GameRun(("1_BOSSID2", "true")).Run("Temple2", "300:[Select],330:[Down],340:[B]", 360, spawns: block);
         Assert.StartsWith("You previously completed this\nlevel.", Text("messageTxt"));
         Runner.AddKeys("360:[Down],370:[B]");
         run.Frames(80);
