@@ -17,8 +17,10 @@ public static class Scenes
         "EndingScene1", "BadEnding", "sopBootUp", "sopTitleScene", "sopNewRound1",
     };
 
-    /// <summary>Where a level puts the player (feet on the floor top at y 0) and the camera.</summary>
-    public static float PlayerX = 0f, PlayerY = 1f, CamX = 10f, CamY = 6f, CamZ = -10f;
+    /// <summary>Where a level puts the player (feet on the floor top at y 0) and the camera. The rig stands at z -0.75, where
+    /// its sprite's box (1 deep, PlayerScript.Start) meets a spawned enemy's (z -2.5, EnemySpawnPrefabScript; a snake's 3 deep)
+    /// and the boxes of objects placed at z 0.</summary>
+    public static float PlayerX = 0f, PlayerY = 1f, PlayerZ = -0.75f, CamX = 10f, CamY = 6f, CamZ = -10f;
     /// <summary>Size of the camera's view: FocusPlane and the bezels frame it.</summary>
     public static float ViewW = 40f, ViewH = 24f;
 
@@ -192,12 +194,14 @@ public static class Scenes
         {
             "HUDWeaponSprite", "SubMenuFaceFrames", "SubMenuButtonUsageTxt", "RelicsScrnButtonUsageText", "SubMenuItemText",
             "SubMenuItemSelector", "BossLifeMeterHud", "PlayerHealthBar4", "PlayerHealthBar5", "PlayerHealthBar6",
-            "ItemReceivedOverHeadPrefab", "SubMenuItemKaakTablet", "BirdSeedHolderSprite",
+            "SubMenuItemKaakTablet", "BirdSeedHolderSprite",
             "DialogueText", "DialogueSpeakerText", "DialogueButtonText", "DialogueDownBlinker", "DialogueMainBox",
             "DialogueMainBoxBLKPlane", "DialogueNPCFaceSprite",
         })
             Ui(Obj(t, t, Hud, at));
         Ui(Obj("HUDItemSprite", null, Hud, at));
+        // The item shown over the player's head: PlayerScript clones it, and the clone removes itself (RemoveObject).
+        Ui(Obj("ItemReceivedOverHeadPrefab", "ItemReceivedOverHeadPrefab", Hud, at, "ItemReceivedOverHeadScript", "ParentRemovalScript"));
         for (int i = 1; i <= 15; i++) Ui(Obj("SubMenuItem" + i, i == 1 ? "SubMenuItem1" : null, Hud, at));
     }
 
@@ -213,6 +217,8 @@ public static class Scenes
         Set(id, "CamStartingPosX", CamX); Set(id, "CamStartingPosY", CamY);
         Set(id, "StartMessageLine1", scene); Set(id, "StartMessageLine2", "");
         Set(id, "BGMNbrToPlay", 1);
+        // The gem and key counts are HUD texts in the scene (RedrawHudText writes them), not prefabs.
+        foreach (string t in new[] { "HUDGemCountTxt", "HUDKeyCountTxt" }) Set(Comp(MainGame, "MainGameScript"), t, Ui(Obj(t, null, Hud, Hud.transform.position)));
         return MainGame;
     }
 
@@ -237,6 +243,7 @@ public static class Scenes
         Trigger(Obj("PlayerSurroundingCollider", "PlayerSurroundingCollider", Player, new Vector3(x, y, 0)), 6f, 6f, 1);
         Trigger(Obj("PlayerCollider", "PlayerCollider", Player, new Vector3(x, y, 0)), 1f, 2f, 1);
         Obj("PlayerLight2", null, Player, new Vector3(x, y, -1), "Light");
+        Player.transform.position = new Vector3(x, y, PlayerZ);
 
         var ps = Comp(Player, "PlayerScript");
         if (ps != null)
@@ -754,7 +761,7 @@ public static class Scenes
         if (prefabLike) return Prefab(field, owner.Name);
         // In a prefab, parentObj is the part's parent and a part named like the field (the bomb's explosionTrigger) is
         // the one the field holds.
-        if (asset && field == "parentObj" && c.transform.parent != null) return c.transform.parent.gameObject;
+        if (asset && field.Equals("parentObj", StringComparison.OrdinalIgnoreCase) && c.transform.parent != null) return c.transform.parent.gameObject;
         // A boss's BossObj is the body it rides on: the BossController made around it, or beside it in a boss prefab.
         Transform body = c.transform.parent;
         if (field == "BossObj" && body != null) return (body.gameObject.tag == "BossController" ? body : body.Find("BossController") ?? body).gameObject;

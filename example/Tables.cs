@@ -45,11 +45,18 @@ public static class Tables
 
     static Kind Fall(Kind k) { k.Solid = true; k.Gravity = true; return k; }
 
+    /// <summary>A trigger that falls (Rigidbody.useGravity): it passes through what it touches.</summary>
+    static Kind Drop(Kind k) { k.Gravity = true; return k; }
+
     static Kind Effect(Kind k) { k.Effect = true; return k; }
 
     static Kind Outer(Kind k, float x) { k.OuterX = x; return k; }
 
     static Kind Puff() => Values(Effect(K("TimedDestroyScript")), "TimeTillDestroy=1");
+
+    /// <summary>A dropped gem: it falls and lands (SmallItemScript), and its trigger part collects it and has the whole
+    /// removed (SmallItemEmptyTriggerScript -> SmallItemParentScript.DestroyParentObj).</summary>
+    static Kind Gem() => Fall(K("SmallItemScript+SmallItemParentScript", null, null, 0, null, "SmallItemTrigger:SmallItemEmptyTriggerScript"));
 
     static Kind Sparkle() => Values(Effect(K("TimedDestroyScript+MagicSparkleScript")), "TimeTillDestroy=1");
 
@@ -78,9 +85,9 @@ public static class Tables
         // The boomerang homes on the player (BoomerangScript); its part tagged Boomerang is what hits and is caught,
         // carried out and back by its throw clip (ThrowClipFlight); the catch removes the whole (ParentRemovalScript).
         ["boomerang"] = K("BoomerangScript+ParentRemovalScript", null, "Boomerang", 0, null, "BoomerangPrefab#Boomerang:BoomberangParentRemovalScript+ThrowClipFlight"),
-        // The bomb falls; its blast half (BombExplodingScript, own rigidbody, pinned to the bomb) arms the
-        // explosionTrigger, the ExplodingBomb box blocks and enemies test for.
-        ["ExplodingBombWeapon"] = Fall(K("BombExplodingMainPrefabScript", "ExplodingBomb", "ExplodingBomb", 0, null, "BombExploding#ExplodingBomb:BombExplodingScript+Rigidbody", "explosionTrigger#ExplodingBomb")),
+        // The bomb falls; its blast half (BombExplodingScript, own rigidbody and solid box, pinned to the bomb) arms the
+        // explosionTrigger: these two are the ExplodingBomb boxes blocks (trigger) and rats and scorpions (collision) test for.
+        ["ExplodingBombWeapon"] = Fall(K("BombExplodingMainPrefabScript", null, "ExplodingBomb", 0, null, "BombExploding#ExplodingBomb:BombExplodingScript+Rigidbody+BoxCollider", "explosionTrigger#ExplodingBomb")),
         // The player's spear flies as the shadow's does (SetDirection, SetStartPosition, StartObj); blocks and enemies
         // take it as a thrown weapon (tag Boomerang) and name it "SpearThrowPrefab(Clone)".
         ["SpearThrowPrefab"] = K("PlayerFireRingShotScript", "Boomerang", "SpearThrowPrefab"),
@@ -101,17 +108,17 @@ public static class Tables
         ["MagicSparkleObj"] = Sparkle(), ["_magicSparkleObj"] = Sparkle(),
         ["MayanTextSpritePrefab"] = K("MayanTextSpriteScript", "MayanTextSprite"),
         ["mayanSpriteObj"] = K("MayanTextSpriteScript", "MayanTextSprite"),
-        ["FallingLavaRockLargePrefab"] = K("FallingLavaRockScript", "FallingRock"),
-        ["FallingLavaRockMediumPrefab"] = K("FallingLavaRockScript", "FallingRock"),
-        ["FallingLavaRockSmallPrefab"] = K("FallingLavaRockScript", "FallingRock"),
-        ["LavaRockLargePrefab"] = K("FallingLavaRockScript", "FallingRock"),
-        ["LavaRockMediumPrefab"] = K("FallingLavaRockScript", "FallingRock"),
-        ["LavaRockSmallPrefab"] = K("FallingLavaRockScript", "FallingRock"),
+        ["FallingLavaRockLargePrefab"] = Drop(K("FallingLavaRockScript", "FallingRock")),
+        ["FallingLavaRockMediumPrefab"] = Drop(K("FallingLavaRockScript", "FallingRock")),
+        ["FallingLavaRockSmallPrefab"] = Drop(K("FallingLavaRockScript", "FallingRock")),
+        ["LavaRockLargePrefab"] = Drop(K("FallingLavaRockScript", "FallingRock")),
+        ["LavaRockMediumPrefab"] = Drop(K("FallingLavaRockScript", "FallingRock")),
+        ["LavaRockSmallPrefab"] = Drop(K("FallingLavaRockScript", "FallingRock")),
         ["SunBeamPrefab"] = K("SunBeamScript", name: "SunBeamPrefab"),
         ["SunBeam"] = K("SunBeamScript", name: "SunBeamPrefab"),
         ["beam"] = K("BlackBeamMainScript", name: "BlackBeamPrefab"), ["blackBeamChargeObj"] = K("BlackBeamMainScript", name: "BlackBeamPrefab"),
         ["EnemyHitParticle"] = K("EnemyParticleScript"),
-        ["smallItem"] = K("SmallItemScript"),
+        ["smallItem"] = Gem(), ["SmallJewel"] = Gem(), ["SmallBlueJewel"] = Gem(), ["smallGem"] = Gem(),
         ["_floatingTextPrefab"] = K("FloatingTextScript"),
         ["_WaterBubble"] = K("WaterBubbleScript"),
         ["_WaterSplashParticle"] = K("WaterSplashParticleScript"),
@@ -132,7 +139,7 @@ public static class Tables
         ["headSpriteObj"] = K("SkeletonBouncingHeadScript"),
         ["MagicParticle"] = Values(Effect(K("TimedDestroyScript")), "TimeTillDestroy=1"),
         ["headRedSpriteObj"] = K("SkeletonBouncingHeadScript"),
-        ["SandObj"] = K("FallingSandObjScript"),
+        ["SandObj"] = Drop(K("FallingSandObjScript")),
         ["popCornStackObj"] = K(null, "PopCornStack"),
         // The gods' thrown corn, bones and stingers fly off and are gone after a few seconds.
         ["StingerObj"] = Values(K("TimedDestroyScript+EnemyParticleScript"), "TimeTillDestroy=3"),
@@ -167,6 +174,11 @@ public static class Tables
         ["Bomb"] = Values(K("ItemScript"), "InventoryIdNbr=8;IsInventoryItem=true"), ["GreenElixir"] = Values(K("ItemScript"), "InventoryIdNbr=18;IsInventoryItem=true"),
         // The bird's potion (HelperBirdInGameScript): it falls to the player, its timed destroy switched off.
         ["miscItemObj"] = K("TimedDestroyScript+HelpBirdPotionFallScript"),
+        // The stone head's arrows fly left (1) or right (2) and are removed whole when they hit (RemoveObject).
+        ["ArrowLeft"] = Values(K("ArrowScript+ParentRemovalScript"), "direction=1;speed=8"),
+        ["ArrowRight"] = Values(K("ArrowScript+ParentRemovalScript"), "direction=2;speed=8"),
+        // The enemy spawner's snake: its clones are the IdleSnakePrefab(Clone) the snake kills count (ParentEnemyTriggerScript).
+        ["enemyToSpawnObj"] = Values(K("SnakeScript+ParentEnemyTriggerScript", name: "IdleSnakePrefab"), "SnakeType=1"),
         ["HaabIdol1"] = K("HaabStatueScript"),
         ["HaabIdol2"] = K("HaabStatueScript"),
         ["HaabIdol3"] = K("HaabStatueScript"),
@@ -233,7 +245,7 @@ public static class Tables
         ["ControllerTypeScript"] = K(tag: "ControlTypeObj"),
         ["GateHeadPrefabScript"] = Values(K(children: "GateHeadSprite:GateHeadSpriteScript"), "enabledState=true;HasHiddenDoorBarrier=true;shotFireBallType=1"),
         ["ItemIdolScript"] = Solid(K()),
-        ["SnakeScript"] = K("ParentEnemyTriggerScript", name: "IdleSnakePrefab(Clone)"),
+        ["SnakeScript"] = K("ParentEnemyTriggerScript", name: "IdleSnakePrefab"),
         // The bouncing skull turns up/down when its sensor (the scorpion's collider reporter) meets a wall or floor.
         ["BouncingSkullScript"] = K(null, null, null, 0, null, "SkullSensor:EnemyScorpionCollidersScript"),
         // The jellyfish's shock: its collider is live during a burst, and a touch then hurts.

@@ -1635,10 +1635,7 @@ public partial class PlayerScript
 			Vector3 pos = _playerScript.GetPlayerPosition();
 			GameObject overHead = (GameObject)UnityEngine.Object.Instantiate(ItemReceivedOverHeadPrefab, new Vector3(pos.x, pos.y + 3f, pos.z - 1f), Quaternion.identity);
 			ItemReceivedOverHeadScript overHeadScript = (ItemReceivedOverHeadScript)overHead.GetComponent(typeof(ItemReceivedOverHeadScript));
-			if (overHeadScript != null)
-			{
-				overHeadScript.StartCoroutine(overHeadScript.ShowReceivedItem(itemId));
-			}
+			overHeadScript.StartCoroutine(overHeadScript.ShowReceivedItem(itemId));
 		}
 		ReDrawHudWeaponAndItemIconsQue = true;
 		yield return new WaitForSeconds(3f);

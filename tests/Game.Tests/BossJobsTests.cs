@@ -28,6 +28,8 @@ public class BossJobsTests
         Assert.True(run.FrameOf("[prefs] 1_ClearedOutsideTemple1=1") > run.FrameOf("CreateHaabStatueSeq : 1"));
         Assert.True(run.Has("[sound] SndSecretFound"));
         Assert.Equal(1, PlayerPrefs.GetInt("1_ClearedOutsideTemple1"));
+        // Its falling rocks hit the player standing there.
+        Assert.True(run.Has("ChangePlayerHealth : 1"));
 
         // Cleared before: the rock is fought, but no Haab statue again.
         run = new GameRun(("1_ClearedOutsideTemple1", 1)).Run("OutsideTemple1", keys: Whips("270-370:[Right]", 390, 55), frames: 2150, spawns: new[] { BigRockTrigger, BigRock });
@@ -87,8 +89,9 @@ public class BossJobsTests
     [Fact]
     public void IdolBoss()
     {
-        // Take the idol, stand at the pedestal, whip every half second: six hits of 20 (the meter fills to 105).
-        var run = new GameRun().Run("IdolCave", keys: Whips("270-330:[Right]", 1300, 200), frames: 7000,
+        // Take the idol, stand at the pedestal, whip every half second: six hits of 20 (the meter fills to 105). Six hearts
+        // outlast its falling rocks.
+        var run = new GameRun(("1_HasHeart4", "True"), ("1_HasHeart5", "True"), ("1_HasHeart6", "True")).Run("IdolCave", keys: Whips("270-330:[Right]", 1300, 200), frames: 7000,
             spawns: new[] { IdolStart, "ItemIdolScript@186,13", "IdolBossScript@192,14" });
         Assert.True(run.Has("CHECK IF IDOL BOSS WAS DEFEATED............."));
         Assert.True(run.FrameOf("[sound] SndCollectedItem") < run.FrameOf("[sound] SndItemPickup1"));

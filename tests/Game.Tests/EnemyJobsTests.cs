@@ -107,21 +107,26 @@ public class EnemyJobsTests
     {
         // Frog: two hits (its health logged), then it is gone.
         Family("EnemyFrogScript", "3,1", 2, "Frog health : 0");
-        // Rat: SndRatHit; snake: its bite (SndSnakeBite) hurts, and killing IdleSnakePrefab(Clone) gives "snakes".
+        // Rat: SndRatHit; snake: its bite (SndSnakeBite) hurts, and killing a spawner's IdleSnakePrefab(Clone) gives "snakes".
         Family("EnemyRatScript", "2.6,1", 1, "[sound] SndRatHit");
-        var (run, snake) = Level("SnakeScript@2.6,1{SnakeType=1}");
+        var (run, snake) = Level("EnemySpawnPrefabScript@2.6,1");
         Whip(run, 1, 40);
         Assert.Equal(1, run.Count("[achievement] snakes"));
-        Assert.True(Gone(snake[0]));
+        Assert.True(run.Has("[destroy] IdleSnakePrefab(Clone)"));
         (run, snake) = Level("SnakeScript@2.8,1{SnakeType=1}");
         Runner.AddKeys(EngineHost.FrameCount + "-" + (EngineHost.FrameCount + 14) + ":[Right]");
         run.Frames(90);
         Assert.True(run.Has("[sound] Snd_SnakeBite"));
         Assert.True(run.Has("ChangePlayerHealth : 1"));
+        // A spawned snake (at z -2.5) bites too.
+        (run, _) = Level("EnemySpawnPrefabScript@2.8,1");
+        Runner.AddKeys(EngineHost.FrameCount + "-" + (EngineHost.FrameCount + 14) + ":[Right]");
+        run.Frames(90);
+        Assert.True(run.Has("ChangePlayerHealth : 1"));
         // The spawner places its enemy when it is in the FocusPlane, and only then.
         (run, _) = Level("EnemySpawnPrefabScript@20,1", "EnemySpawnPrefabScript@45,1");
         run.Frames(2);
-        var clones = UnityEngine.Object.FindObjectsOfType<GameObject>().Where(g => g.name == "enemyToSpawnObj(Clone)").ToList();
+        var clones = UnityEngine.Object.FindObjectsOfType<GameObject>().Where(g => g.name == "IdleSnakePrefab(Clone)").ToList();
         Assert.Single(clones);
         Assert.Equal(new Vector3(20, 1, -2.5f), clones[0].transform.position);
 
@@ -130,7 +135,8 @@ public class EnemyJobsTests
         Family("BeetleScript", "2.6,1", 1, "[sound] SndBatHit");
         Family("SlimeEnemyScript", "2.6,1", 1, "[sound] SndEnemyHit");
         Family("MayanGhostSoldierScript", "2.6,1", 3, "[sound] SndBlockHit", values: "{health=1}");
-        Family("SnakeScript", "2.6,1", 1, "[achievement] snakes", "1.5,1", "{SnakeType=3}");
+        // A placed worm is no clone: no "snakes".
+        Assert.False(Family("SnakeScript", "2.6,1", 1, "[sound] SndEnemyHit", "1.5,1", "{SnakeType=3}").Has("[achievement] snakes"));
 
         // Spider: it drops when the player comes under it and bites; the whip takes its falling hit box's health.
         var (spiderRun, spider) = Level("SpiderScript@2.6,2");

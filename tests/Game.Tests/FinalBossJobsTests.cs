@@ -88,7 +88,8 @@ public class FinalBossJobsTests
     };
 
     /// <summary>Walk into the trigger; [B] through dialogues 83-84; jump-whip the shield and necklace from x 372.4; with the
-    /// shield at its last point step under the K (its touch costs 3) and break it; [B] through dialogues 85-87.</summary>
+    /// shield at its last point step under the K (its touch costs 3) and break it; [B] through dialogues 85-87. (Seed 3: the
+    /// K's falling rocks hit the player twice, so he lives.)</summary>
     static readonly string KukulkanKeys = "260-290:[Right],3470-3516:[Right]"
         + string.Concat(Enumerable.Range(0, 30).Select(i => "," + (700 + 20 * i) + ":[B]"))
         + JumpWhips(1900, 71, 22) + JumpWhips(3520, 2, 45)
@@ -101,7 +102,7 @@ public class FinalBossJobsTests
     public void KukulkanEndings()
     {
         // No sun screen: the Sun God turns the player to stone and the bad ending starts.
-        var run = new GameRun(KukulkanProfile(false)).Run("SkyPortal", keys: KukulkanKeys, frames: 5900, seed: 1, spawns: KukulkanArena);
+        var run = new GameRun(KukulkanProfile(false)).Run("SkyPortal", keys: KukulkanKeys, frames: 5900, seed: 3, spawns: KukulkanArena);
         Assert.True(run.FrameOf("SunGodEntersSeq() Started...") > run.FrameOf("QueD :: 83"));
         Assert.True(run.FrameOf("PlayerScript.AllowPlayerControl = true;") > run.FrameOf("SunGodEnlarge() Started..."));
         Assert.Equal(4, run.Count("NecklaceHealthUpdate : Respawn Shield : "));
@@ -126,7 +127,7 @@ public class FinalBossJobsTests
     public void ShadowSydneyFight()
     {
         // Kukulkan beaten with sun screen: the shadow appears, its meter is the Sun God prop's; then two whips on it.
-        var run = new GameRun(KukulkanProfile(true)).Run("SkyPortal", keys: KukulkanKeys + ",6620:[B],6680:[B]", frames: 6740, seed: 1,
+        var run = new GameRun(KukulkanProfile(true)).Run("SkyPortal", keys: KukulkanKeys + ",6620:[B],6680:[B]", frames: 6740, seed: 3,
             spawns: KukulkanArena.Concat(new[] { Shadow }).ToArray());
         Assert.True(run.Has("Player HAS lotion... "));
         int fight = run.FrameOf("StartShadowSydneyFight()");

@@ -18,7 +18,7 @@ public class HubJobsTests
 
     static readonly string[] Hub =
     {
-        "StatueRoomSaveManagerScript{MaxDoorID=4}", "DoorScript@30,1{DoorID=3}", "DoorScript@40,1{DoorID=4}", "StoneHeadScript@12,3", "HaabStatueScript@20,1",
+        "StatueRoomSaveManagerScript{MaxDoorID=4}", "DoorScript@30,1{DoorID=3}", "DoorScript@40,1{DoorID=4}", "StoneHeadScript@12,4", "HaabStatueScript@20,1",
     };
 
     [Fact]
@@ -54,6 +54,10 @@ public class HubJobsTests
         Assert.Equal("Statues_SpriteSheet1/3", Sprite(StatueGameMainScript._Statue2));
         Assert.False(run.Has("SndBlockHit"));
         Assert.False(run.Has("StartReturnIdolAnim"));
+
+        // (Above, its arrows fly over the player's head.) A head level with the player shoots him once he can move.
+        Again(run, "StatueRoom", 340, "StoneHeadScript@12,3");
+        Assert.True(run.Has("ChangePlayerHealth : 1 : health 2"));
     }
 
     static bool Shown(GameObject piece) => piece.GetComponent<Renderer>().enabled;
@@ -180,6 +184,10 @@ public class HubJobsTests
         Object.FindObjectOfType<LavaScript>().transform.position = new Vector3(1, 1, 0);
         run.Frames(3);
         Assert.True(run.Has("ChangePlayerHealth : 60 : health 0"));
+
+        // Sand grains from an emitter above fall on the player: 1.
+        run = new GameRun().Run("Temple2", frames: 300, spawns: "FallingSandEmitterScript@1,8");
+        Assert.True(run.Has("ChangePlayerHealth : 1 : health 2"));
 
         // A floating platform the player lands on: its feet touch it and it carries them up and down.
         run = new GameRun().Run("Temple2", frames: 280, spawns: "FloatingPlatformScript@4,0.5{omegaY=1;height=3}");

@@ -71,7 +71,8 @@ public class ItemJobsTests
         var run = new GameRun().Run("Temple2", keys: "300-330:[Right],340:[B],400-560:[Right]", frames: 650, spawns: PotsAndWall);
         Assert.Equal(2, run.Count("[sound] SndBlockHit"));
         Assert.Equal(2, run.Count("[destroy] Pot"));
-        Assert.Equal(5, Object.FindObjectsOfType<Transform>().Count(t => t.name == "SmallJewel(Clone)"));
+        // The empty pot's five gems are collected where the player walks.
+        Assert.Equal(5, run.Count("[destroy] SmallJewel(Clone)"));
         Assert.Equal(2, Object.FindObjectsOfType<Transform>().Count(t => t.name == "Poof(Clone)" && (t.position.x == 4 || t.position.x == 8)));
         Assert.True(run.Has("DropLoot : 2"));
         Assert.Equal(1, PlayerScript.RedKeyCount);
@@ -108,9 +109,11 @@ public class ItemJobsTests
     [Fact]
     public void SubMenuItemUse()
     {
-        // Slot 1 papaya seeds, slot 2 a bomb, the boomerang owned. A (the item-select key) opens the sub-menu.
+        // Slot 1 papaya seeds, slot 2 a bomb, the boomerang owned. A (the item-select key) opens the sub-menu. Then a walk
+        // over a blue key and the lucky coin.
         var run = new GameRun(("1_InventorySlot1", 14), ("1_InventorySlot2", 8), ("1_Boomerang", "True"))
-            .Run("Temple2", keys: "300:A,330:[Right],360:[B],390:A,430:Y,470:W,510:Y", frames: 340);
+            .Run("Temple2", keys: "300:A,330:[Right],360:[B],390:A,430:Y,470:W,510:Y,560-640:[Right]", frames: 340,
+                spawns: new[] { "ItemScript@4,1{InventoryIdNbr=5}", "ItemScript@6,1{InventoryIdNbr=69}" });
         Assert.True(PlayerScript.subMenuVisible);
         Assert.Equal("BOMB", GameObject.FindWithTag("SubMenuItemText").GetComponent<TextMesh>().text);
         run.Frames(70);
@@ -130,5 +133,9 @@ public class ItemJobsTests
         // Y on the empty slot does nothing.
         Assert.Equal(1, run.Count("Used item"));
         Assert.Equal(14, PlayerScript.subMenuInventory[1]);
+        // The coin is shown over the head, then saved with the profile; the HUD counts the key.
+        run.Frames(300);
+        Assert.True(run.FrameOf("[prefs] 1_HasLuckyCoin=True") > run.FrameOf("ReceivedPowerUp : 69"));
+        Assert.Contains("HUDKeyCountTxt: 0  0  1  0", Runner.ActiveTexts());
     }
 }

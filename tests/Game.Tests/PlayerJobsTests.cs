@@ -29,7 +29,7 @@ public class PlayerJobsTests
         Assert.Equal(4f, PlayerScript._health);
         run.Frames(130);
         Assert.False(PlayerScript.AllowPlayerControl);
-        Assert.Equal(new Vector3(5, 1, 0), PlayerPos);
+        Assert.Equal(new Vector3(5, 1, Scenes.PlayerZ), PlayerPos);
         run.Frames(10);
         Assert.True(PlayerScript.AllowPlayerControl);
         Assert.False(run.Has("SndPlayerJump"));
@@ -135,7 +135,7 @@ public class PlayerJobsTests
         var run = new GameRun(("currentProfileIndex", 1), ("1_Boomerang", "True"), ("1_InventorySlot1", 8))
             .Run("Temple2", keys: "100:[A],120:[B],140:W,160:Y,180-240:[Right]", frames: 254);
         Assert.False(PlayerScript.AllowPlayerControl);
-        Assert.Equal(new Vector3(0, 1, 0), PlayerPos);
+        Assert.Equal(new Vector3(0, 1, Scenes.PlayerZ), PlayerPos);
         Assert.Equal(2, PlayerScript.CurrentWeaponId);
         Assert.Equal(8, PlayerScript.subMenuInventory[1]);
         Assert.False(run.Has("SndPlayerJump") || run.Has("SndThrow") || run.Has("Used item"));

@@ -75,8 +75,8 @@ public class WeaponJobsTests
     [Fact]
     public void BombRingSpear()
     {
-        // A bomb in item slot 1, used with Y: it falls, blows up 1.55 s later and takes the block in one hit.
-        var run = new GameRun(("currentProfileIndex", 1), ("1_InventorySlot1", 8)).Run("Temple2", keys: "300:Y", frames: 320, spawns: "BreakableBlockScript@3,1");
+        // A bomb in item slot 1, used with Y: it falls against the block, blows up 1.55 s later and takes it in one hit.
+        var run = new GameRun(("currentProfileIndex", 1), ("1_InventorySlot1", 8)).Run("Temple2", keys: "300:Y", frames: 320, spawns: "BreakableBlockScript@2,1");
         Assert.True(run.Has("Used item 8 from slot 1"));
         Assert.Equal(0, PlayerScript.subMenuInventory[1]);
         Assert.Equal(1, Named("ExplodingBomb(Clone)"));
@@ -84,7 +84,8 @@ public class WeaponJobsTests
         run.Frames(100);
         Assert.InRange(run.FrameOf("[sound] SndBombExplosion"), 390, 400);
         Assert.Equal(1, run.Count("[sound] SndBlockHit"));
-        Assert.True(run.Has("[prefs] 1_BreakableBlock_Temple2_x3_y1=False"));
+        Assert.True(run.FrameOf("[sound] SndBlockHit") > run.FrameOf("[sound] SndBombExplosion"));
+        Assert.True(run.Has("[prefs] 1_BreakableBlock_Temple2_x2_y1=False"));
         // The player stood within 3 units of it.
         Assert.True(run.Has("ChangePlayerHealth : 1 : health 2"));
 
