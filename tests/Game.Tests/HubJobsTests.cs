@@ -51,7 +51,7 @@ public class HubJobsTests
         Assert.False(run.Has("StartReturnIdolAnim"));
 
         // (Above, its arrows fly over the player's head.) A head level with the player shoots him once he can move.
-        Again(run, "StatueRoom", 340, "StoneHeadScript@12,3");
+        Again(run, "StatueRoom", "", 340, "StoneHeadScript@12,3");
         Assert.True(run.Has("ChangePlayerHealth : 1 : health 2"));
     }
 
