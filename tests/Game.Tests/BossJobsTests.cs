@@ -1,14 +1,11 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 /// <summary>J31-J34: the big rock, the gate head, the idol boss, the sea boss.</summary>
 public class BossJobsTests
 {
-    /// <summary>Walk keys, then [B] presses from frame first, every gap frames.</summary>
-    static string Whips(string walk, int first, int count, int gap = 30)
-        => walk + string.Concat(Enumerable.Range(0, count).Select(i => "," + (first + i * gap) + ":[B]"));
-
     /// <summary>Lines containing text printed from frame from on.</summary>
     static int CountFrom(GameRun run, string text, int from) => run.Lines.Count(l => l.Frame >= from && l.Line.Contains(text));
 
@@ -55,26 +52,23 @@ public class BossJobsTests
         Assert.True(run.FrameOf("[prefs] 1_ClearedOutsideTemple2=1") > death);
         Assert.True(run.Has("CreateHaabStatueSeq : 2"));
 
-        // The lightning head of Challenge1 saves its own level and Haab statue 3.
-        run = new GameRun().Run("Challenge1", keys: Whips(GateWalk, 1300, 3), frames: 1560, spawns: new[] { GateTrigger, "GateHeadPrefabScript@14,2{isLightningBoss=true}" });
+        // The lightning head of Challenge1 saves its own level and Haab statue 3. It starts its fireballs at the first hit
+        // (a 4 s Invoke); killed before that shot is due, the dead head shoots nothing.
+        run = new GameRun().Run("Challenge1", keys: Whips(GateWalk, 1300, 3), frames: 1700, spawns: new[] { GateTrigger, "GateHeadPrefabScript@14,2{isLightningBoss=true}" });
         Assert.True(run.Has("isLightningBoss is focus.."));
         Assert.True(run.Has("[prefs] 1_ClearedChallenge1=1"));
         Assert.True(run.Has("CreateHaabStatueSeq : 3"));
         Assert.False(run.Has("1_ClearedOutsideTemple2"));
+        Assert.InRange(run.FrameOf("[sound] SndBossDeathMaskSpawn"), 1300, 1300 + 240);
+        Assert.False(run.Has("fireBallHoming(Clone)"));
+        Assert.Empty(Object.FindObjectsOfType<GateHeadFireBallHomingScript>());
     }
 
     [Fact]
     public void GateHeadDeathRules()
     {
-        // The lightning head starts its fireballs at the first hit (a 4 s Invoke); killed before that shot is due,
-        // the dead head shoots nothing.
-        var run = new GameRun().Run("Challenge1", keys: Whips(GateWalk, 1300, 3), frames: 1700, spawns: new[] { GateTrigger, "GateHeadPrefabScript@14,2{isLightningBoss=true}" });
-        Assert.True(run.FrameOf("[sound] SndBossDeathMaskSpawn") < 1300 + 240);
-        Assert.False(run.Has("fireBallHoming(Clone)"));
-        Assert.Empty(Object.FindObjectsOfType<GateHeadFireBallHomingScript>());
-
         // The player dies while the head breaks apart: no clear, no statue.
-        run = new GameRun().Run("OutsideTemple2", keys: Whips(GateWalk, 1300, 3), frames: 1400, spawns: new[] { GateTrigger, "GateHeadPrefabScript@14,2" });
+        var run = new GameRun().Run("OutsideTemple2", keys: Whips(GateWalk, 1300, 3), frames: 1400, spawns: new[] { GateTrigger, "GateHeadPrefabScript@14,2" });
         Assert.True(run.Has("[sound] SndBoneWallBreak"));
         PlayerScript.isInvincible = false;
         PlayerScript.ChangePlayerHealth(10);
