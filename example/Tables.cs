@@ -274,6 +274,8 @@ public static class Tables
         ["BossSerpentScript.BodyHead"] = "BossSerpentBodySegmentScript",
         ["WalkingFlameSkeletonScript.fireObj"] = "WalkingFlameSkeletonFlameScript",
         ["BigRockOutsideTemple1Script.floorObj"] = "CollapsibleFloorScript",
+        ["IdolBossScript.leftFistCollider"] = "IdolBossFistColliderScript",
+        ["IdolBossScript.rightFistCollider"] = "IdolBossFistColliderScript",
         ["GateHeadPrefabScript.GateFire"] = "FireBlockScript",
         ["CollapsibleFloorScript.floorTile"] = "FallingFloorPieceScript",
         ["FallingSpikeBlockScript.SpikesTrigger"] = "FallingSpikeBlockSpikeTriggerScript",

@@ -364,6 +364,7 @@ public partial class PlayerScript : MonoBehaviour
 		subMenuInventorySlot = new GameObject[16];
 		// Bosses are indexed 1 to 9; index 0 is never set here and keeps the default false.
 		bossDefeated = new bool[10];
+		MainGameScript.LoadBossDefeatedStatus();
 		_subMenuInventorySlot[1] = SubMenuItem1;
 		_subMenuInventorySlot[2] = SubMenuItem2;
 		_subMenuInventorySlot[3] = SubMenuItem3;
@@ -433,7 +434,7 @@ public partial class PlayerScript : MonoBehaviour
 		SubMenuFaceSpriteOrigPos = GameObject.FindGameObjectWithTag("SubMenuFaceFrames").transform.localPosition;
 		SubMenuFaceSpriteOrigScale = GameObject.FindGameObjectWithTag("SubMenuFaceFrames").transform.localScale;
 		// This wait gives other scene objects time to start before movement is toggled and saved
-		// boss status is loaded.
+		// boss status is loaded again.
 		yield return new WaitForSeconds(1.25f);
 		// The StatueRoom scene is skipped on both sides of the wait, so this toggle only ever runs
 		// in pairs: movement is turned off here and back on after the redraw. Control itself only

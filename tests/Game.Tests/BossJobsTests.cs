@@ -87,10 +87,12 @@ public class BossJobsTests
     [Fact]
     public void IdolBoss()
     {
-        // Take the idol, stand at the pedestal, whip every half second: six hits of 20 (the meter fills to 105).
-        var run = new GameRun().Run("IdolCave", keys: Whips("270-330:[Right]", 1300, 200), frames: 7000,
-            spawns: new[] { IdolStart, "ItemIdolScript@186,13", "IdolBossScript@192,14" });
+        // Take the idol, stand at the pedestal, whip every half second: six hits of 20 (the meter fills to 105). Its
+        // fists smash where it stands: one that lands on the player costs 2 (hearts 4-6 owned, he lives through it).
+        var run = new GameRun(("currentProfileIndex", 1), ("1_HasHeart4", "True"), ("1_HasHeart5", "True"), ("1_HasHeart6", "True"))
+            .Run("IdolCave", keys: Whips("270-330:[Right]", 1300, 200), frames: 7000, spawns: new[] { IdolStart, "ItemIdolScript@186,13", "IdolBossScript@192,14" });
         Assert.True(run.Has("CHECK IF IDOL BOSS WAS DEFEATED............."));
+        Assert.Contains(run.Lines, l => l.Line.StartsWith("ChangePlayerHealth : 2 ") && run.Lines.Any(s => s.Frame == l.Frame && s.Line == "[sound] SndIdolBossFistSmash"));
         Assert.True(run.FrameOf("[sound] SndCollectedItem") < run.FrameOf("[sound] SndItemPickup1"));
         int death = run.FrameOf("DeathSeq() Start...");
         Assert.Equal(6, run.Lines.Count(l => l.Frame < death && l.Line == "[sound] SndBossHit"));
@@ -100,9 +102,10 @@ public class BossJobsTests
         Assert.True(run.Has("[load] StatueRoom"));
         Assert.True(run.Has("CutSceneQue = BossIdolDefeated"));
 
-        // Beaten before: its Start (after the profile's load) sends it away; the pedestal wakes nothing.
+        // Beaten before: in the scene from its start, it finds the saved status (loaded in PlayerScript.Start) and goes
+        // away; the pedestal wakes nothing.
         run = new GameRun(("1_BOSSID7", "true")).Run("IdolCave", keys: "270-330:[Right]", frames: 600,
-            spawns: new[] { IdolStart, "ItemIdolScript@186,13", "100:IdolBossScript@192,14" });
+            spawns: new[] { IdolStart, "ItemIdolScript@186,13", "IdolBossScript@192,14" });
         Assert.True(run.Has("IDOL BOSS WAS ALREADY DEFEATED..................."));
         Assert.True(PlayerScript._hasItemIdol);
         Assert.False(run.Has("Boss Lower Start") || run.Has("[sound] SndItemPickup1"));
