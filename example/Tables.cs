@@ -136,6 +136,11 @@ public static class Tables
         ["popCornStackObj"] = K(null, "PopCornStack"),
         // The gods' thrown corn, bones and stingers fly off and are gone after a few seconds.
         ["StingerObj"] = Values(K("TimedDestroyScript+EnemyParticleScript"), "TimeTillDestroy=3"),
+        // The Bee god's homing bees (removed whole by RemoveObject); the Jaguar's claw, a short-lived box that hurts the
+        // player it touches; the Maize and Death gods' tidal wave, a chain of walls (SetDirection, ObjectToSpawn).
+        ["beePrefab"] = K("BossBeeHomingScript+ParentRemovalScript"),
+        ["ClawEffectObj"] = Values(K("TimedDestroyScript+GenericTriggerHurtPlayerScript"), "TimeTillDestroy=0.5"),
+        ["MaizeWallTidleWave"] = K("FireWallTidleWaveScript"),
         // The boss rush's gods (PortalOfTheGodsStatueScript): a root tagged as the boss scripts destroy it (Boss4..6), its
         // BossController and its BossSprite with the boss script and bossType.
         ["boss1"] = K(null, "Boss1", "Boss1", 0, null, BossBody, "BossSprite#BossSprite:BossScript{bossType=1}"),
@@ -254,6 +259,7 @@ public static class Tables
     {
         "BossVersion2Script.BossLeftCollider", "BossScript.BossLeftCollider", "BossVersion3Script.BossLeftCollider",
         "ShadowSydneyBossScript.BossLeftCollider", "ShadowSydneyBossScript.BossStartBattleCollider",
+        "CollapsibleFloorScript.hiddenLargeFloorCollider",
     };
 
     /// <summary>Parts (owner script.field prefix) whose renderer is off in the scene until a script shows them: the large
@@ -274,6 +280,8 @@ public static class Tables
         ["BossSerpentScript.BodyHead"] = "BossSerpentBodySegmentScript",
         ["WalkingFlameSkeletonScript.fireObj"] = "WalkingFlameSkeletonFlameScript",
         ["BigRockOutsideTemple1Script.floorObj"] = "CollapsibleFloorScript",
+        ["BossVersion2Script.ChaacBossCollapsibleFloorObj"] = "CollapsibleFloorScript",
+        ["BossVersion3Script.ChaacBossCollapsibleFloorObj"] = "CollapsibleFloorScript",
         ["IdolBossScript.leftFistCollider"] = "IdolBossFistColliderScript",
         ["IdolBossScript.rightFistCollider"] = "IdolBossFistColliderScript",
         ["GateHeadPrefabScript.GateFire"] = "FireBlockScript",

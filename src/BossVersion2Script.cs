@@ -1181,7 +1181,7 @@ public class BossVersion2Script : MonoBehaviour
 			MainGameScript.QueSound("WaterDrip");
 			((GameObject)Stinger).SendMessage("SetTexture", 41);
 			((GameObject)Stinger).SendMessage("SetDirection", 1);
-			((GameObject)Stinger).SendMessage("SetXoffset", 0f);
+			((GameObject)Stinger).SendMessage("SetXoffset", (object)0f);
 			((GameObject)Stinger).SendMessage("SetYoffset", -0.2000f);
 			((GameObject)Stinger).SendMessage("SetGravity", true);
 			((GameObject)Stinger).SendMessage("SetXoffsetUpdate", false);

@@ -28,10 +28,12 @@ public class FinalBossJobsTests
     [Fact]
     public void TempleGodBosses()
     {
-        // The Maize god (BossVersion2, type 3): 18 whips from a full meter of 105 at 6 each.
-        var run = new GameRun(Profile(("1_SGDia_boss3", 1))).Run("Temple3", keys: Whips("280-400:[Right]", 1050, 45, 45), frames: 3200,
+        // The Maize god (BossVersion2, type 3): 18 whips from a full meter of 105 at 6 each. Left alone after the 7th
+        // whip (health 63) it sends its tidal wave along the floor, a chain of walls.
+        var run = new GameRun(Profile(("1_SGDia_boss3", 1))).Run("Temple3", keys: Whips("280-400:[Right]", 1050, 7, 45) + Whips("", 1965, 38, 45), frames: 3800,
             spawns: TempleRoom("BossVersion2Script@3,1{bossType=3;ThisBossCalId=3}"));
         Assert.True(run.Has("------------ RaiseWall() "));
+        Assert.True(run.FrameOf("[sound] SndFloorShake") > 1650 && run.Has("[destroy] ObjectToSpawn(Clone)"));
         int fill = run.FrameOf("FillPowerMeter");
         Assert.True(fill > run.FrameOf("RaiseWall") && run.FrameOf("[sound] SndBossHit") > fill);
         Assert.Equal(18, run.Count("[sound] SndBossHit"));
@@ -51,6 +53,25 @@ public class FinalBossJobsTests
         Assert.True(run.FrameOf("...UpdateBossDeathSeq()... 1") > 1300);
         Assert.True(run.FrameOf("...UpdateBossDeathSeq()... 4") > run.FrameOf("...UpdateBossDeathSeq()... 1"));
         Assert.True(run.Has("[prefs] 1_BOSSID6=true"));
+
+        // The Jaguar (BossScript, type 1) claws a player within reach: its claw effect hurts him while it lasts (30 frames).
+        run = new GameRun(Profile(("1_SGDia_boss1", 1))).Run("Temple1-2", keys: Whips("280-400:[Right]", 1050, 10, 45), frames: 1520,
+            spawns: TempleRoom("BossScript@3,1{bossType=1;ThisBossCalId=1}"));
+        Assert.Contains(run.Lines, l => l.Line == "ChangePlayerHealth : 1 : health 2"
+            && run.Lines.Any(c => c.Line == "[destroy] ClawEffectObj(Clone)" && c.Frame - l.Frame >= 0 && c.Frame - l.Frame <= 30));
+
+        // The Bee (BossScript, type 2) sends homing bees; one that reaches the player hurts him and dies of it.
+        run = new GameRun(Profile(("1_SGDia_boss2", 1))).Run("Temple2", keys: Whips("280-400:[Right]", 1050, 7, 45), frames: 1320,
+            spawns: TempleRoom("BossScript@3,1{bossType=2;ThisBossCalId=2}"));
+        int bees = run.FrameOf("AttackTypeQue == 1 : Summon Bees");
+        Assert.Contains(run.Lines, l => l.Frame > bees && l.Line == "ChangePlayerHealth : 1 : health 2"
+            && run.Lines.Any(b => b.Frame == l.Frame && b.Line == "[destroy] beePrefab(Clone)"));
+
+        // The Chaac god (BossVersion2, type 5): its hammer slam smokes the room's collapsible floor.
+        run = new GameRun(Profile(("1_SGDia_boss5", 1))).Run("Temple5", keys: Whips("280-400:[Right]", 1050, 5, 45), frames: 1300,
+            spawns: TempleRoom("BossVersion2Script@3,1{bossType=5;ThisBossCalId=5}"));
+        Assert.True(run.Has("SlamHammer()......") && GameObject.Find("smokeParticleObj(Clone)") != null);
+        Assert.False(run.Has("[error]"));
     }
 
     [Fact]
@@ -182,8 +203,9 @@ public class FinalBossJobsTests
     public void BossRushChain()
     {
         // First visit: the calendar slides in, dialogue 31 ends, and a god wakes. The others are marked beaten (as the
-        // statue script keeps them), so the Jaguar (boss 1) is the last one: whipped dead, the rush completes.
-        var run = new GameRun(Profile()).Run("SkyPortal", keys: Whips("260-290:[Right]", 400, 120, 30), frames: 300, seed: 1, spawns: Portal);
+        // statue script keeps them), so the Jaguar (boss 1) is the last one: whipped dead, the rush completes (its claws
+        // cost the standing player 3 of his 6 health).
+        var run = new GameRun(Profile(("1_HasHeart4", "True"), ("1_HasHeart5", "True"), ("1_HasHeart6", "True"))).Run("SkyPortal", keys: Whips("260-290:[Right]", 400, 120, 30), frames: 300, seed: 1, spawns: Portal);
         PortalOfTheGodsStatueScript._battleRoyalBossStatus2defeated = PortalOfTheGodsStatueScript._battleRoyalBossStatus4defeated = true;
         PortalOfTheGodsStatueScript._battleRoyalBossStatus5defeated = PortalOfTheGodsStatueScript._battleRoyalBossStatus6defeated = true;
         run.Frames(3700);
