@@ -124,7 +124,10 @@ public static class Tables
         ["redBatObj"] = K(null, "EnemyFireBat"),
         ["JellyFishObj"] = K("MovingTwoPointScript", "JellyFish"),
         ["mediumFlameObj"] = K(null, "MediumFlame"),
-        ["enemyObj"] = K(null, "WalkingSkeletonPrefab"),
+        // The shadow fight's black flames (SunGodPropShadowFightScript.DropFlames): nothing in src reads their touch, box off.
+        ["mediumBlackFlame"] = Effect(K()),
+        // Its shadow skeleton (DropEnemies): tagged as the drop counts it, removed whole (RemoveObject).
+        ["enemyObj"] = K("WalkingSkeletonScript+WalkingSkeletonMasterObjScript+ParentRemovalScript", "WalkingSkeletonPrefab"),
         ["spitObj"] = K("enemySpitScript"),
         ["wormSpitLeftObj"] = K("WormSpitScript+ParentRemovalScript"),
         ["wormSpitRightObj"] = K("WormSpitScript+ParentRemovalScript"),

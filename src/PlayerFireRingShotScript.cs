@@ -13,6 +13,7 @@ public class PlayerFireRingShotScript : MonoBehaviour
     public float speedOffset;
     public GameObject poofObj;
     public bool hitSomething = false;
+    public bool isShadowMode;
 
     public PlayerFireRingShotScript()
     {
@@ -74,10 +75,12 @@ public class PlayerFireRingShotScript : MonoBehaviour
     }
 
     /// <summary>
-    /// The shadow boss throws its spear through this same script and sends this too.
+    /// The shadow boss throws its spear through this same script and sends this too: in shadow
+    /// mode the shot is the shadow's and hurts the player it touches.
     /// </summary>
     public virtual void SetShadowMode(bool tmp)
     {
+        isShadowMode = tmp;
     }
 
     public virtual void Update()
@@ -168,6 +171,10 @@ public class PlayerFireRingShotScript : MonoBehaviour
 
     public virtual void OnTriggerEnter(Collider other)
     {
+        // As the shadow's whip (ShadowWhipColliderScript) does.
+        if (isShadowMode && (other.name == "PlayerSprite" || other.name == "FootCollider"))
+            PlayerScript.ChangePlayerHealth(1);
+
         if (other.tag == "WaterCollider")
         {
             ShowPoof();

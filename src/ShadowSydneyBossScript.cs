@@ -801,6 +801,7 @@ public class ShadowSydneyBossScript : MonoBehaviour
 				sunGodProp.GetComponent<SunGodPropShadowFightScript>().SetHealth(100);
 				BossState = "Live";
 				PlayerScript.AllowPlayerControl=true;
+				PlayerScript._chrMotor.enabled = true;
 				PlayerScript.PlayerWalkingIntoBossRoom = false;
 			}
 		}

@@ -139,15 +139,17 @@ public class FinalBossJobsTests
 
     const string Shadow = "ShadowSydneyBossScript@385,-61.2{ShadowBossController=#ShadowSydneyController;sunGodProp=@SunGodPropShadowFightScript}";
 
-    /// <summary>A black beam the shadow fired and the player whipped back, at the right end of its lane: it climbs back
-    /// to the Sun God prop (BlackBeamMainScript.BounceToSunGod).</summary>
-    const string ReturnedBeam = "BlackBeamMainScript:BlackBeamPrefab(Clone)@399.7,-61.2{mode=bounceToSungod;direction=2;isBounceBack=true}";
+    /// <summary>The shadow fight's seven rounds (after two whips on the shadow at 6620, 6680): the prop drops a shadow
+    /// skeleton; the player walks to it (his touch wakes it) and whips it dead; the shadow's beam comes along the lane and
+    /// a whip as it nears (facing right) sends it back up into the prop.</summary>
+    const string ShadowRounds = ",6620:[B],6680:[B],7692-7739:[Left],7811:[B],7909-7910:[Right],7920:[B],9268:[B],9387:[B],10733:[B],10852:[B]"
+        + ",12424-12496:[Right],12568:[B],12664:[B],14300:[B],14402:[B],16264-16310:[Left],16382:[B],16490-16491:[Right],16501:[B],18443:[B],18552:[B]";
 
     [Fact]
     public void ShadowSydneyFight()
     {
         // Kukulkan beaten with sun screen: the shadow appears, its meter is the Sun God prop's; then two whips on it.
-        var run = new GameRun(KukulkanProfile(true)).Run("SkyPortal", keys: KukulkanKeys + ",6620:[B],6680:[B]", frames: 6740, seed: 1,
+        var run = new GameRun(KukulkanProfile(true)).Run("SkyPortal", keys: KukulkanKeys + ShadowRounds, frames: 6740, seed: 1,
             spawns: KukulkanArena.Concat(new[] { Shadow }).ToArray());
         Assert.True(run.Has("Player HAS lotion... "));
         int fight = run.FrameOf("StartShadowSydneyFight()");
@@ -162,30 +164,26 @@ public class FinalBossJobsTests
         Assert.Contains(run.Lines, l => l.Frame > 6600 && l.Line == "[sound] SndBlockAppearing");
         Assert.Equal(100, shadow.health);
 
-        // Only its own beam, sent back into the prop, hurts the Sun God: 15 a hit. The shadow's power blast (as a shadow
-        // skeleton's death gives it) launches the beam left; a whip as it nears the player sends it back up into the prop.
-        shadow.PowerBlastReady();
-        run.Frames(72);
-        EngineHost.SetKey(KeyCode.Z, true);
-        run.Frames(1);
-        EngineHost.SetKey(KeyCode.Z, false);
-        run.Frames(187);
-        Assert.True(run.FrameOf("InitBeam().  started..") > 6740);
+        // The first shadow skeleton, whipped dead, readies the shadow's power blast; its beam, whipped back, costs the
+        // prop 15.
+        run.Frames(1400);
+        int skeleton = run.FrameOf("SetShadowFightObj() started....");
+        Assert.True(run.FrameOf("PowerBlastReady()....") > skeleton && skeleton > 6740);
+        Assert.True(run.FrameOf("InitBeam().  started..") > run.FrameOf("PowerBlastReady()...."));
         Assert.Equal(85, prop.GetHealth());
         Assert.Contains(run.Lines, l => l.Frame > 6740 && l.Line == "[sound] SndIdolBossFistSmash");
 
-        // The last beam (placed, once the prop takes hits again): the prop breaks, the shadow is pulled into the player,
-        // and the good ending loads.
-        prop.SetHealth(15);
-        Scenes.Spawn(ReturnedBeam);
-        run.Frames(1540);
+        // Seven beams: the prop breaks, the shadow is pulled into the player, and the good ending loads.
+        run.Frames(11990);
+        Assert.Equal(7, run.Count("PowerBlastReady()...."));
         int death = run.FrameOf("StartDeathSeq()... Started");
-        Assert.True(death > 7000);
+        Assert.True(death > 18000 && prop.GetHealth() <= 0);
         Assert.True(run.FrameOf("[achievement] SunGod") > death);
         Assert.True(run.FrameOf("PullIntoPlayer() Started...") > death);
         Assert.True(run.Has("[prefs] 1_BadEnding=1"));
         Assert.Equal("StatueRoom", PlayerPrefs.GetString("1_currentCPOwnerSceneFileName"));
         Assert.True(run.FrameOf("[load] EndingScene1") > run.FrameOf("PullIntoPlayer() Ended..."));
+        Assert.False(run.Has("[error]"));
     }
 
     // The Portal of the Gods in SkyPortal: the player from x 300 on a floor at y -60.6 (where the gods are set down),
