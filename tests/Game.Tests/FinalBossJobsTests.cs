@@ -28,10 +28,12 @@ public class FinalBossJobsTests
     [Fact]
     public void TempleGodBosses()
     {
-        // The Maize god (BossVersion2, type 3): 18 whips from a full meter of 105 at 6 each.
-        var run = new GameRun(Profile(("1_SGDia_boss3", 1))).Run("Temple3", keys: Whips("280-400:[Right]", 1050, 45, 45), frames: 3200,
+        // The Maize god (BossVersion2, type 3): 18 whips from a full meter of 105 at 6 each. Left alone after the 7th
+        // whip (health 63) it sends its tidal wave along the floor, a chain of walls.
+        var run = new GameRun(Profile(("1_SGDia_boss3", 1))).Run("Temple3", keys: Whips("280-400:[Right]", 1050, 7, 45) + Whips("", 1965, 38, 45), frames: 3800,
             spawns: TempleRoom("BossVersion2Script@3,1{bossType=3;ThisBossCalId=3}"));
         Assert.True(run.Has("------------ RaiseWall() "));
+        Assert.True(run.FrameOf("[sound] SndFloorShake") > 1650 && run.Has("[destroy] ObjectToSpawn(Clone)"));
         int fill = run.FrameOf("FillPowerMeter");
         Assert.True(fill > run.FrameOf("RaiseWall") && run.FrameOf("[sound] SndBossHit") > fill);
         Assert.Equal(18, run.Count("[sound] SndBossHit"));
@@ -59,6 +61,25 @@ public class FinalBossJobsTests
         float x = Scenes.Player.transform.position.x;
         run.Frames(30);
         Assert.True(Scenes.Player.transform.position.x < x - 2);
+
+        // The Jaguar (BossScript, type 1) claws a player within reach: its claw effect hurts him while it lasts (30 frames).
+        run = new GameRun(Profile(("1_SGDia_boss1", 1))).Run("Temple1-2", keys: Whips("280-400:[Right]", 1050, 10, 45), frames: 1520,
+            spawns: TempleRoom("BossScript@3,1{bossType=1;ThisBossCalId=1}"));
+        Assert.Contains(run.Lines, l => l.Line == "ChangePlayerHealth : 1 : health 2"
+            && run.Lines.Any(c => c.Line == "[destroy] ClawEffectObj(Clone)" && c.Frame - l.Frame >= 0 && c.Frame - l.Frame <= 30));
+
+        // The Bee (BossScript, type 2) sends homing bees; one that reaches the player hurts him and dies of it.
+        run = new GameRun(Profile(("1_SGDia_boss2", 1))).Run("Temple2", keys: Whips("280-400:[Right]", 1050, 7, 45), frames: 1320,
+            spawns: TempleRoom("BossScript@3,1{bossType=2;ThisBossCalId=2}"));
+        int bees = run.FrameOf("AttackTypeQue == 1 : Summon Bees");
+        Assert.Contains(run.Lines, l => l.Frame > bees && l.Line == "ChangePlayerHealth : 1 : health 2"
+            && run.Lines.Any(b => b.Frame == l.Frame && b.Line == "[destroy] beePrefab(Clone)"));
+
+        // The Chaac god (BossVersion2, type 5): its hammer slam smokes the room's collapsible floor.
+        run = new GameRun(Profile(("1_SGDia_boss5", 1))).Run("Temple5", keys: Whips("280-400:[Right]", 1050, 5, 45), frames: 1300,
+            spawns: TempleRoom("BossVersion2Script@3,1{bossType=5;ThisBossCalId=5}"));
+        Assert.True(run.Has("SlamHammer()......") && GameObject.Find("smokeParticleObj(Clone)") != null);
+        Assert.False(run.Has("[error]"));
     }
 
     [Fact]
@@ -135,15 +156,17 @@ public class FinalBossJobsTests
 
     const string Shadow = "ShadowSydneyBossScript@385,-61.2{ShadowBossController=#ShadowSydneyController;sunGodProp=@SunGodPropShadowFightScript}";
 
-    /// <summary>A black beam the shadow fired and the player whipped back, at the right end of its lane: it climbs back
-    /// to the Sun God prop (BlackBeamMainScript.BounceToSunGod).</summary>
-    const string ReturnedBeam = "BlackBeamMainScript:BlackBeamPrefab(Clone)@399.7,-61.2{mode=bounceToSungod;direction=2;isBounceBack=true}";
+    /// <summary>The shadow fight's seven rounds (after two whips on the shadow at 6620, 6680): the prop drops a shadow
+    /// skeleton; the player walks to it (his touch wakes it) and whips it dead; the shadow's beam comes along the lane and
+    /// a whip as it nears (facing right) sends it back up into the prop.</summary>
+    const string ShadowRounds = ",6620:[B],6680:[B],7692-7739:[Left],7811:[B],7909-7910:[Right],7920:[B],9268:[B],9387:[B],10733:[B],10852:[B]"
+        + ",12424-12496:[Right],12568:[B],12664:[B],14300:[B],14402:[B],16264-16310:[Left],16382:[B],16490-16491:[Right],16501:[B],18443:[B],18552:[B]";
 
     [Fact]
     public void ShadowSydneyFight()
     {
         // Kukulkan beaten with sun screen: the shadow appears, its meter is the Sun God prop's; then two whips on it.
-        var run = new GameRun(KukulkanProfile(true)).Run("SkyPortal", keys: KukulkanKeys + ",6620:[B],6680:[B]", frames: 6740, seed: 3,
+        var run = new GameRun(KukulkanProfile(true)).Run("SkyPortal", keys: KukulkanKeys + ShadowRounds, frames: 6740, seed: 3,
             spawns: KukulkanArena.Concat(new[] { Shadow }).ToArray());
         Assert.True(run.Has("Player HAS lotion... "));
         int fight = run.FrameOf("StartShadowSydneyFight()");
@@ -158,30 +181,26 @@ public class FinalBossJobsTests
         Assert.Contains(run.Lines, l => l.Frame > 6600 && l.Line == "[sound] SndBlockAppearing");
         Assert.Equal(100, shadow.health);
 
-        // Only its own beam, sent back into the prop, hurts the Sun God: 15 a hit. The shadow's power blast (as a shadow
-        // skeleton's death gives it) launches the beam left; a whip as it nears the player sends it back up into the prop.
-        shadow.PowerBlastReady();
-        run.Frames(72);
-        EngineHost.SetKey(KeyCode.Z, true);
-        run.Frames(1);
-        EngineHost.SetKey(KeyCode.Z, false);
-        run.Frames(187);
-        Assert.True(run.FrameOf("InitBeam().  started..") > 6740);
+        // The first shadow skeleton, whipped dead, readies the shadow's power blast; its beam, whipped back, costs the
+        // prop 15.
+        run.Frames(1400);
+        int skeleton = run.FrameOf("SetShadowFightObj() started....");
+        Assert.True(run.FrameOf("PowerBlastReady()....") > skeleton && skeleton > 6740);
+        Assert.True(run.FrameOf("InitBeam().  started..") > run.FrameOf("PowerBlastReady()...."));
         Assert.Equal(85, prop.GetHealth());
         Assert.Contains(run.Lines, l => l.Frame > 6740 && l.Line == "[sound] SndIdolBossFistSmash");
 
-        // The last beam (placed, once the prop takes hits again): the prop breaks, the shadow is pulled into the player,
-        // and the good ending loads.
-        prop.SetHealth(15);
-        Scenes.Spawn(ReturnedBeam);
-        run.Frames(1540);
+        // Seven beams: the prop breaks, the shadow is pulled into the player, and the good ending loads.
+        run.Frames(11990);
+        Assert.Equal(7, run.Count("PowerBlastReady()...."));
         int death = run.FrameOf("StartDeathSeq()... Started");
-        Assert.True(death > 7000);
+        Assert.True(death > 18000 && prop.GetHealth() <= 0);
         Assert.True(run.FrameOf("[achievement] SunGod") > death);
         Assert.True(run.FrameOf("PullIntoPlayer() Started...") > death);
         Assert.True(run.Has("[prefs] 1_BadEnding=1"));
         Assert.Equal("StatueRoom", PlayerPrefs.GetString("1_currentCPOwnerSceneFileName"));
         Assert.True(run.FrameOf("[load] EndingScene1") > run.FrameOf("PullIntoPlayer() Ended..."));
+        Assert.False(run.Has("[error]"));
     }
 
     // The Portal of the Gods in SkyPortal: the player from x 300 on a floor at y -60.6 (where the gods are set down),
@@ -199,8 +218,9 @@ public class FinalBossJobsTests
     public void BossRushChain()
     {
         // First visit: the calendar slides in, dialogue 31 ends, and a god wakes. The others are marked beaten (as the
-        // statue script keeps them), so the Jaguar (boss 1) is the last one: whipped dead, the rush completes.
-        var run = new GameRun(Profile()).Run("SkyPortal", keys: Whips("260-290:[Right]", 400, 120, 30), frames: 300, seed: 1, spawns: Portal);
+        // statue script keeps them), so the Jaguar (boss 1) is the last one: whipped dead, the rush completes (its claws
+        // cost the standing player 3 of his 6 health).
+        var run = new GameRun(Profile(("1_HasHeart4", "True"), ("1_HasHeart5", "True"), ("1_HasHeart6", "True"))).Run("SkyPortal", keys: Whips("260-290:[Right]", 400, 120, 30), frames: 300, seed: 1, spawns: Portal);
         PortalOfTheGodsStatueScript._battleRoyalBossStatus2defeated = PortalOfTheGodsStatueScript._battleRoyalBossStatus4defeated = true;
         PortalOfTheGodsStatueScript._battleRoyalBossStatus5defeated = PortalOfTheGodsStatueScript._battleRoyalBossStatus6defeated = true;
         run.Frames(3700);
