@@ -37,7 +37,7 @@ public class ArcadeTests
         run = new GameRun().Run("sopNewRound1", keys: "0-200:[Right]", frames: 120, spawns: RoundSpawns);
         Assert.True(run.Has("sop AwardPoints : 50 Score : 50"));
         Assert.True(run.Has("sop AwardPoints : 100 Score : 150"));
-        Assert.True(run.FrameOf("TRIGGER : Flying Enemy hit Player : ENTER") > run.FrameOf("sop AwardPoints : 100"));
+        Assert.True(run.FrameOf("TRIGGER : Flying Enemy hit Player : ENTER") > run.Printed("sop AwardPoints : 100"));
         Assert.True(sopPlayerScript._isDead);
         Assert.False(GameObject.Find("sopEnemyScoreCollider").GetComponent<Collider>().enabled);
         run.Frames(40);

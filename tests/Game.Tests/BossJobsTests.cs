@@ -22,7 +22,7 @@ public class BossJobsTests
         Assert.Equal(50, run.Lines.Count(l => l.Frame > battle && l.Frame <= death && l.Line == "[sound] SndZombieHit"));
         Assert.True(run.FrameOf("[sound] SndBoneWallBreak") >= death);
         Assert.True(run.Has("CreateHaabStatueSeq : 1"));
-        Assert.True(run.FrameOf("[prefs] 1_ClearedOutsideTemple1=1") > run.FrameOf("CreateHaabStatueSeq : 1"));
+        Assert.True(run.FrameOf("[prefs] 1_ClearedOutsideTemple1=1") > run.Printed("CreateHaabStatueSeq : 1"));
         Assert.True(run.Has("[sound] SndSecretFound"));
         Assert.Equal(1, PlayerPrefs.GetInt("1_ClearedOutsideTemple1"));
         // Its falling rocks hit the player standing there.
@@ -90,10 +90,10 @@ public class BossJobsTests
             spawns: new[] { IdolStart, "ItemIdolScript@186,13", "IdolBossScript@192,14" });
         Assert.True(run.Has("CHECK IF IDOL BOSS WAS DEFEATED............."));
         Assert.Contains(run.Lines, l => l.Line.StartsWith("ChangePlayerHealth : 2 ") && run.Lines.Any(s => s.Frame == l.Frame && s.Line == "[sound] SndIdolBossFistSmash"));
-        Assert.True(run.FrameOf("[sound] SndCollectedItem") < run.FrameOf("[sound] SndItemPickup1"));
+        Assert.True(run.Printed("[sound] SndCollectedItem") < run.FrameOf("[sound] SndItemPickup1"));
         int death = run.FrameOf("DeathSeq() Start...");
         Assert.Equal(6, run.Lines.Count(l => l.Frame < death && l.Line == "[sound] SndBossHit"));
-        Assert.True(run.FrameOf("SAVING BOSS DEFEATED STATUS : 7") <= run.FrameOf("[prefs] 1_BOSSID7=true"));
+        Assert.True(run.Printed("SAVING BOSS DEFEATED STATUS : 7") <= run.FrameOf("[prefs] 1_BOSSID7=true"));
         Assert.True(run.Has("[prefs] 1_LevelComplete_IdolCave=True"));
         Assert.True(run.Has("PlayerWonBossBattle() Start... boss 7"));
         Assert.True(run.Has("[load] StatueRoom"));
@@ -154,7 +154,7 @@ public class BossJobsTests
         Assert.Equal(27, run.Count("[sound] sfx-serpdead-short-hit"));
         Assert.True(run.FrameOf("CreateHaabStatueSeq : 4") > pattern2);
         Assert.True(run.Has("[prefs] 1_ClearedUnderGroundCave1=1"));
-        Assert.True(run.FrameOf("DeathSeq() Done - Allow player to move again.") > run.FrameOf("CreateHaabStatueSeq : 4"));
+        Assert.True(run.FrameOf("DeathSeq() Done - Allow player to move again.") > run.Printed("CreateHaabStatueSeq : 4"));
         var boss = Object.FindObjectsOfType<SeaBossMainScript>().Single();
         Assert.Equal(-3, boss.health);
         Assert.Equal("BossDead", boss.Mode);

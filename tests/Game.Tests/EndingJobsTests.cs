@@ -79,7 +79,7 @@ public class EndingJobsTests
         Assert.Equal(1, run.Count("YukiColliderTouched()"));
         Assert.Equal(1, run.Count("[achievement] HuCard"));
         Assert.Equal(2, run.Count("[sound] SndCollectedItem"));
-        Assert.True(run.FrameOf("[achievement] HuCard") >= run.FrameOf("YukiColliderTouched()") + 11 * 60);
+        Assert.True(run.FrameOf("[achievement] HuCard") >= run.Printed("YukiColliderTouched()") + 11 * 60);
     }
 
     [Fact]

@@ -89,7 +89,7 @@ public class EnemyJobsTests
         Assert.True(ghostRun.Has("ChangePlayerHealth : 1"));
         Whip(ghostRun, 3, 200);
         Assert.Equal(2, ghostRun.Count("[sound] ghostHit"));
-        Assert.True(ghostRun.FrameOf("[sound] SndEnemyDeath") > ghostRun.FrameOf("[sound] ghostHit"));
+        Assert.True(ghostRun.FrameOf("[sound] SndEnemyDeath") > ghostRun.Printed("[sound] ghostHit"));
         Assert.Equal(1, ghostRun.Count("[achievement] Who_You_Gonna_Call"));
         Assert.True(Gone(ghost[0]));
 

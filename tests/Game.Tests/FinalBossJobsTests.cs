@@ -1,16 +1,13 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 /// <summary>J35-J39: the temple gods, the serpent, the Sun God prop and Shadow Sydney, Kukulkan and both endings, the
 /// boss rush. The final fights' scene is not named in the game: they run in SkyPortal with their start scripts spawned,
 /// on a floor placed where the scripts put the arena (y about -62).</summary>
 public class FinalBossJobsTests
 {
-    /// <summary>Walk keys, then [B] presses from frame first, every gap frames.</summary>
-    static string Whips(string walk, int first, int count, int gap)
-        => walk + string.Concat(Enumerable.Range(0, count).Select(i => "," + (first + i * gap) + ":[B]"));
-
     /// <summary>Jump-and-whip from frame first, every gap frames (Space held 18 frames, [B] at the top).</summary>
     static string JumpWhips(int first, int count, int gap)
         => string.Concat(Enumerable.Range(0, count).Select(i => "," + (first + i * gap) + ":Space+," + (first + i * gap + 10) + ":[B]," + (first + i * gap + 18) + ":Space-"));
@@ -35,11 +32,11 @@ public class FinalBossJobsTests
         Assert.True(run.Has("------------ RaiseWall() "));
         Assert.True(run.FrameOf("[sound] SndFloorShake") > 1650 && run.Has("[destroy] ObjectToSpawn(Clone)"));
         int fill = run.FrameOf("FillPowerMeter");
-        Assert.True(fill > run.FrameOf("RaiseWall") && run.FrameOf("[sound] SndBossHit") > fill);
+        Assert.True(fill > run.Printed("RaiseWall") && run.FrameOf("[sound] SndBossHit") > fill);
         Assert.Equal(18, run.Count("[sound] SndBossHit"));
         Assert.Equal(105 - 18 * 6, BossVersion2Script.health);
         Assert.Equal("Dead", BossVersion2Script.BossState);
-        Assert.True(run.FrameOf("[prefs] 1_BOSSID3=true") > run.FrameOf("BGM : StartNewSong : StopSong"));
+        Assert.True(run.FrameOf("[prefs] 1_BOSSID3=true") > run.Printed("BGM : StartNewSong : StopSong"));
         Assert.True(run.Has("SetSaveLevelCompleteFlag : Temple3 : True"));
         Assert.Equal(3, UnityEngine.Object.FindObjectOfType<CalendarPieceScript>().calId);
 
@@ -51,7 +48,7 @@ public class FinalBossJobsTests
         BossVersion3Script.health = 5;
         run.Frames(900);
         Assert.True(run.FrameOf("...UpdateBossDeathSeq()... 1") > 1300);
-        Assert.True(run.FrameOf("...UpdateBossDeathSeq()... 4") > run.FrameOf("...UpdateBossDeathSeq()... 1"));
+        Assert.True(run.FrameOf("...UpdateBossDeathSeq()... 4") > run.Printed("...UpdateBossDeathSeq()... 1"));
         Assert.True(run.Has("[prefs] 1_BOSSID6=true"));
 
         // A first visit shows the Maize god's intro (dialogue 76, read with [B]); once the small boss gives control back
@@ -96,14 +93,14 @@ public class FinalBossJobsTests
         var run = new GameRun(Profile(("1_SGDia_boss4", 1))).Run("Temple4", keys: Whips("260-330:[Right],1140-1215:[Right]", 1560, 16, 25), frames: 2450,
             spawns: room);
         int start = run.FrameOf("Serpent update() : startBattle");
-        Assert.True(start > 0 && run.FrameOf("Serpent SetState() : startBattle") <= start);
+        Assert.True(start > 0 && run.Printed("Serpent SetState() : startBattle") <= start);
         Assert.True(run.FrameOf("AnimationManagerAttackPattern1 - SerpentPattern1") > start);
         Assert.Equal(15, run.Count("[sound] sfx serphit chip"));
         Assert.Equal(100 - 15 * 7, UnityEngine.Object.FindObjectOfType<BossSerpentScript>().health);
         int death = run.Lines.Where(l => l.Line == "[sound] sfx serphit chip").Select(l => l.Frame).Last();
         Assert.Equal(death, run.Lines.Where(l => l.Line == "[sound] sfx - serpdead smp2").Select(l => l.Frame).Last());
         Assert.True(run.FrameOf("[prefs] 1_BOSSID4=true") > death);
-        Assert.True(run.FrameOf("[sound] SndBossDeathMaskSpawn") > death && run.FrameOf("[sound] SndWarpEffect") > run.FrameOf("[sound] SndBossDeathMaskSpawn"));
+        Assert.True(run.FrameOf("[sound] SndBossDeathMaskSpawn") > death && run.FrameOf("[sound] SndWarpEffect") > run.Printed("[sound] SndBossDeathMaskSpawn"));
         Assert.Equal(4, UnityEngine.Object.FindObjectOfType<CalendarPieceScript>().calId);
 
         // A first visit shows the intro (dialogue 77, read with [B]); once the small boss gives control back (frame 1261),
@@ -140,14 +137,14 @@ public class FinalBossJobsTests
     {
         // No sun screen: the Sun God turns the player to stone and the bad ending starts.
         var run = new GameRun(KukulkanProfile(false)).Run("SkyPortal", keys: KukulkanKeys, frames: 5900, seed: 3, spawns: KukulkanArena);
-        Assert.True(run.FrameOf("SunGodEntersSeq() Started...") > run.FrameOf("QueD :: 83"));
-        Assert.True(run.FrameOf("PlayerScript.AllowPlayerControl = true;") > run.FrameOf("SunGodEnlarge() Started..."));
+        Assert.True(run.FrameOf("SunGodEntersSeq() Started...") > run.Printed("QueD :: 83"));
+        Assert.True(run.FrameOf("PlayerScript.AllowPlayerControl = true;") > run.Printed("SunGodEnlarge() Started..."));
         Assert.Equal(4, run.Count("NecklaceHealthUpdate : Respawn Shield : "));
         int broke = run.FrameOf("NecklaceJustBroke()... ");
         Assert.True(broke > 0 && run.FrameOf("[achievement] BigK") > broke);
         Assert.True(run.FrameOf("StartBirdTurnToStoneAnim() Started...") > broke);
         int bad = run.FrameOf("StartBadEnding() Start... ");
-        Assert.True(bad >= run.FrameOf("SydneyGetsBlasted() Player DOES NOT HAVE lotion... ") && bad > 0);
+        Assert.True(bad >= run.Printed("SydneyGetsBlasted() Player DOES NOT HAVE lotion... ") && bad > 0);
         Assert.Equal(bad, run.FrameOf("[prefs] 1_currentCPOwnerSceneFileName=StatueRoom"));
         Assert.True(run.Has("[prefs] 1_currentCPID=0") && run.Has("[prefs] 1_BossRushComplete=false"));
         Assert.Contains(run.Lines, l => l.Frame > bad && l.Line == "[sound] Snd_Stoned");
@@ -170,7 +167,7 @@ public class FinalBossJobsTests
             spawns: KukulkanArena.Concat(new[] { Shadow }).ToArray());
         Assert.True(run.Has("Player HAS lotion... "));
         int fight = run.FrameOf("StartShadowSydneyFight()");
-        Assert.True(fight >= run.FrameOf("SydneyGetsBlasted() Player HAS lotion... ") && fight > 0);
+        Assert.True(fight >= run.Printed("SydneyGetsBlasted() Player HAS lotion... ") && fight > 0);
         Assert.False(run.Has("StartBadEnding()"));
         Assert.True(run.FrameOf("SetBossBannerVisibility : True : shadow") > fight);
         var shadow = UnityEngine.Object.FindObjectOfType<ShadowSydneyBossScript>();
@@ -186,7 +183,7 @@ public class FinalBossJobsTests
         run.Frames(1400);
         int skeleton = run.FrameOf("SetShadowFightObj() started....");
         Assert.True(run.FrameOf("PowerBlastReady()....") > skeleton && skeleton > 6740);
-        Assert.True(run.FrameOf("InitBeam().  started..") > run.FrameOf("PowerBlastReady()...."));
+        Assert.True(run.FrameOf("InitBeam().  started..") > run.Printed("PowerBlastReady()...."));
         Assert.Equal(85, prop.GetHealth());
         Assert.Contains(run.Lines, l => l.Frame > 6740 && l.Line == "[sound] SndIdolBossFistSmash");
 
@@ -199,7 +196,7 @@ public class FinalBossJobsTests
         Assert.True(run.FrameOf("PullIntoPlayer() Started...") > death);
         Assert.True(run.Has("[prefs] 1_BadEnding=1"));
         Assert.Equal("StatueRoom", PlayerPrefs.GetString("1_currentCPOwnerSceneFileName"));
-        Assert.True(run.FrameOf("[load] EndingScene1") > run.FrameOf("PullIntoPlayer() Ended..."));
+        Assert.True(run.FrameOf("[load] EndingScene1") > run.Printed("PullIntoPlayer() Ended..."));
         Assert.False(run.Has("[error]"));
     }
 
@@ -224,9 +221,9 @@ public class FinalBossJobsTests
         PortalOfTheGodsStatueScript._battleRoyalBossStatus2defeated = PortalOfTheGodsStatueScript._battleRoyalBossStatus4defeated = true;
         PortalOfTheGodsStatueScript._battleRoyalBossStatus5defeated = PortalOfTheGodsStatueScript._battleRoyalBossStatus6defeated = true;
         run.Frames(3700);
-        Assert.True(run.FrameOf("SetDialogueCompletedFlag(31)....") > run.FrameOf("QueD :: 31"));
+        Assert.True(run.FrameOf("SetDialogueCompletedFlag(31)....") > run.Printed("QueD :: 31"));
         int setup = run.FrameOf("SetupBossForBattleRoyalFight...1");
-        Assert.True(setup > run.FrameOf("SetDialogueCompletedFlag(31)...."));
+        Assert.True(setup > run.Printed("SetDialogueCompletedFlag(31)...."));
         Assert.True(run.Has("SetBattleRoyalForceBossFight : True"));
         int died = run.FrameOf("_battleRoyalCurrentBossJustDiedFlag = true");
         Assert.True(died > setup);

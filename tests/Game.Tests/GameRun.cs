@@ -43,6 +43,15 @@ public class GameRun
     /// <summary>The frame of the first line containing text, or -1.</summary>
     public int FrameOf(string text) => Lines.Where(l => l.Line.Contains(text)).Select(l => l.Frame).DefaultIfEmpty(-1).First();
 
+    /// <summary>The frame of the first line containing text; the test fails where no line does (an order check against
+    /// a line that never came would pass on -1).</summary>
+    public int Printed(string text)
+    {
+        int frame = FrameOf(text);
+        Xunit.Assert.True(frame >= 0, "never printed: " + text);
+        return frame;
+    }
+
     public int Count(string text) => Lines.Count(l => l.Line.Contains(text));
 
     public bool Has(string text) => FrameOf(text) >= 0;

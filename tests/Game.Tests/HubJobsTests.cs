@@ -80,7 +80,7 @@ public class HubJobsTests
         Assert.Equal(7, run.Lines.Count(l => l.Frame > 180 && l.Frame < 585 && l.Line == "[sound] SndCollectedItem"));
         Assert.True(LargeCalendarScript._piece7.GetComponent<Renderer>().enabled);
         int rise = run.FrameOf("sop Arcade appear started......");
-        Assert.True(rise > run.FrameOf("[sound] SndCollectedItem"));
+        Assert.True(rise > run.Printed("[sound] SndCollectedItem"));
         // Snd_6SecRumble plays the clip the game loads for it, Sounds/SND_SOP_RISE (GoodEndingScene1Script.Start).
         Assert.InRange(run.FrameOf("[sound] SND_SOP_RISE"), rise + 200, rise + 220);
         int done = run.FrameOf("[prefs] 1_EventCalendarCompleted=true");

@@ -118,7 +118,7 @@ public class ItemJobsTests
         Assert.Equal("BOMB", GameObject.FindWithTag("SubMenuItemText").GetComponent<TextMesh>().text);
         run.Frames(70);
         Assert.False(PlayerScript.subMenuVisible);
-        Assert.True(run.FrameOf("SubMenu : False") > run.FrameOf("SubMenu : True"));
+        Assert.True(run.FrameOf("SubMenu : False") > run.Printed("SubMenu : True"));
         Assert.Equal(8, PlayerScript.CurrentItemId);
         Assert.Equal(8, PlayerScript.HUDItemSpriteTexture.spriteId);
         run.Frames(30);
@@ -135,7 +135,7 @@ public class ItemJobsTests
         Assert.Equal(14, PlayerScript.subMenuInventory[1]);
         // The coin is shown over the head, then saved with the profile; the HUD counts the key.
         run.Frames(300);
-        Assert.True(run.FrameOf("[prefs] 1_HasLuckyCoin=True") > run.FrameOf("ReceivedPowerUp : 69"));
+        Assert.True(run.FrameOf("[prefs] 1_HasLuckyCoin=True") > run.Printed("ReceivedPowerUp : 69"));
         Assert.Contains("HUDKeyCountTxt: 0  0  1  0", Runner.ActiveTexts());
     }
 }

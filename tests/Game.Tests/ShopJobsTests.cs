@@ -126,7 +126,7 @@ public class ShopJobsTests
         Assert.True(run.FrameOf("QueD :: 55") > upgrade);
         Assert.True(run.Has("[prefs] 1_hasPotionUpgrade=True"));
         Assert.True(run.Has("[prefs] 1_InventorySlot14=52"));
-        Assert.True(run.FrameOf("BGM : StartNewSong : BGM4") > run.FrameOf("QueD :: 55"));
+        Assert.True(run.FrameOf("BGM : StartNewSong : BGM4") > run.Printed("QueD :: 55"));
 
         // Without seeds nothing happens.
         run = new GameRun(("1_hasHelperBird", "True")).Run("Temple2", keys: "300-360:[Right]", frames: 500, spawns: "StoreBirdActionColliderScript@8,1");

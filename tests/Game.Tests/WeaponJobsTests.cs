@@ -84,7 +84,7 @@ public class WeaponJobsTests
         run.Frames(100);
         Assert.InRange(run.FrameOf("[sound] SndBombExplosion"), 390, 400);
         Assert.Equal(1, run.Count("[sound] SndBlockHit"));
-        Assert.True(run.FrameOf("[sound] SndBlockHit") > run.FrameOf("[sound] SndBombExplosion"));
+        Assert.True(run.FrameOf("[sound] SndBlockHit") > run.Printed("[sound] SndBombExplosion"));
         Assert.True(run.Has("[prefs] 1_BreakableBlock_Temple2_x2_y1=False"));
         // The player stood within 3 units of it.
         Assert.True(run.Has("ChangePlayerHealth : 1 : health 2"));
