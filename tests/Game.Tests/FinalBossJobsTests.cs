@@ -157,10 +157,13 @@ public class FinalBossJobsTests
     const string Shadow = "ShadowSydneyBossScript@385,-61.2{ShadowBossController=#ShadowSydneyController;sunGodProp=@SunGodPropShadowFightScript}";
 
     /// <summary>The shadow fight's seven rounds (after two whips on the shadow at 6620, 6680): the prop drops a shadow
-    /// skeleton; the player walks to it (his touch wakes it) and whips it dead; the shadow's beam comes along the lane and
-    /// a whip as it nears (facing right) sends it back up into the prop.</summary>
-    const string ShadowRounds = ",6620:[B],6680:[B],7692-7739:[Left],7811:[B],7909-7910:[Right],7920:[B],9268:[B],9387:[B],10733:[B],10852:[B]"
-        + ",12424-12496:[Right],12568:[B],12664:[B],14300:[B],14402:[B],16264-16310:[Left],16382:[B],16490-16491:[Right],16501:[B],18443:[B],18552:[B]";
+    /// skeleton; the player walks to it, in short steps where the shadow (3 ahead of him) stands in the way, or it lands on
+    /// him (his touch wakes it), and he whips it dead; the shadow's beam comes along the lane and a whip as it nears
+    /// (facing right) sends it back up into the prop.</summary>
+    const string ShadowRounds = ",6620:[B],6680:[B],7694-7741:[Left],7813:[B],7855-7856:[Right],7923:[B],9203-9215:[Right],9250-9272:[Right]"
+        + ",9393-9422:[Right],9543-9572:[Right],9693-9710:[Right],9782:[B],9824-9853:[Left],9853-9854:[Right],9864:[B],11130-11210:[Left],11282:[B]"
+        + ",11324-11325:[Right],11402:[B],12979-12980:[Left],13048:[B],13090-13091:[Right],13158:[B],14735-14747:[Right],14782-14805:[Right]"
+        + ",14926-14937:[Right],15009:[B],15112:[B],17046:[B],17149:[B],19014-19060:[Left],19132:[B],19174-19175:[Right],19242:[B]";
 
     [Fact]
     public void ShadowSydneyFight()
@@ -191,7 +194,7 @@ public class FinalBossJobsTests
         Assert.Contains(run.Lines, l => l.Frame > 6740 && l.Line == "[sound] SndIdolBossFistSmash");
 
         // Seven beams: the prop breaks, the shadow is pulled into the player, and the good ending loads.
-        run.Frames(11990);
+        run.Frames(12700);
         Assert.Equal(7, run.Count("PowerBlastReady()...."));
         int death = run.FrameOf("StartDeathSeq()... Started");
         Assert.True(death > 18000 && prop.GetHealth() <= 0);
