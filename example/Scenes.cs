@@ -219,6 +219,10 @@ public static class Scenes
         Set(id, "BGMNbrToPlay", 1);
         // The gem and key counts are HUD texts in the scene (RedrawHudText writes them), not prefabs.
         foreach (string t in new[] { "HUDGemCountTxt", "HUDKeyCountTxt" }) Set(Comp(MainGame, "MainGameScript"), t, Ui(Obj(t, null, Hud, Hud.transform.position)));
+        // So is the hidden floor bridge: hidden, its box off, until EnableHiddenFloorBridge shows it and turns the box on.
+        var bridge = Obj("HiddenFloorBridge", null, null, new Vector3(0, -0.5f, 0), "MeshRenderer", "BoxCollider");
+        bridge.GetComponent<Renderer>().enabled = bridge.GetComponent<Collider>().enabled = false;
+        Set(Comp(MainGame, "MainGameScript"), "HiddenFloorBridgeObj", bridge);
         return MainGame;
     }
 
