@@ -173,7 +173,9 @@ public class PlayerFireRingShotScript : MonoBehaviour
     {
         // As the shadow's whip (ShadowWhipColliderScript) does.
         if (isShadowMode && (other.name == "PlayerSprite" || other.name == "FootCollider"))
+        {
             PlayerScript.ChangePlayerHealth(1);
+        }
 
         if (other.tag == "WaterCollider")
         {

@@ -11,21 +11,16 @@ namespace UnityEngine
         public Texture2D() { }
     }
     public class Font : Object { }
-    public class Shader : Object { }
 
     public class Material : Object
     {
         internal Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
-        public Texture mainTexture;
-        public Shader shader;
 
         public Material() { m_Name = "Default-Material"; m_Colors["_Color"] = Color.white; }
         public Material(Material source)
         {
             m_Name = source.m_Name;
             m_Colors = new Dictionary<string, Color>(source.m_Colors);
-            mainTexture = source.mainTexture;
-            shader = source.shader;
         }
         internal override Object CloneAsset() => new Material(this);
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
