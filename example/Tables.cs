@@ -91,7 +91,8 @@ public static class Tables
         // The player's spear flies as the shadow's does (SetDirection, SetStartPosition, StartObj); blocks and enemies
         // take it as a thrown weapon (tag Boomerang) and name it "SpearThrowPrefab(Clone)".
         ["SpearThrowPrefab"] = K("PlayerFireRingShotScript", "Boomerang", "SpearThrowPrefab"),
-        ["bombObj"] = Fall(K("BombExplodingMainPrefabScript", "BombExplodingPrefab", "BombExplodingPrefab", 0, null, "BombExploding#ExplodingBomb:BombExplodingScript")),
+        // The shadow's bomb is the same bomb: its blast half has its own rigidbody and box (BombExplodingScript.Start).
+        ["bombObj"] = Fall(K("BombExplodingMainPrefabScript", "BombExplodingPrefab", "BombExplodingPrefab", 0, null, "BombExploding#ExplodingBomb:BombExplodingScript+Rigidbody+BoxCollider")),
         ["PlayerFireRingShotPrefab"] = K("PlayerFireRingShotScript", name: "PlayerFireRingShotPrefab"),
         ["HelperBirdInGamePrefab"] = K("HelperBirdInGameScript", "HelperBirdInGamePrefab", "HelperBirdInGamePrefab"),
         ["helperBirdObj"] = K("HelperBirdInGameScript", "HelperBirdInGamePrefab", "HelperBirdInGamePrefab"),
@@ -167,6 +168,8 @@ public static class Tables
         ["ShadowSydneyBossScript.whipCollider"] = Values(K("TimedDestroyScript+ShadowWhipColliderScript"), "TimeTillDestroy=0.5"),
         // The shadow's spear flies on the player's fire-ring shot script (same messages, SetShadowMode).
         ["shadowSpearObj"] = K("PlayerFireRingShotScript"),
+        // Its boomerang takes the same three messages (SetDirection, SetStartPosition, StartObj), which only this script has.
+        ["shadowBoomerangObj"] = K("PlayerFireRingShotScript"),
         ["GateHeadPrefabScript.fireBallHoming"] = K("GateHeadFireBallHomingScript+ParentRemovalScript", name: "fireBallHoming"),
         ["BossSerpentScript.fireBallHoming"] = K("FireballHomingScript+ParentRemovalScript", name: "fireBallHoming"),
         ["ObjectToSpawn"] = K("FireWallTidleWaveScript"),
@@ -224,8 +227,9 @@ public static class Tables
         ["BossVersion3Script"] = K(tag: "BossSprite", name: "BossSprite", parent: "BossController#BossController:CharacterController+CharacterMotor+BossCharacterMotor"),
         ["BossScript"] = K(tag: "BossSprite", name: "BossSprite", parent: "BossController#BossController:CharacterController+CharacterMotor+BossCharacterMotor"),
         // Shadow Sydney's controller is kept by local x between -84 and -46 (Update, RecenterBoss, ZapBlackBeam): its container
-        // stands at x 442, so that is x 358..396, the black beam's lane (357.6..399.7).
-        ["ShadowSydneyBossScript"] = Outer(K(tag: "ShadowSydneyBossSprite", parent: "ShadowSydneyController#ShadowSydneyController:CharacterController+BossCharacterMotor"), 442f),
+        // stands at x 442, so that is x 358..396, the black beam's lane (357.6..399.7). Its scene holds bossType 5, the
+        // type all its attacks are written for.
+        ["ShadowSydneyBossScript"] = Values(Outer(K(tag: "ShadowSydneyBossSprite", parent: "ShadowSydneyController#ShadowSydneyController:CharacterController+BossCharacterMotor"), 442f), "bossType=5"),
         ["LargeKScript"] = K(tag: "LargeKulkulkan"),
         ["LargeKShieldScript"] = K(tag: "KShield", parent: "@LargeKScript"),
         ["kNecklaceScript"] = K(parent: "@LargeKScript"),

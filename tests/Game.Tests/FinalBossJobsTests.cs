@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -153,20 +155,16 @@ public class FinalBossJobsTests
 
     const string Shadow = "ShadowSydneyBossScript@385,-61.2{ShadowBossController=#ShadowSydneyController;sunGodProp=@SunGodPropShadowFightScript}";
 
-    /// <summary>The shadow fight's seven rounds (after two whips on the shadow at 6620, 6680): the prop drops a shadow
-    /// skeleton; the player walks to it, in short steps where the shadow (3 ahead of him) stands in the way, or it lands on
-    /// him (his touch wakes it), and he whips it dead; the shadow's beam comes along the lane and a whip as it nears
-    /// (facing right) sends it back up into the prop.</summary>
-    const string ShadowRounds = ",6620:[B],6680:[B],7694-7741:[Left],7813:[B],7855-7856:[Right],7923:[B],9203-9215:[Right],9250-9272:[Right]"
-        + ",9393-9422:[Right],9543-9572:[Right],9693-9710:[Right],9782:[B],9824-9853:[Left],9853-9854:[Right],9864:[B],11130-11210:[Left],11282:[B]"
-        + ",11324-11325:[Right],11402:[B],12979-12980:[Left],13048:[B],13090-13091:[Right],13158:[B],14735-14747:[Right],14782-14805:[Right]"
-        + ",14926-14937:[Right],15009:[B],15112:[B],17046:[B],17149:[B],19014-19060:[Left],19132:[B],19174-19175:[Right],19242:[B]";
+    /// <summary>J37.keys (seed 3): Kukulkan beaten by jump-whips, [B] through the dialogues; then the shadow's seven rounds:
+    /// keep away from it while it whips, from its bombs' blast and its spear's and boomerang's lane; walk to each shadow
+    /// skeleton and whip it dead, and whip its beam back (facing right) into the prop. The player ends on one heart.</summary>
+    static readonly string ShadowKeys = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "J37.keys")).Trim();
 
     [Fact]
     public void ShadowSydneyFight()
     {
-        // Kukulkan beaten with sun screen: the shadow appears, its meter is the Sun God prop's; then two whips on it.
-        var run = new GameRun(KukulkanProfile(true)).Run("SkyPortal", keys: KukulkanKeys + ShadowRounds, frames: 6740, seed: 3,
+        // Kukulkan beaten with sun screen: the shadow (its scene's bossType 5) appears, its meter is the Sun God prop's.
+        var run = new GameRun(KukulkanProfile(true)).Run("SkyPortal", keys: ShadowKeys, frames: 8232, seed: 3,
             spawns: KukulkanArena.Concat(new[] { Shadow }).ToArray());
         Assert.True(run.Has("Player HAS lotion... "));
         int fight = run.FrameOf("StartShadowSydneyFight()");
@@ -177,21 +175,30 @@ public class FinalBossJobsTests
         var prop = UnityEngine.Object.FindObjectOfType<SunGodPropShadowFightScript>();
         Assert.Equal("Live", ShadowSydneyBossScript.BossState);
         Assert.Equal(100, prop.GetHealth());
-        // Whips land on the shadow (its hit sound) but take nothing off (health -= 0).
-        Assert.Contains(run.Lines, l => l.Frame > 6600 && l.Line == "[sound] SndBlockAppearing");
-        Assert.Equal(100, shadow.health);
+        // It whips at the player; its whip's box, out of the shadow's own reach, takes his first heart.
+        Assert.True(run.FrameOf("WhipAttack() Done") > fight);
+        Assert.Equal(8231, run.FrameOf("ChangePlayerHealth : 1 : health 5"));
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<ShadowWhipColliderScript>());
+        Assert.True(Mathf.Abs(shadow.transform.position.x - Scenes.Player.transform.position.x) > 2);
 
         // The first shadow skeleton, whipped dead, readies the shadow's power blast; its beam, whipped back, costs the
-        // prop 15.
-        run.Frames(1400);
+        // prop 15; whips on the shadow take nothing off (health -= 0).
+        run.Frames(400);
         int skeleton = run.FrameOf("SetShadowFightObj() started....");
-        Assert.True(run.FrameOf("PowerBlastReady()....") > skeleton && skeleton > 6740);
+        Assert.True(run.FrameOf("PowerBlastReady()....") > skeleton && skeleton > fight);
         Assert.True(run.FrameOf("InitBeam().  started..") > run.Printed("PowerBlastReady()...."));
         Assert.Equal(85, prop.GetHealth());
-        Assert.Contains(run.Lines, l => l.Frame > 6740 && l.Line == "[sound] SndIdolBossFistSmash");
+        Assert.Equal(100, shadow.health);
+
+        // Below 50 it throws its spear in shadow mode, which hurts the player; its bombs blow up and its boomerang flies.
+        run.Frames(6453);
+        Assert.Equal(15084, run.FrameOf("ChangePlayerHealth : 1 : health 3"));
+        Assert.Contains(UnityEngine.Object.FindObjectsOfType<PlayerFireRingShotScript>(), s => s.isShadowMode);
+        Assert.Contains(run.Lines, l => l.Frame > fight && l.Line == "[sound] SndBombExplosion");
+        Assert.True(run.Has("[destroy] shadowBoomerangObj(Clone)"));
 
         // Seven beams: the prop breaks, the shadow is pulled into the player, and the good ending loads.
-        run.Frames(12700);
+        run.Frames(6100);
         Assert.Equal(7, run.Count("PowerBlastReady()...."));
         int death = run.FrameOf("StartDeathSeq()... Started");
         Assert.True(death > 18000 && prop.GetHealth() <= 0);
