@@ -49,6 +49,7 @@ public class BeeScript : MonoBehaviour
 	int beeTwichCounter;
 	int beeTwichMax;
 	bool homingModeEnabled;
+	bool appearingSeqStarted;
 	
 	public bool shotYN;
 	public int shotObjType;
@@ -90,9 +91,13 @@ public class BeeScript : MonoBehaviour
 		if (Time.timeScale <= 0.1f)
 			return;
 		
-		// Stays true for 0.5 s after spawn, until BeeAppearingSeq clears it.
-		if (beeObj.isAppearing)
+		// Stays true for 0.5 s after spawn, until BeeAppearingSeq clears it; the coroutine is
+		// started once and later frames wait for it.
+		if (beeObj.isAppearing && !appearingSeqStarted)
+		{
+			appearingSeqStarted = true;
 			StartCoroutine(BeeAppearingSeq());
+		}
 		if (beeObj.isMoving && inFocus)
 			BeeMoving();
 		if (beeObj.isDead)
@@ -138,11 +143,11 @@ public class BeeScript : MonoBehaviour
 			// until removed.
 			CheckForPlayerCollision();
 			
-			// Compares absolute coordinates within a 0.01 margin to decide whether the current
-			// target counts as reached.
-			if ((Mathf.Abs(beeObj.TargetPos.transform.position.x)) - (Mathf.Abs(bee.transform.position.x)) >= -0.01f || (Mathf.Abs(beeObj.TargetPos.transform.position.x)) + (Mathf.Abs(bee.transform.position.x)) <= -0.01f)
+			// Compares the x and y offsets to the target within a 0.01 margin to decide whether the
+			// current target counts as reached.
+			if (Mathf.Abs(beeObj.TargetPos.transform.position.x - bee.transform.position.x) <= 0.01f)
 			{
-				if ((Mathf.Abs(beeObj.TargetPos.transform.position.y)) - (Mathf.Abs(bee.transform.position.y)) >= -0.01f || (Mathf.Abs(beeObj.TargetPos.transform.position.y)) + (Mathf.Abs(bee.transform.position.y)) <= -0.01f)
+				if (Mathf.Abs(beeObj.TargetPos.transform.position.y - bee.transform.position.y) <= 0.01f)
 					beeObj.didFindTarget = true;
 			}
 			
@@ -289,11 +294,11 @@ public class BeeScript : MonoBehaviour
 	
 	public virtual void CheckForPlayerCollision()
 	{
-		// Distance between absolute coordinates; within 9 units on both axes switches the bee to
+		// Distance between the coordinates; within 9 units on both axes switches the bee to
 		// homing.
-		if ((Mathf.Abs(Mathf.Abs(bee.transform.position.x) - Mathf.Abs(GameObject.FindGameObjectWithTag("PlayerController").transform.position.x)) < 9))
+		if ((Mathf.Abs(bee.transform.position.x - GameObject.FindGameObjectWithTag("PlayerController").transform.position.x) < 9))
 		{
-			if ((Mathf.Abs(Mathf.Abs(bee.transform.position.y) - Mathf.Abs(GameObject.FindGameObjectWithTag("PlayerController").transform.position.y)) < 9))
+			if ((Mathf.Abs(bee.transform.position.y - GameObject.FindGameObjectWithTag("PlayerController").transform.position.y) < 9))
 				homingModeEnabled = true;
 		}
 	}
