@@ -80,12 +80,11 @@ public class BombExplodingScript : MonoBehaviour
     }
     public virtual void CheckForPlayerCollision()
     {
-        // This is a 3-unit box test on absolute coordinates. For example, a bomb at x = -2 and a
-        // player at x = 2 give |2 - 2| = 0, so they count as close even though they are 4 units
-        // apart.
-        if (!(Mathf.Abs((Mathf.Abs((transform).position.x) - Mathf.Abs((GameObject.FindGameObjectWithTag("PlayerController") as GameObject).transform.position.x))) >= 3))
+        // This is a 3-unit box test on the coordinate differences. For example, a bomb at x = -2 and a
+        // player at x = 2 give |-2 - 2| = 4, so they do not count as close.
+        if (!(Mathf.Abs(((transform).position.x - (GameObject.FindGameObjectWithTag("PlayerController") as GameObject).transform.position.x)) >= 3))
         {
-            if (!(Mathf.Abs((Mathf.Abs((transform).position.y) - Mathf.Abs((GameObject.FindGameObjectWithTag("PlayerController") as GameObject).transform.position.y))) >= 3))
+            if (!(Mathf.Abs(((transform).position.y - (GameObject.FindGameObjectWithTag("PlayerController") as GameObject).transform.position.y)) >= 3))
             {
                 if (!isShadowBomb)
                 {

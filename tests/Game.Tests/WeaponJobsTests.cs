@@ -88,6 +88,10 @@ public class WeaponJobsTests
         Assert.True(run.Has("[prefs] 1_BreakableBlock_Temple2_x2_y1=False"));
         // The player stood within 3 units of it.
         Assert.True(run.Has("ChangePlayerHealth : 1 : health 2"));
+        // Dropped to the left of x 0 and left behind on the right: the blast does not reach the player.
+        run = new GameRun(("currentProfileIndex", 1), ("1_InventorySlot1", 8)).Run("Temple2", keys: "300:[Left],305:Y,310-340:[Right]", frames: 420);
+        Assert.True(run.Has("[sound] SndBombExplosion"));
+        Assert.False(run.Has("ChangePlayerHealth"));
 
         // The fire-ring upgrade: a swing to the left sends a ring shot that dies at the left bezel, in a poof.
         run = new GameRun(("currentProfileIndex", 1), ("1_ObsidianFireRingUpgrade", "True")).Run("Temple2", keys: "300:[Left],320:[B]", frames: 360);
