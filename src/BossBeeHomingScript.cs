@@ -60,6 +60,8 @@ public class BossBeeHomingScript : MonoBehaviour
 
 	private int beeTwichMax;
 
+	private bool appearingSeqStarted;
+
 	public BossBeeHomingScript()
 	{
 	}
@@ -87,11 +89,11 @@ public class BossBeeHomingScript : MonoBehaviour
 		bool flag = Time.timeScale <= 0;
 		if (!flag)
 		{
-			// BeeAppearingSeq clears isAppearing only after half a second, so this starts a new
-			// coroutine every frame until then; each copy later spawns its own poof and
-			// RemoveObject.
-			if (beeObj.isAppearing)
+			// BeeAppearingSeq clears isAppearing only after half a second, so the coroutine is
+			// started once and later frames wait for it.
+			if (beeObj.isAppearing && !appearingSeqStarted)
 			{
+				appearingSeqStarted = true;
 				StartCoroutine(BeeAppearingSeq());
 			}
 			if (beeObj.isMoving)
