@@ -16,8 +16,8 @@ public class BossWallScript : MonoBehaviour
 
 	public virtual void Start()
 	{
-		// The static transform means only the last door to run Start is moved; with several doors
-		// in a scene, every instance moves that one.
+		// The static transform is set here and again when a door starts rising, so the raise and
+		// lower coroutines move the door that was touched.
 		BossWallScript.wallTransform = transform;
 		AllowPlayerTouch = true;
 		BossWallScript.lowerWall = 0;
@@ -43,6 +43,7 @@ public class BossWallScript : MonoBehaviour
 	public virtual IEnumerator RaiseWall()
 	{
 		RaiseWallInProgress = true;
+		BossWallScript.wallTransform = transform;
 		int i = 0;
 		Debug.Log("------------ RaiseWall() ");
 		PlayerScript.SetPlayerMovement(false);
