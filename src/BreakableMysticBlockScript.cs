@@ -235,6 +235,7 @@ public class BreakableMysticBlockScript : MonoBehaviour
 		{
 			Instantiate (BreakingBlockParticle, new Vector3 (this.transform.position.x, this.transform.position.y, this.transform.position.z), Quaternion.identity);
 			Instantiate (BreakingBlockParticle, new Vector3 (this.transform.position.x, this.transform.position.y, this.transform.position.z), Quaternion.identity);
+			BlackBlockHitCounter ++;
 			StartCoroutine(DestroyObsidianBlocks());
 		}
 		
