@@ -115,7 +115,7 @@ public partial class DialogueScript : MonoBehaviour
             {
                 PlayerScript.AllowPlayerControl = false;
                 GameObject.FindGameObjectWithTag("DialogueDownBlinker").GetComponent<Renderer>().enabled = true;
-                if (InControlMapper.GetButtonDown("B") || InControlMapper.GetButtonDown("A") || Input.GetButton("Attack") || Input.GetButton("Jump"))
+                if (InControlMapper.GetButtonDown("B") || InControlMapper.GetButtonDown("A") || Input.GetButtonDown("Attack") || Input.GetButtonDown("Jump"))
                 {
                     if (GameObject.FindGameObjectWithTag("DialogueButtonText").GetComponent<Renderer>().enabled)
                     {
@@ -157,9 +157,8 @@ public partial class DialogueScript : MonoBehaviour
                 if (MayanTextCounter >= randMaxMayanTextLength)
                     GameObject.FindGameObjectWithTag("DialogueDownBlinker").GetComponent<Renderer>().enabled = true;
             }
-            // Attack and Jump use GetButton (held), not GetButtonDown. Holding them fires on every
-            // frame the button text is visible.
-            if (InControlMapper.GetButtonDown("B") || InControlMapper.GetButtonDown("A") || Input.GetButton("Attack") || Input.GetButton("Jump"))
+            // Attack and Jump count only on the frame they are pressed, like B and A.
+            if (InControlMapper.GetButtonDown("B") || InControlMapper.GetButtonDown("A") || Input.GetButtonDown("Attack") || Input.GetButtonDown("Jump"))
             {
                 if (GameObject.FindGameObjectWithTag("DialogueButtonText").GetComponent<Renderer>().enabled)
                 {

@@ -7,15 +7,15 @@ using static Play;
 /// <summary>J41-J45: the good and bad endings, achievements, music and sound, effects.</summary>
 public class EndingJobsTests
 {
-    // [B] every second from f300 answers the ending's dialogues (events 88-92); they are over by f6000.
-    static string DialogueKeys => string.Join(",", Enumerable.Range(0, 95).Select(i => (300 + 60 * i) + ":[B]"));
+    // [B] every second from f300, [A] a frame later, answers the ending's dialogues (events 88-92); they are over by f6000.
+    static string DialogueKeys => string.Join(",", Enumerable.Range(0, 95).Select(i => (300 + 60 * i) + ":[B]," + (301 + 60 * i) + ":[A]"));
 
     [Fact]
     public void GoodEndingCredits()
     {
         SteamUserStats.ResetAllStats(true);
-        // Space at f600 and again after The End (f21100), both before the ending takes input; Space at f21300 leaves.
-        var run = new GameRun().Run("EndingScene1", keys: DialogueKeys + ",600:Space,21100:Space,21300:Space", frames: 8200);
+        // Space at f601 and again after The End (f21100), both before the ending takes input; Space at f21300 leaves.
+        var run = new GameRun().Run("EndingScene1", keys: DialogueKeys + ",601:Space,21100:Space,21300:Space", frames: 8200);
         var ending = Object.FindObjectOfType<GoodEndingScene1Script>();
         Assert.StartsWith("The Curse of the Maya has been broken", Text(ending.scrollingText));
         run.Frames(13030);

@@ -123,13 +123,13 @@ public class FinalBossJobsTests
         "LargeKShieldScript@379,-53", "kNecklaceScript@379,-53", "SmallKulkulkanScript@379,-59.3", "SunGodPropShadowFightScript@379,-30",
     };
 
-    /// <summary>Walk into the trigger; [B] through dialogues 83-84; jump-whip the shield and necklace from x 372.4; with the
-    /// shield at its last point step under the K (its touch costs 3) and break it; [B] through dialogues 85-87. (Seed 3: the
+    /// <summary>Walk into the trigger; [B], [A] a frame later, through dialogues 83-84; jump-whip the shield and necklace from x 372.4; with the
+    /// shield at its last point step under the K (its touch costs 3) and break it; [B] and [A] through dialogues 85-87. (Seed 3: the
     /// K's falling rocks hit the player twice, so he lives.)</summary>
     static readonly string KukulkanKeys = "260-290:[Right],3470-3516:[Right]"
-        + string.Concat(Enumerable.Range(0, 30).Select(i => "," + (700 + 20 * i) + ":[B]"))
+        + string.Concat(Enumerable.Range(0, 30).Select(i => "," + (700 + 20 * i) + ":[B]," + (700 + 20 * i + 1) + ":[A]"))
         + JumpWhips(1900, 71, 22) + JumpWhips(3520, 2, 45)
-        + string.Concat(Enumerable.Range(0, 60).Select(i => "," + (4600 + 20 * i) + ":[B]"));
+        + string.Concat(Enumerable.Range(0, 60).Select(i => "," + (4600 + 20 * i) + ":[B]," + (4600 + 20 * i + 1) + ":[A]"));
 
     static (string, object)[] KukulkanProfile(bool sunScreen) => Profile(("1_HasSunScreen", sunScreen ? "True" : "False"), ("1_hasHelperBird", "True"),
         ("1_HasHeart4", "True"), ("1_HasHeart5", "True"), ("1_HasHeart6", "True"));
@@ -155,9 +155,10 @@ public class FinalBossJobsTests
 
     const string Shadow = "ShadowSydneyBossScript@385,-61.2{ShadowBossController=#ShadowSydneyController;sunGodProp=@SunGodPropShadowFightScript}";
 
-    /// <summary>J37.keys (seed 3): Kukulkan beaten by jump-whips, [B] through the dialogues; then the shadow's seven rounds:
-    /// keep away from it while it whips, from its bombs' blast and its spear's and boomerang's lane; walk to each shadow
-    /// skeleton and whip it dead, and whip its beam back (facing right) into the prop. The player ends on one heart.</summary>
+    /// <summary>J37.keys (seed 3): Kukulkan beaten by jump-whips, [B] (and [A] a frame later) through the dialogues; then the
+    /// shadow's seven rounds: keep away from it while it whips, from its bombs' blast and its spear's and boomerang's lane;
+    /// walk to each shadow skeleton and whip it dead, and whip its beam back (facing right) into the prop. The player ends
+    /// on one heart.</summary>
     static readonly string ShadowKeys = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "J37.keys")).Trim();
 
     [Fact]

@@ -18,7 +18,11 @@ public class StoryJobsTests
         Assert.Equal("Mayan Twins:", Text("DialogueSpeakerText"));
         Assert.NotEmpty(Text("DialogueText").Trim());
         Assert.True(run.Has("[sound] SndTextType"));
-        Runner.AddKeys("300:[B],340:[B],380:[B],420:[B]");
+        // [B] held moves the dialogue one step, not one every other frame.
+        Runner.AddKeys("300-340:[B]");
+        run.Frames(45);
+        Assert.True(DialogueScript.dialogueInProgress);
+        Runner.AddKeys("345:[B],380:[B],420:[B],460:[B]");
         run.Frames(150);
         Assert.False(DialogueScript.dialogueInProgress);
         int saved = run.FrameOf("CheckForEventAnimationAfterDialogueExit() 48 : saved that player talked to twins.");
