@@ -627,7 +627,7 @@ public class DoorScript : MonoBehaviour
 
     /// <summary>
     /// This returns relicSpriteId when the matching save flag for the current profile is set, and
-    /// 54 otherwise. Some checks read profile 0 and others read CurrentProfileIndex.
+    /// 54 otherwise. Every check reads CurrentProfileIndex.
     /// </summary>
     public virtual int SetRelicFoundSprite(int relicSpriteId)
 	{
@@ -636,23 +636,23 @@ public class DoorScript : MonoBehaviour
 		relicSpriteNumber = 54;
 
 		if (relicSpriteId == 3)
-			empty = MainGameScript.GetWeaponBoomerang(0);
+			empty = MainGameScript.GetWeaponBoomerang(MainGameScript.CurrentProfileIndex);
 		if (relicSpriteId == 12)
-			empty = MainGameScript.GetRelicFoundIdol(0);
+			empty = MainGameScript.GetRelicFoundIdol(MainGameScript.CurrentProfileIndex);
 		if (relicSpriteId == 24)
-			empty = MainGameScript.GetRelicWhiteKey(0);
+			empty = MainGameScript.GetRelicWhiteKey(MainGameScript.CurrentProfileIndex);
 		if (relicSpriteId == 27)
 			empty = PlayerPrefs.GetString(RuntimeServices.op_Addition(MainGameScript.CurrentProfileIndex, "_HasConch")) == "True";
 		if (relicSpriteId == 28)
 			empty = PlayerPrefs.GetString(RuntimeServices.op_Addition(MainGameScript.CurrentProfileIndex, "_HasStoneEye")) == "True";
 		if (relicSpriteId == 29)
-			empty = MainGameScript.GetRelicFoundObsidianStone(0);
+			empty = MainGameScript.GetRelicFoundObsidianStone(MainGameScript.CurrentProfileIndex);
 		if (relicSpriteId == 40)
-			empty = MainGameScript.GetRelicMask(0);
+			empty = MainGameScript.GetRelicMask(MainGameScript.CurrentProfileIndex);
 		if (relicSpriteId == 55)
-			empty = MainGameScript.GetRelicKaakTablet(0);
+			empty = MainGameScript.GetRelicKaakTablet(MainGameScript.CurrentProfileIndex);
 		if (relicSpriteId == 57)
-			empty = MainGameScript.GetRelicFireRing(0);
+			empty = MainGameScript.GetRelicFireRing(MainGameScript.CurrentProfileIndex);
 		if (relicSpriteId == 60)
 			if (PlayerPrefs.GetString(RuntimeServices.op_Addition(MainGameScript.CurrentProfileIndex, "_Spear")) == "True")
 				empty = true;
