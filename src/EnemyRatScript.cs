@@ -82,13 +82,13 @@ public class EnemyRatScript : MonoBehaviour
 		Vector3 vector2 = (base.transform.localScale = localScale);
 		if (currDirection == 1)
 		{
-			// Translate uses Space.Self, so the turn rotation also affects the actual movement
+			// Translate uses Space.World, so the turn rotation does not affect the actual movement
 			// direction.
-			base.transform.Translate(Vector3.left * Time.deltaTime * speed, Space.Self);
+			base.transform.Translate(Vector3.left * Time.deltaTime * speed, Space.World);
 		}
 		if (currDirection == 2)
 		{
-			base.transform.Translate(Vector3.right * Time.deltaTime * speed, Space.Self);
+			base.transform.Translate(Vector3.right * Time.deltaTime * speed, Space.World);
 		}
 	}
 

@@ -109,6 +109,10 @@ public class EnemyJobsTests
         Family("EnemyFrogScript", "3,1", 2, "Frog health : 0");
         // Rat: SndRatHit; snake: its bite (SndSnakeBite) hurts, and killing a spawner's IdleSnakePrefab(Clone) gives "snakes".
         Family("EnemyRatScript", "2.6,1", 1, "[sound] SndRatHit");
+        // A rat that runs into the screen's right edge turns back.
+        var (ratRun, rat) = Level("EnemyRatScript@28,1");
+        ratRun.Frames(240);
+        Assert.True(rat[0].transform.position.x < 24, "rat x " + rat[0].transform.position.x);
         var (run, snake) = Level("EnemySpawnPrefabScript@2.6,1");
         Whip(run, 1, 40);
         Assert.Equal(1, run.Count("[achievement] snakes"));
