@@ -59,13 +59,17 @@ public class FPSInputController : MonoBehaviour
             motor.inputMoveDirection = transform.rotation * directionVector;
 
         // Jump is read only while control is allowed, no sub menu is open and the player is not
-        // walking into the boss room. Otherwise inputJump keeps its last value.
+        // walking into the boss room. Otherwise inputJump is cleared.
         if (PlayerScript.PlayerWalkingIntoBossRoom == false && PlayerScript.AllowPlayerControl == true && PlayerScript.AllowChrControllerInput == true && PlayerScript.subMenuVisible == false )
         {
             // A pad button counts as jump only when its PPCMap entry is "A", which lets jump be
             // remapped to X, Y, A or B. The keyboard key counts only when showKeyboardOptions is
             // set.
             motor.inputJump = ( showKeyboardOptions && Input.GetKey(PlayerScript.PPCMap_KB_Jump_KeyCode)|| (InControlMapper.GetButton("X")&& PlayerScript.PPCMap_X == "A") || (InControlMapper.GetButton("Y") && PlayerScript.PPCMap_Y == "A") ||(InControlMapper.GetButton("A") && PlayerScript.PPCMap_A == "A") || (InControlMapper.GetButton("B") && PlayerScript.PPCMap_B == "A") );
+        }
+        else
+        {
+            motor.inputJump = false;
         }
         
         // didJustJump is set whenever inputJump is true, even when that value is held from an
