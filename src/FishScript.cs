@@ -174,11 +174,11 @@ public class FishScript : MonoBehaviour {
         }
         if ((homingModeEnabled == false)) {
             this.CheckForPlayerCollision();
-            // Arrival is judged on absolute coordinates with a 0.01 tolerance; the second half of
-            // each test is true only when both values are zero.
-            if ((((Mathf.Abs(fishObj.TargetPos.transform.position.x) - Mathf.Abs(fish.position.x)) >= (-0.01F)) 
+            // Arrival is judged on the distance along each axis with a 0.01 tolerance; the second
+            // half of each test is never true.
+            if (((Mathf.Abs(fishObj.TargetPos.transform.position.x - fish.position.x) <= 0.01F) 
                         || !((Mathf.Abs(fishObj.TargetPos.transform.position.x) + Mathf.Abs(fish.position.x)) > (-0.01F)))) {
-                if ((((Mathf.Abs(fishObj.TargetPos.transform.position.y) - Mathf.Abs(fish.position.y)) >= (-0.01F)) 
+                if (((Mathf.Abs(fishObj.TargetPos.transform.position.y - fish.position.y) <= 0.01F) 
                             || !((Mathf.Abs(fishObj.TargetPos.transform.position.y) + Mathf.Abs(fish.position.y)) > (-0.01F)))) {
                     fishObj.didFindTarget = true;
                 }
@@ -243,12 +243,11 @@ public class FishScript : MonoBehaviour {
     }
     
     /// <summary>
-    /// Homing turns on when the fish and the player are within 9 units of each other on both axes;
-    /// absolute coordinates are compared, so points mirrored across zero also count.
+    /// Homing turns on when the fish and the player are within 9 units of each other on both axes.
     /// </summary>
     public virtual void CheckForPlayerCollision() {
-        if ((Mathf.Abs((Mathf.Abs(fish.transform.position.x) - Mathf.Abs(GameObject.FindGameObjectWithTag("PlayerController").transform.position.x)))< 9F)) {
-            if ((Mathf.Abs((Mathf.Abs(fish.transform.position.y) - Mathf.Abs(GameObject.FindGameObjectWithTag("PlayerController").transform.position.y)))< 9F)) {
+        if ((Mathf.Abs((fish.transform.position.x - GameObject.FindGameObjectWithTag("PlayerController").transform.position.x))< 9F)) {
+            if ((Mathf.Abs((fish.transform.position.y - GameObject.FindGameObjectWithTag("PlayerController").transform.position.y))< 9F)) {
                 this.homingModeEnabled = true;
             }
         }
