@@ -10,11 +10,11 @@ public class ForceYRotateToZeroOnUpdateScript : MonoBehaviour
 
     public virtual void FixedUpdate()
     {
-        // Copies the parent's raw quaternion y component, not a y angle. x, z and w stay as they
+        // Copies the parent's local y euler angle. x and z angles stay as they
         // were. parentTransform must be assigned.
-        float newYRot = parentTransform.transform.localRotation.y;
-        Quaternion rot = transform.localRotation;
+        float newYRot = parentTransform.transform.localEulerAngles.y;
+        Vector3 rot = transform.localEulerAngles;
         rot.y = newYRot;
-        transform.localRotation = rot;
+        transform.localEulerAngles = rot;
     }
 }
