@@ -156,7 +156,7 @@ public partial class GoodEndingScene1Script : MonoBehaviour
     }
   }
 
-  // Shorter copy of StartBoss1BKGSeq (the fuller one is in GoodEndingScene1Script.6.cs); it also hid the scrolling credits.
+  // Shorter copy of StartBoss1BKGSeq (the fuller one is in GoodEndingScene1Script.6.cs).
 #if ORIGINAL_DUPLICATE
   public virtual System.Collections.IEnumerator StartBoss1BKGSeq()
   {
@@ -165,9 +165,9 @@ public partial class GoodEndingScene1Script : MonoBehaviour
     // Moving an object to x = 999 pushes it out of the camera's view instead of disabling or
     // destroying it. The same pattern hides every finished scene.
     bossBkg1Mask.transform.position = bossBkg1Mask.transform.position = new Vector3(999, bossBkg1Mask.transform.position.y, -44);
-    // This also moves the scrolling text to x = 999, while the loop in SetCreditRollText keeps
+    // This also sets the scrolling text's z to -11.11, while the loop in SetCreditRollText keeps
     // changing only its y.
-    scrollingText.transform.position = scrollingText.transform.position = new Vector3(999, scrollingText.transform.position.y, -11.11f);
+    scrollingText.transform.position = scrollingText.transform.position = new Vector3(scrollingText.transform.position.x, scrollingText.transform.position.y, -11.11f);
     yield return new WaitForSeconds(2f);
     StartCoroutine(this.SmallHeartAnim());
     yield return new WaitForSeconds(1f);
