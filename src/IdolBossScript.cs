@@ -138,28 +138,28 @@ public class IdolBossScript : MonoBehaviour
             platformMovementInProgress = false;
             bossMovementInProgress = false;
             if (
-                (platform1.transform.position.y != target1Pos.y) && !(Mathf.Abs(target1Pos.y - Mathf.Abs(platform1.transform.position.y)) <= .2f)
+                (platform1.transform.position.y != target1Pos.y) && !(Mathf.Abs(target1Pos.y - platform1.transform.position.y) <= .2f)
             ) {
                 platform1.transform.position = Vector3.MoveTowards(platform1.transform.position, target1Pos, speed*Time.deltaTime);
                 platformMovementInProgress = true;
             }
 			
             if (
-                (platform2.transform.position.y != target2Pos.y) && !(Mathf.Abs(target2Pos.y - Mathf.Abs(platform2.transform.position.y)) <= .2f)
+                (platform2.transform.position.y != target2Pos.y) && !(Mathf.Abs(target2Pos.y - platform2.transform.position.y) <= .2f)
             ) {
                 platform2.transform.position = Vector3.MoveTowards(platform2.transform.position, target2Pos, speed*Time.deltaTime);
                 platformMovementInProgress = true;
             }
 			
             if (
-                (platform3.transform.position.y != target3Pos.y) && !(Mathf.Abs(target3Pos.y - Mathf.Abs(platform3.transform.position.y)) <= .2f)
+                (platform3.transform.position.y != target3Pos.y) && !(Mathf.Abs(target3Pos.y - platform3.transform.position.y) <= .2f)
             ) {
                 platform3.transform.position = Vector3.MoveTowards(platform3.transform.position, target3Pos, speed*Time.deltaTime);
                 platformMovementInProgress = true;
             }
 			
             if (
-                (platform4.transform.position.y != target4Pos.y) && !(Mathf.Abs(target4Pos.y - Mathf.Abs(platform4.transform.position.y)) <= .2f)
+                (platform4.transform.position.y != target4Pos.y) && !(Mathf.Abs(target4Pos.y - platform4.transform.position.y) <= .2f)
             ) {
                 platform4.transform.position = Vector3.MoveTowards(platform4.transform.position, target4Pos, speed*Time.deltaTime);
                 platformMovementInProgress = true;
@@ -1190,6 +1190,7 @@ public class IdolBossScript : MonoBehaviour
         // several frames deals damage only once.
         if (other.name.StartsWith("Boom", StringComparison.Ordinal) || other.tag == "WhipHitBox")
         
+            if (allowHit)
             if (health >= 0)
                 if (mode == "battle" || mode == "smash")
                 {

@@ -83,16 +83,26 @@ public class BossJobsTests
     [Fact]
     public void IdolBoss()
     {
-        // Take the idol, stand at the pedestal, whip every half second: six hits of 20 (the meter fills to 105). Six hearts
-        // outlast its falling rocks and its fists, which smash where it stands: one that lands on the player costs 2 (with
-        // seed 45 one fist and two rocks land).
-        var run = new GameRun(("1_HasHeart4", "True"), ("1_HasHeart5", "True"), ("1_HasHeart6", "True")).Run("IdolCave", keys: Whips("270-330:[Right]", 1300, 200), frames: 7100, seed: 45,
+        // Take the idol and stand at the pedestal; from f1300 the fight is played by sight. The boss can be hurt only in
+        // its hit windows (a red flicker, then 4 s; one every seventh move), so the player keeps a few steps from it
+        // until it flickers, then walks up beside its head, faces it and whips once: six hits of 20 (the meter fills to
+        // 105), one per window (f1664 to f7320). In its first smash the player stands under it and takes a fist (2, its
+        // only damage); its fists smash where it stands, and its falling rocks and flames are walked clear of.
+        const string keys = "270-330:[Right],1307-1331:[Left],1656:[B],1665-1700:[Left],1723-1749:[Left],1756-1789:[Right],"
+            + "2028-2062:[Right],2574-2598:[Right],2970-3010:[Left],3010:[B],3033-3047:[Right],3047-3071:[Left],"
+            + "3614-3625:[Left],3807-3894:[Right],3992:[B],5030-5044:[Right],5044:[B],5053-5077:[Right],"
+            + "5591-5613:[Left],5629-5665:[Left],5677-5683:[Left],6032-6064:[Left],6370:[B],6814-6838:[Right],"
+            + "6840-6852:[Left],6886-6895:[Left],7306-7307:[Right],7307:[B]";
+        var run = new GameRun(("1_HasHeart4", "True"), ("1_HasHeart5", "True"), ("1_HasHeart6", "True")).Run("IdolCave", keys: keys, frames: 9300, seed: 45,
             spawns: new[] { IdolStart, "ItemIdolScript@186,13", "IdolBossScript@192,14" });
         Assert.True(run.Has("CHECK IF IDOL BOSS WAS DEFEATED............."));
         Assert.Contains(run.Lines, l => l.Line.StartsWith("ChangePlayerHealth : 2 ") && run.Lines.Any(s => s.Frame == l.Frame && s.Line == "[sound] SndIdolBossFistSmash"));
         Assert.True(run.Printed("[sound] SndCollectedItem") < run.FrameOf("[sound] SndItemPickup1"));
         int death = run.FrameOf("DeathSeq() Start...");
         Assert.Equal(6, run.Lines.Count(l => l.Frame < death && l.Line == "[sound] SndBossHit"));
+        // No hit lands before the first window opens.
+        int window = run.Printed("Flicker Boss Color");
+        Assert.DoesNotContain(run.Lines, l => l.Frame < window && l.Line == "[sound] SndBossHit");
         Assert.True(run.Printed("SAVING BOSS DEFEATED STATUS : 7") <= run.FrameOf("[prefs] 1_BOSSID7=true"));
         Assert.True(run.Has("[prefs] 1_LevelComplete_IdolCave=True"));
         Assert.True(run.Has("PlayerWonBossBattle() Start... boss 7"));
@@ -124,11 +134,15 @@ public class BossJobsTests
         run.Frames(1000);
         Assert.Equal("battle", boss.mode);
 
-        // The killing hit lands during a smash: the death goes on to the end, the smash does not bring the battle back.
+        // The killing hit lands during a smash, in a hit window (out of one a whip takes nothing): the death goes on to the
+        // end, the smash does not bring the battle back.
         boss.health = 5;
         boss.startBossSmashAttackSeq = true;
         run.Frames(150);
         Assert.Equal("smash", boss.mode);
+        boss.OnTriggerStay(whip);
+        Assert.Equal(5, boss.health);
+        boss.SetBossHeadCollider(true);
         boss.OnTriggerStay(whip);
         Assert.Equal(-15, boss.health);
         run.Frames(450);
