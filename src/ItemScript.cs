@@ -313,7 +313,7 @@ public class ItemScript : UnityEngine.MonoBehaviour
         if ((this.InventoryIdNbr == 72))
         {
             PlayerScript._itemCollected = "kkey";
-            this.StartCoroutine(PlayerScript.ReceivedPowerUp(44));
+            this.StartCoroutine(PlayerScript.ReceivedPowerUp(72));
             PlayerScript.hasKKey = true;
             BGMManagerScript.PlaySigNificantItemSound();
         }

@@ -36,6 +36,11 @@ public class ItemJobsTests
         Assert.Equal(200, MainGameScript.gems);
         Assert.False(run.Has("ReceivedPowerUp : 3"));
         Assert.False(Item(3).GetComponent<Collider>().enabled);
+
+        // The K key shows its own power-up.
+        run = new GameRun().Run("Temple2", keys: "300-360:[Right]", frames: 370, spawns: "ItemScript@4,1{InventoryIdNbr=72}");
+        Assert.True(PlayerScript.hasKKey);
+        Assert.True(run.Has("ReceivedPowerUp : 72"));
     }
 
     [Fact]
