@@ -75,57 +75,57 @@ public partial class MainGameScript : MonoBehaviour
 
     public static bool GetRelicFoundObsidianStone(int tmpIndex)
     {
-        return PlayerPrefs.GetString(RuntimeServices.op_Addition(CurrentProfileIndex, "_Obsidian")) == "True";
+        return PlayerPrefs.GetString(RuntimeServices.op_Addition(tmpIndex, "_Obsidian")) == "True";
     }
 
     public static bool GetRelicFoundIdol(int tmpIndex)
     {
-        return PlayerPrefs.GetString(RuntimeServices.op_Addition(CurrentProfileIndex, "_HasIdol")) == "True";
+        return PlayerPrefs.GetString(RuntimeServices.op_Addition(tmpIndex, "_HasIdol")) == "True";
     }
 
     public static bool GetRelicFireRing(int tmpIndex)
     {
-        return PlayerPrefs.GetString(RuntimeServices.op_Addition(CurrentProfileIndex, "_ObsidianFireRingUpgrade")) == "True";
+        return PlayerPrefs.GetString(RuntimeServices.op_Addition(tmpIndex, "_ObsidianFireRingUpgrade")) == "True";
     }
 
     public static bool GetRelicKaakTablet(int tmpIndex)
     {
-        return PlayerPrefs.GetString(RuntimeServices.op_Addition(CurrentProfileIndex, "_HasKaakTablet")) == "True";
+        return PlayerPrefs.GetString(RuntimeServices.op_Addition(tmpIndex, "_HasKaakTablet")) == "True";
     }
 
     public static bool GetRelicLuckyCoin(int tmpIndex)
     {
-        return PlayerPrefs.GetString(RuntimeServices.op_Addition(CurrentProfileIndex, "_HasLuckyCoin")) == "True";
+        return PlayerPrefs.GetString(RuntimeServices.op_Addition(tmpIndex, "_HasLuckyCoin")) == "True";
     }
 
     public static bool GetAirTank(int tmpIndex)
     {
-        return PlayerPrefs.GetString(RuntimeServices.op_Addition(CurrentProfileIndex, "_HasAirTank")) == "True";
+        return PlayerPrefs.GetString(RuntimeServices.op_Addition(tmpIndex, "_HasAirTank")) == "True";
     }
 
     public static bool GetKKey(int tmpIndex)
     {
-        return PlayerPrefs.GetString(RuntimeServices.op_Addition(CurrentProfileIndex, "_HasKKey")) == "True";
+        return PlayerPrefs.GetString(RuntimeServices.op_Addition(tmpIndex, "_HasKKey")) == "True";
     }
 
     public static bool GetSunScreen(int tmpIndex)
     {
-        return PlayerPrefs.GetString(RuntimeServices.op_Addition(CurrentProfileIndex, "_HasSunScreen")) == "True";
+        return PlayerPrefs.GetString(RuntimeServices.op_Addition(tmpIndex, "_HasSunScreen")) == "True";
     }
 
     public static bool GetRelicWhiteKey(int tmpIndex)
     {
-        return PlayerPrefs.GetString(RuntimeServices.op_Addition(CurrentProfileIndex, "_HasSilverKey")) == "True";
+        return PlayerPrefs.GetString(RuntimeServices.op_Addition(tmpIndex, "_HasSilverKey")) == "True";
     }
 
     public static bool GetRelicMask(int tmpIndex)
     {
-        return PlayerPrefs.GetString(RuntimeServices.op_Addition(CurrentProfileIndex, "_MaskUpgrade")) == "True";
+        return PlayerPrefs.GetString(RuntimeServices.op_Addition(tmpIndex, "_MaskUpgrade")) == "True";
     }
 
     public static bool GetRelicShell(int tmpIndex)
     {
-        return PlayerPrefs.GetString(RuntimeServices.op_Addition(CurrentProfileIndex, "_HasConch")) == "True";
+        return PlayerPrefs.GetString(RuntimeServices.op_Addition(tmpIndex, "_HasConch")) == "True";
     }
 
     public static int GetInventoryItemFromSave(object profileIndex, object itemNbr)
@@ -137,7 +137,7 @@ public partial class MainGameScript : MonoBehaviour
 
     public static bool GetWeaponBoomerang(int tmpIndex)
     {
-        return PlayerPrefs.GetString(RuntimeServices.op_Addition(CurrentProfileIndex, "_Boomerang")) == "True";
+        return PlayerPrefs.GetString(RuntimeServices.op_Addition(tmpIndex, "_Boomerang")) == "True";
     }
 
     // ------------------------------------------------------------------ save system
