@@ -274,15 +274,18 @@ public class MayanGhostSoldierScript : MonoBehaviour
                 StartCoroutine(shake());
                 health = health - 1;
                 allowNextHit = true;
+                StartCoroutine(UpdateHealth());
                 yield return new WaitForSeconds(0.75f);
                 ((tk2dSpriteAnimator)enemySprite.GetComponent<tk2dSpriteAnimator>()).Play("MayanGhostSoldierWalk");
             }
             else
+            {
                 if (!isAttacking)
                     StartCoroutine(BlockAttack());
 
-            // Runs even for a blocked hit, which still disables the collider for 0.3 s.
-            StartCoroutine(UpdateHealth());
+                // Runs even for a blocked hit, which still disables the collider for 0.3 s.
+                StartCoroutine(UpdateHealth());
+            }
         }
 
         try
