@@ -253,6 +253,7 @@ public class PauseReturnSubMenuScript : MonoBehaviour
 						// effect.
 						Time.timeScale = 1;
 						PlayerScript.SetPlayerMovement(false);
+						mode = "Leave";
 						
 						// ONLY PLAY THIS SFX IN NON SOP/ARCADE MODE
 						if(!isSOPArcade)

@@ -100,6 +100,11 @@ public class MenuSetupJobsTests
         Assert.Equal(1f, Time.timeScale);
         Assert.False(PlayerScript.gamePaused);
 
+        // "Yes", then [B] and [Select] again during the 1.1 s wait: the level is put back once and the statue room loads.
+        run = new GameRun().Run("Temple2", frames: 450, keys: "300:[Select],330:[Down],340:[B],360:[Down],370:[B],385:[B],400:[Select]");
+        Assert.Equal(1, run.Count("RevertMapSaveItems() Start"));
+        Assert.Equal(436, run.FrameOf("[load] StatueRoom"));
+
         // In the statue room row 2 is greyed: [B] only plays the cancel clip and the menu stays.
         run = new GameRun().Run("StatueRoom", frames: 400, keys: "300:[Select],330:[Down],340:[B]");
         Assert.Equal(340, run.FrameOf("[sound] Snd_Cancel"));
