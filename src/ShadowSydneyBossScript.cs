@@ -1066,14 +1066,14 @@ public class ShadowSydneyBossScript : MonoBehaviour
 		}
 		else if( animState=="Run" && isGrounded && !isWhipping && !showChargeAnim && animState!="Throw")
 		{
-			if(!BossAnim.IsPlaying("Run") && bossType==5)
+			if(!BossAnim.IsPlaying("Shadow_Run") && bossType==5)
 			{
 				BossAnim.Play("Shadow_Run");
 			}
 		}
 		else if(animState=="Jump")
 		{
-			if(!BossAnim.IsPlaying("Jump"))
+			if(!BossAnim.IsPlaying("Chaac_Jump"))
 			{
 				BossAnim.Stop();
 				BossAnim.Play("Chaac_Jump");
