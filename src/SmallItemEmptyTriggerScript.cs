@@ -11,6 +11,7 @@ public class SmallItemEmptyTriggerScript : MonoBehaviour
 	public GameObject ParentObj;
 	public int awardPoints = 0; 
 	public GameObject CollectSpark; 
+	private bool collected = false;
 	
 	public virtual void Start () {
 		// Copies the shared value once at start, so later changes to SmallItemScript._awardPoints
@@ -26,10 +27,10 @@ public class SmallItemEmptyTriggerScript : MonoBehaviour
 	// Fully touched by player
 	public virtual void OnTriggerEnter (Collider other)
 	{
-		if((other.tag == "PlayerSprite") || (other.tag == "PlayerController") || (other.tag == "PlayerFootCollider"))
+		if(!collected && ((other.tag == "PlayerSprite") || (other.tag == "PlayerController") || (other.tag == "PlayerFootCollider")))
 		{
-			// Doubles the stored value, so a second touch before the parent is destroyed would
-			// double again, e.g. 50 then 100.
+			collected = true;
+			// Doubles the stored value; later touches before the parent is destroyed are ignored.
 			if(PlayerScript.hasLuckyCoin)
 				awardPoints*=2;
 
