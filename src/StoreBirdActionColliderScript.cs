@@ -273,7 +273,7 @@ public class StoreBirdActionColliderScript : MonoBehaviour {
 				}
 				// Same pattern for slot 15: 11 means the second seed type is held, and it is
 				// replaced by 53 after eating.
-				if (PlayerScript.subMenuInventory[15] == 11) {
+				else if (PlayerScript.subMenuInventory[15] == 11) {
 					Debug.Log("Player is touching bird action collider and has Cacoa seeds in inventory.....");
 					animCounter++;
 					animInProgress = true;

@@ -128,6 +128,13 @@ public class ShopJobsTests
         Assert.True(run.Has("[prefs] 1_InventorySlot14=52"));
         Assert.True(run.FrameOf("BGM : StartNewSong : BGM4") > run.Printed("QueD :: 55"));
 
+        // With papaya and cacao seeds both held, the bird eats the papaya first.
+        run = new GameRun(("1_hasHelperBird", "True"), ("1_InventorySlot14", 14), ("1_InventorySlot15", 11))
+            .Run("Temple2", keys: "300-360:[Right]", frames: 1580, spawns: "StoreBirdActionColliderScript@8,1");
+        Assert.True(run.Has("[sound] flap"));
+        Assert.True(run.Has("[prefs] 1_InventorySlot14=52"));
+        Assert.True(run.Has("QueD :: 55"));
+
         // Without seeds nothing happens.
         run = new GameRun(("1_hasHelperBird", "True")).Run("Temple2", keys: "300-360:[Right]", frames: 500, spawns: "StoreBirdActionColliderScript@8,1");
         Assert.False(run.Has("Player is touching bird action collider"));
