@@ -134,11 +134,13 @@ public class StoreScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Called through SendMessageUpwards with any colliderType, including an item's. After a 2
-    /// second wait the shop restocks the next cycle and unlocks the items again.
+    /// Called through SendMessageUpwards with any colliderType, including an item's. Only leaving
+    /// the main collider (type 0) counts; after a 2 second wait the shop restocks the next cycle
+    /// and unlocks the items again.
     /// </summary>
     public virtual IEnumerator IncomingColliderExit(int colliderType)
     {
+        if (colliderType != 0) yield break;
         yield return new WaitForSeconds(2f);
         StartCoroutine(TypeTextEffect("WELCOME TO MY SHOP. \nSELECT AN ITEM"));
         // Restocking here is what rotates prices between visits and restores items hidden after a
