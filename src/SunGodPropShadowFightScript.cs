@@ -445,7 +445,7 @@ public class SunGodPropShadowFightScript : MonoBehaviour
 			tmpCount++;
 		}
 		Debug.Log(RuntimeServices.op_Addition("DropEnemies : Count : ", tmpCount.ToString()));
-		if (tmpCount == 0 && !dropFlamesInProgress)
+		if (tmpCount == 0 && !dropFlamesInProgress && deathCounter == 0)
 		{
 			int rndId = default(int);
 			// rndId is 0 to 3, so type 1 comes up half the time and types 2 and 3 a quarter each.
