@@ -13,6 +13,7 @@ public class VinePrefabScript : MonoBehaviour {
 		{
 			// Snaps the climb line slightly right of the vine's origin; the top limit is a third
 			// of the collider height plus 0.1 above the origin.
+			bool claimed = false;
 			PlayerScript.SetClimableItemXCenter(this.vine.transform.position.x + 0.17f);
 			PlayerScript.SetClimableItemYMax(this.vine.transform.position.y + ((this.vine.GetComponent<Collider>().bounds.size.y + 0.1f) / 3));
 			// Airborne players catch the vine on contact; grounded players must press Up.
@@ -21,11 +22,15 @@ public class VinePrefabScript : MonoBehaviour {
 				PlayerScript.SetPlayerTouchingClimable(true);
 				PlayerScript.VineTouchCount += 1;
 				this.PlayerInFocus = true;
+				claimed = true;
 			}
 			yield return new WaitForSeconds(0.1f);
-			// Decremented even when nothing was added above, so the count can go below zero.
-			PlayerScript.VineTouchCount -= 1;
-			this.PlayerInFocus = false;
+			// Released only if this stay claimed it and OnTriggerExit has not already released it.
+			if(claimed && this.PlayerInFocus)
+			{
+				PlayerScript.VineTouchCount -= 1;
+				this.PlayerInFocus = false;
+			}
 		}
 	}
 	public virtual void OnTriggerExit (Collider other) {
