@@ -21,8 +21,8 @@ public class VineWalkableTopVineObjScript : MonoBehaviour {
 				// Same top limit as VinePrefabScript; the x offset here is 0.05 rather than 0.17.
 				PlayerScript.SetClimableItemYMax(this.vine.transform.position.y + ((this.vine.GetComponent<Collider>().bounds.size.y + 0.1f) / 3));
 			}
-			// Runs every stay frame while not climbing, so the count keeps going down.
-			if(!PlayerScript._isClimbing) PlayerScript.VineTouchCount -= 1;
+			// Runs every stay frame while not climbing, so the count goes down but never below zero.
+			if(!PlayerScript._isClimbing && PlayerScript.VineTouchCount > 0) PlayerScript.VineTouchCount -= 1;
 				
 		}
 	}
