@@ -69,7 +69,7 @@ public class WalkingFlameSkeletonFlameScript : MonoBehaviour {
 	}
 	
 	public virtual void OnCollisionEnter (Collision collision) {
-		if(collision.transform.tag == "PlayerController" || collision.transform.tag == "PlayerSprite") 
+		if(this.isVisible && (collision.transform.tag == "PlayerController" || collision.transform.tag == "PlayerSprite")) 
 		{
 			// Whipping the flame with a solid collision does no harm; a trigger touch always
 			// hurts.
@@ -87,7 +87,7 @@ public class WalkingFlameSkeletonFlameScript : MonoBehaviour {
 		}
 	}
 	public virtual void OnTriggerEnter (Collider other) {
-		if(other.tag == "PlayerController" || other.tag == "PlayerSprite") 
+		if(this.isVisible && (other.tag == "PlayerController" || other.tag == "PlayerSprite")) 
 		{
 			PlayerScript.ChangePlayerHealth(1);		
 			StartCoroutine(this.BlinkCollider());
