@@ -113,14 +113,14 @@ public class WalkingSkeletonMasterObjScript : MonoBehaviour
 		// move back and forth along axis
 		if(this.CurrentState == "A")
 		{
-			// Comparing absolute values means a position mirrored across zero, such as x = -5
-			// against a target at 5, also counts as arrived.
-			if(Mathf.Abs(Mathf.Abs(this.PositionB.x) - Mathf.Abs(this.transform.position.x)) > 0.1f)return;
-			if(Mathf.Abs(Mathf.Abs(this.PositionB.y) - Mathf.Abs(this.transform.position.y)) > 0.1f)return;
+			// Comparing signed positions means only the target itself, not a position mirrored
+			// across zero, counts as arrived.
+			if(Mathf.Abs(this.PositionB.x - this.transform.position.x) > 0.1f)return;
+			if(Mathf.Abs(this.PositionB.y - this.transform.position.y) > 0.1f)return;
 					
 		}else if(this.CurrentState == "B"){
-			if(Mathf.Abs(Mathf.Abs(this.PositionA.x) - Mathf.Abs(this.transform.position.x)) > 0.1f)return;
-			if(Mathf.Abs(Mathf.Abs(this.PositionA.y) - Mathf.Abs(this.transform.position.y)) > 0.1f)return;
+			if(Mathf.Abs(this.PositionA.x - this.transform.position.x) > 0.1f)return;
+			if(Mathf.Abs(this.PositionA.y - this.transform.position.y) > 0.1f)return;
 		}else{
 			return;
 		}
