@@ -202,9 +202,9 @@ public class a8x16DissolvableBlockScript : MonoBehaviour
 			}
 		}
 
-		// Uses >= because DamageBlock keeps adding damage past 3, so every later step repeats the
-		// break and awards points again.
-		if (HitCount >= 3)
+		// Uses >= because DamageBlock keeps adding damage past 3; the enabled collider limits the
+		// break and its points to the first step that reaches 3.
+		if (HitCount >= 3 && gameObject.GetComponent<Collider>().enabled)
 		{
 			tmpSprite.SetSprite("Mayan_Tiles1-7-4flat/218");
 
