@@ -103,8 +103,8 @@ public class EnemyBatScript : MonoBehaviour
 		if(homingModeEnabled == false){
 			CheckForPlayerCollision();
 			//home in peramiters
-			if(Mathf.Abs(batObj.TargetPos.transform.position.x) - Mathf.Abs(bat.transform.position.x) >= -0.01f || Mathf.Abs(batObj.TargetPos.transform.position.x) + Mathf.Abs(bat.transform.position.x) <= -0.01f){
-				if(Mathf.Abs(batObj.TargetPos.transform.position.y) - Mathf.Abs(bat.transform.position.y) >= -0.01f || Mathf.Abs(batObj.TargetPos.transform.position.y) + Mathf.Abs(bat.transform.position.y) <= -0.01f) batObj.didFindTarget = true;
+			if(Mathf.Abs(batObj.TargetPos.transform.position.x - bat.transform.position.x) <= 0.01f){
+				if(Mathf.Abs(batObj.TargetPos.transform.position.y - bat.transform.position.y) <= 0.01f) batObj.didFindTarget = true;
 			}			
 			//set position
 			if(batObj.didFindTarget == true){
@@ -150,10 +150,10 @@ public class EnemyBatScript : MonoBehaviour
 	public void CheckForPlayerCollision ()
 	{
 		if(batTwichCounter < 400 ){
-			// Distances compare absolute coordinates, so positions mirrored across zero count as
-			// close.
-			if(Mathf.Abs(Mathf.Abs(bat.transform.position.x) - Mathf.Abs(GameObject.FindGameObjectWithTag("PlayerController").transform.position.x)) < 9 ){
-				if(Mathf.Abs(Mathf.Abs(bat.transform.position.y) - Mathf.Abs(GameObject.FindGameObjectWithTag("PlayerController").transform.position.y)) < 9 ){
+			// Distances compare the coordinates, so only positions within 9 units on both axes count
+			// as close.
+			if(Mathf.Abs(bat.transform.position.x - GameObject.FindGameObjectWithTag("PlayerController").transform.position.x) < 9 ){
+				if(Mathf.Abs(bat.transform.position.y - GameObject.FindGameObjectWithTag("PlayerController").transform.position.y) < 9 ){
 					homingModeEnabled = true;
 					batTwichCounter = 1;
 				}
