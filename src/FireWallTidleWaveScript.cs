@@ -204,9 +204,8 @@ public class FireWallTidleWaveScript : MonoBehaviour
 
 	public virtual void CheckBounds()
 	{
-		// Compares absolute x values, so walls mirrored around x = 0 count as near; 40 or more
-		// units away ends the chain.
-		if (!(Mathf.Abs(Mathf.Abs(transform.position.x) - Mathf.Abs(GameObject.FindGameObjectWithTag("PlayerSprite").transform.position.x)) < 40))
+		// Compares the x values; 40 or more units away ends the chain.
+		if (!(Mathf.Abs(transform.position.x - GameObject.FindGameObjectWithTag("PlayerSprite").transform.position.x) < 40))
 		{
 			GameObject.Destroy(gameObject);
 		}
