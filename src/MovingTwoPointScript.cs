@@ -126,9 +126,9 @@ public class MovingTwoPointScript : MonoBehaviour
 		
 		//start check when object reach point B
 		if(CurrentState == "A" ) {
-			// Absolute values of the coordinates are compared, so a point mirrored across an axis
-			// also counts as reached; a tolerance of 0.1 is used on x and y only.
-			if( Mathf.Abs(Mathf.Abs(PositionB.x) - Mathf.Abs(transform.position.x)) <= 0.1f && Mathf.Abs(Mathf.Abs(PositionB.y) - Mathf.Abs(transform.position.y)) <= 0.1f) {
+			// The coordinates are compared, so only the point itself counts as reached; a tolerance
+			// of 0.1 is used on x and y only.
+			if( Mathf.Abs(PositionB.x - transform.position.x) <= 0.1f && Mathf.Abs(PositionB.y - transform.position.y) <= 0.1f) {
 				if(CheckTimerOffset == 0) {
 					CurrentState = "B";
 					RotateObject();
@@ -136,8 +136,8 @@ public class MovingTwoPointScript : MonoBehaviour
 				}
 			}
 		} else if(CurrentState == "B") {
-			if( Mathf.Abs(Mathf.Abs(PositionA.x) - Mathf.Abs(transform.position.x)) <= 0.1f) {
-				if(Mathf.Abs(Mathf.Abs(PositionA.y) - Mathf.Abs(transform.position.y)) <= 0.1f) {
+			if( Mathf.Abs(PositionA.x - transform.position.x) <= 0.1f) {
+				if(Mathf.Abs(PositionA.y - transform.position.y) <= 0.1f) {
 					if(CheckTimerOffset == 0) {
 						CurrentState = "A";
 						RotateObject();

@@ -93,20 +93,20 @@ public class WalkingFlameSkeletonMasterObjScript : MonoBehaviour {
 	public virtual void CheckForTargetReached () {
 		if(this.CurrentState == "A")
 		{
-			// Compares absolute values, so points mirrored across an axis also count as reached,
-			// e.g. x = -3 matches target 3.
-			if(Mathf.Abs(Mathf.Abs(this.PositionB.x) - Mathf.Abs(this.transform.position.x)) > 0.1f || Mathf.Abs(Mathf.Abs(this.PositionB.y) - Mathf.Abs(this.transform.position.y)) > 0.1f) 
+			// Compares signed positions, so only the target itself, not a point mirrored across an
+			// axis, counts as reached.
+			if(Mathf.Abs(this.PositionB.x - this.transform.position.x) > 0.1f || Mathf.Abs(this.PositionB.y - this.transform.position.y) > 0.1f) 
 			{
 				return;	
 			}
 		}
 		else if(this.CurrentState == "B")
 		{
-			if(Mathf.Abs(Mathf.Abs(this.PositionA.x) - Mathf.Abs(this.transform.position.x)) > 0.1f) 
+			if(Mathf.Abs(this.PositionA.x - this.transform.position.x) > 0.1f) 
 			{
 				return;	
 			}
-			if(Mathf.Abs(Mathf.Abs(this.PositionA.y) - Mathf.Abs(this.transform.position.y)) > 0.1f) 
+			if(Mathf.Abs(this.PositionA.y - this.transform.position.y) > 0.1f) 
 			{
 				return;	
 			}
