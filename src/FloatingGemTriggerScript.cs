@@ -9,22 +9,23 @@ public class FloatingGemTriggerScript : MonoBehaviour {
     public int awardPoints;
     
     public GameObject CollectSpark;
+    private bool collected = false;
     
     public virtual void CollectSparkAnim(float x, float y, float z) {
         Instantiate(CollectSpark, new Vector3(x, y, z), Quaternion.identity);
     }
     
     /// <summary>
-    /// Any of the three player colliders can trigger a pickup, so ParentObj must handle
-    /// DestroyParentObj and stop a second pickup in the same step.
+    /// Any of the three player colliders can trigger a pickup; only the first one counts.
     /// </summary>
     public virtual void OnTriggerEnter(Collider other) {
-        if (((other.tag == "PlayerSprite" 
+        if (!collected && ((other.tag == "PlayerSprite" 
                     || other.tag == "PlayerController") 
                     || other.tag == "PlayerFootCollider")) {
+            collected = true;
             if (PlayerScript.hasLuckyCoin) {
-                // Doubling changes the field itself, so a gem picked up twice with the lucky coin
-                // gives four times the points.
+                // Doubling changes the field itself; later touches before the parent is destroyed
+                // are ignored.
                 awardPoints *= 2;
             }
             else {
