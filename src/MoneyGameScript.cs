@@ -112,6 +112,7 @@ public class MoneyGameScript : MonoBehaviour
 	
 	//this gets called by the main store collider when player steps out of main collision zone
 	public virtual IEnumerator IncomingColliderExit (int colliderType){
+		if (colliderType != 0) yield break;
 		 		
 		// The one-second wait before resetting lets a running win or loss message finish before
 		// the greeting and fresh items replace it.
