@@ -176,7 +176,7 @@ public partial class MainGameScript : MonoBehaviour
 
 	/// <summary>
 	/// Static copies such as _KeyGreen sit beside the Inspector fields; Awake fills them
-	/// (MainGameScript.4.cs).
+	/// (MainGameScript.LevelLoop.cs).
 	/// </summary>
 	public static GameObject _KeyGreen;
 
