@@ -3,7 +3,7 @@ using UnityEngine;
 using Boo.Lang.Runtime;
 
 /// <summary>
-/// The version 1 boss (Temple1-2, Temple2 and Temple4 set it in progress, see DialogueScript.5.cs
+/// The version 1 boss (Temple1-2, Temple2 and Temple4 set it in progress, see DialogueScript.EventScenes.cs
 /// events 74, 75 and 77). BossVersion2Script grew out of it and still handles every version 1
 /// boss type but queues attacks only for types 3 and 5, so this boss is that script under its
 /// first name plus the version 1 attack choice of the Jaguar (1) and the Bee (2). Its statics are

@@ -437,7 +437,7 @@ public partial class DialogueScript : MonoBehaviour
 
     /// <summary>
     /// Runs this game's scripted consequences of the finished event, held by EventGenerator
-    /// (DialogueScript.4.cs/.5.cs). EventID arrives boxed and is compared by value.
+    /// (DialogueScript.StartAndEventGenerators.cs/.EventScenes.cs). EventID arrives boxed and is compared by value.
     /// </summary>
     public virtual IEnumerator CheckForEventAnimationAfterDialogueExit(object EventID)
     {

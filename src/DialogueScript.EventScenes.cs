@@ -5,7 +5,7 @@ using Boo.Lang.Runtime;
 
 public partial class DialogueScript : MonoBehaviour 
 {
-	// The body of EventGenerator/EventEnumerator (DialogueScript.4.cs holds its fields, ctor and GetEnumerator).
+	// The body of EventGenerator/EventEnumerator (DialogueScript.StartAndEventGenerators.cs holds its fields, ctor and GetEnumerator).
 	internal sealed partial class EventGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
 	{
 		internal sealed partial class EventEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>
