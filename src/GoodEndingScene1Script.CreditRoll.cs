@@ -156,7 +156,7 @@ public partial class GoodEndingScene1Script : MonoBehaviour
     }
   }
 
-  // Shorter copy of StartBoss1BKGSeq (the fuller one is in GoodEndingScene1Script.6.cs).
+  // Shorter copy of StartBoss1BKGSeq (the fuller one is in GoodEndingScene1Script.Boss1BackdropAndRepeatedCreditRoll.cs).
 #if ORIGINAL_DUPLICATE
   public virtual System.Collections.IEnumerator StartBoss1BKGSeq()
   {

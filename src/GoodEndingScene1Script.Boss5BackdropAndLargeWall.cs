@@ -152,7 +152,7 @@ public partial class GoodEndingScene1Script : MonoBehaviour {
 			i++;
 		}
 	}
-	// StartAfterCreditsSeq stands in GoodEndingScene1Script.7.cs; this points at a generator uf that exists nowhere.
+	// StartAfterCreditsSeq stands in GoodEndingScene1Script.Boss6BackdropAndAfterCredits.cs; this points at a generator uf that exists nowhere.
 #if ORIGINAL_DUPLICATE
 	public virtual IEnumerator StartAfterCreditsSeq() => new GoodEndingScene1Script.uf(this).GetEnumerator();
 #endif

@@ -3,7 +3,7 @@ using System.Collections;
 
 public partial class GoodEndingScene1Script : MonoBehaviour {
 
-	// A second credits roll (SetCreditRollText of GoodEndingScene1Script.3.cs with other names) under a second Start; the scene set-up Start is in GoodEndingScene1Script.cs.
+	// A second credits roll (SetCreditRollText of GoodEndingScene1Script.CreditRoll.cs with other names) under a second Start; the scene set-up Start is in GoodEndingScene1Script.cs.
 #if ORIGINAL_DUPLICATE
 	public IEnumerator Start() {
 		GameObject.FindGameObjectWithTag("tk2dCamera").transform.position = new Vector3(7.2f, 380f, -30.87f);

@@ -6,7 +6,7 @@ using UnityEngine;
 
 public partial class GoodEndingScene1Script : MonoBehaviour
 {
-	// The body of the ru/rv generator (GoodEndingScene1Script.4.cs holds its fields, ctor and GetEnumerator).
+	// The body of the ru/rv generator (GoodEndingScene1Script.Boss5BackdropAndLargeWall.cs holds its fields, ctor and GetEnumerator).
 	internal sealed partial class ru : GenericGenerator<WaitForSeconds>
 	{
 		internal sealed partial class rv : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
@@ -648,7 +648,7 @@ public partial class GoodEndingScene1Script : MonoBehaviour
 		}
 	}
 
-	// A field shell of SetCreditRollText (GoodEndingScene1Script.3.cs) with no MoveNext anywhere; nothing uses it.
+	// A field shell of SetCreditRollText (GoodEndingScene1Script.CreditRoll.cs) with no MoveNext anywhere; nothing uses it.
 #if ORIGINAL_DUPLICATE
 	[Serializable]
 	internal sealed partial class CreditSequenceGenerator : GenericGenerator<WaitForSeconds>
