@@ -1,41 +1,41 @@
 public partial class PlayerScript : UnityEngine.MonoBehaviour
 {
-    internal sealed partial class agi : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    internal sealed partial class PlayerAnimationLoopGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
-        internal PlayerScript fjm;
+        internal PlayerScript self;
 
-        public agi(PlayerScript self_)
+        public PlayerAnimationLoopGenerator(PlayerScript self_)
         {
-            this.fjm = self_;
+            this.self = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
         {
-            return new agj(this.fjm);
+            return new PlayerAnimationLoopEnumerator(this.self);
         }
 
-        internal sealed partial class agj : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed partial class PlayerAnimationLoopEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
         {
             private System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> animationSteps;
-            internal float fix;
-            internal UnityEngine.Vector3 fiy;
-            internal float fiz;
-            internal UnityEngine.Vector3 fja;
-            internal float fjb;
-            internal UnityEngine.Vector3 fjc;
-            internal float fjd;
-            internal UnityEngine.Vector3 fje;
-            internal float fjf;
-            internal UnityEngine.Vector3 fjg;
-            internal float fjh;
-            internal UnityEngine.Vector3 fji;
-            internal float fjj;
-            internal UnityEngine.Vector3 fjk;
-            internal PlayerScript fjl;
+            internal float leftWhipBoxX;
+            internal UnityEngine.Vector3 leftWhipBoxPosition;
+            internal float leftWhipBoxScaleX;
+            internal UnityEngine.Vector3 leftWhipBoxScale;
+            internal float rightWhipBoxX;
+            internal UnityEngine.Vector3 rightWhipBoxPosition;
+            internal float rightWhipBoxScaleX;
+            internal UnityEngine.Vector3 rightWhipBoxScale;
+            internal float restWhipBoxScaleX;
+            internal UnityEngine.Vector3 restWhipBoxScale;
+            internal float rightWhipBoxLocalX;
+            internal UnityEngine.Vector3 rightWhipBoxLocalPosition;
+            internal float leftWhipBoxLocalX;
+            internal UnityEngine.Vector3 leftWhipBoxLocalPosition;
+            internal PlayerScript self;
 
-            public agj(PlayerScript self_)
+            public PlayerAnimationLoopEnumerator(PlayerScript self_)
             {
-                this.fjl = self_;
+                this.self = self_;
             }
 
             /// <summary>
@@ -72,20 +72,20 @@ public partial class PlayerScript : UnityEngine.MonoBehaviour
             {
                 // hda is always true, so the walk check below just requires isWalking to be true.
                 bool hda = true;
-                if (PlayerScript._isDucking && !this.fjl.anim.IsPlaying("Duck"))
-                    this.fjl.anim.Play("Duck");
-                if (PlayerScript._isTired && !this.fjl.anim.IsPlaying("Tired"))
+                if (PlayerScript._isDucking && !this.self.anim.IsPlaying("Duck"))
+                    this.self.anim.Play("Duck");
+                if (PlayerScript._isTired && !this.self.anim.IsPlaying("Tired"))
                 {
                     PlayerScript.SetPlayerMovement(false);
-                    this.fjl.anim.Play("Tired");
+                    this.self.anim.Play("Tired");
                     // Movement stays disabled for the full 5s, and the flag is cleared afterwards.
                     // Movement is restored only on the branch where isSunGodDeathAnim is not set.
                     yield return new UnityEngine.WaitForSeconds(5f);
                     if (PlayerScript.isSunGodDeathAnim)
                     {
                         PlayerScript._isTired = false;
-                        this.fjl.player.isIdle = true;
-                        this.fjl.anim.Play("Idle");
+                        this.self.player.isIdle = true;
+                        this.self.anim.Play("Idle");
                     }
                     else
                     {
@@ -94,47 +94,47 @@ public partial class PlayerScript : UnityEngine.MonoBehaviour
                     }
                 }
 
-                if (MainGameScript.levelCompleteSeqInProgress && !PlayerScript._isTired && !this.fjl.anim.IsPlaying("LevelClear"))
-                    this.fjl.anim.Play("LevelClear");
+                if (MainGameScript.levelCompleteSeqInProgress && !PlayerScript._isTired && !this.self.anim.IsPlaying("LevelClear"))
+                    this.self.anim.Play("LevelClear");
                 // Idle is chosen only when no other action flag is set. Any new action state needs
                 // to be added to this list, or Idle can override it.
-                if (this.fjl.player.isIdle && !PlayerScript._isCatchingBoomerang && !this.fjl.player.isAttacking && !this.fjl.player.isThrowingBoomerang && !this.fjl.player.isWhipping && !this.fjl.PlayerCameraMoveInProgress && !PlayerScript._isReceivingPowerUp && !this.fjl.player.isDead && !PlayerScript.PlayerWalkingIntoBossRoom && !this.fjl.player.isSpearing && !this.fjl.player.isDucking && !PlayerScript._isTired && !MainGameScript.levelCompleteSeqInProgress)
+                if (this.self.player.isIdle && !PlayerScript._isCatchingBoomerang && !this.self.player.isAttacking && !this.self.player.isThrowingBoomerang && !this.self.player.isWhipping && !this.self.PlayerCameraMoveInProgress && !PlayerScript._isReceivingPowerUp && !this.self.player.isDead && !PlayerScript.PlayerWalkingIntoBossRoom && !this.self.player.isSpearing && !this.self.player.isDucking && !PlayerScript._isTired && !MainGameScript.levelCompleteSeqInProgress)
                 {
-                    if (!this.fjl.player.isClimbing && !this.fjl.anim.IsPlaying("Idle"))
+                    if (!this.self.player.isClimbing && !this.self.anim.IsPlaying("Idle"))
                     {
-                        this.fjl.anim.Play("Idle");
+                        this.self.anim.Play("Idle");
                         // The collider flicker happens only when Idle is started, not on every
                         // pass while it is already playing.
-                        this.fjl.flickerPlayerColliders();
+                        this.self.flickerPlayerColliders();
                     }
 
-                    if (this.fjl.player.isClimbing && !this.fjl.player.isDead)
-                        this.fjl.anim.Play("ClimbIdle");
+                    if (this.self.player.isClimbing && !this.self.player.isDead)
+                        this.self.anim.Play("ClimbIdle");
                 }
 
-                if (PlayerScript._isReceivingPowerUp && !this.fjl.player.isDead && !this.fjl.anim.IsPlaying("PowerUpGet"))
+                if (PlayerScript._isReceivingPowerUp && !this.self.player.isDead && !this.self.anim.IsPlaying("PowerUpGet"))
                 {
-                    this.fjl.anim.Play("PowerUpGet");
+                    this.self.anim.Play("PowerUpGet");
                     PlayerScript.SetPlayerMovement(false);
                     yield return new UnityEngine.WaitForSeconds(3f);
                     PlayerScript._isReceivingPowerUp = false;
                     PlayerScript.SetPlayerMovement(true);
                 }
 
-                if (!this.fjl.anim.IsPlaying("Walk") && PlayerScript.ccToggle.enabled && !this.fjl.player.isDead && !PlayerScript._isReceivingPowerUp && this.fjl.player.isWalking == hda && !this.fjl.player.isAttacking && !PlayerScript._isCatchingBoomerang && !this.fjl.player.isClimbing && !this.fjl.player.isWhipping && !this.fjl.player.isSpearing && !this.fjl.player.isDucking && !MainGameScript.levelCompleteSeqInProgress && !PlayerScript._isTired)
+                if (!this.self.anim.IsPlaying("Walk") && PlayerScript.ccToggle.enabled && !this.self.player.isDead && !PlayerScript._isReceivingPowerUp && this.self.player.isWalking == hda && !this.self.player.isAttacking && !PlayerScript._isCatchingBoomerang && !this.self.player.isClimbing && !this.self.player.isWhipping && !this.self.player.isSpearing && !this.self.player.isDucking && !MainGameScript.levelCompleteSeqInProgress && !PlayerScript._isTired)
                 {
-                    this.fjl.anim.Play("Walk");
+                    this.self.anim.Play("Walk");
                     CharacterMotorMovement.maxSidewaysSpeed = PlayerScript.playerSpeed;
                 }
 
-                if (this.fjl.PlayerCameraMoveInProgress)
-                    if (this.fjl.player.isClimbing)
+                if (this.self.PlayerCameraMoveInProgress)
+                    if (this.self.player.isClimbing)
                     {
-                        if (!this.fjl.anim.IsPlaying("Climb"))
-                            this.fjl.anim.Play("Climb");
+                        if (!this.self.anim.IsPlaying("Climb"))
+                            this.self.anim.Play("Climb");
                     }
-                    else if (!this.fjl.anim.IsPlaying("Walk"))
-                        this.fjl.anim.Play("Walk");
+                    else if (!this.self.anim.IsPlaying("Walk"))
+                        this.self.anim.Play("Walk");
                 if (PlayerScript._isCatchingBoomerang)
                 {
                     // The flag is cleared before the wait, so a catch that arrives during the
@@ -143,66 +143,66 @@ public partial class PlayerScript : UnityEngine.MonoBehaviour
                     // Sideways speed is cut while catching, and it is restored only when the Catch
                     // animation was actually started here.
                     CharacterMotorMovement.maxSidewaysSpeed = 0.1f;
-                    if (!this.fjl.anim.IsPlaying("Catch"))
+                    if (!this.self.anim.IsPlaying("Catch"))
                     {
-                        this.fjl.anim.Play("Catch");
+                        this.self.anim.Play("Catch");
                         yield return new UnityEngine.WaitForSeconds(0.05f);
-                        this.fjl.player.isAttacking = false;
-                        this.fjl.player.attackCounter = 0;
-                        UnityEngine.Debug.Log(("CATCH DONE." + PlayerScript._isCatchingBoomerang) + " : " + this.fjl.player.isThrowingBoomerang);
+                        this.self.player.isAttacking = false;
+                        this.self.player.attackCounter = 0;
+                        UnityEngine.Debug.Log(("CATCH DONE." + PlayerScript._isCatchingBoomerang) + " : " + this.self.player.isThrowingBoomerang);
                         CharacterMotorMovement.maxSidewaysSpeed = PlayerScript.playerSpeed;
                     }
                 }
 
-                if (this.fjl.player.isGrounded && PlayerScript._isInSand)
+                if (this.self.player.isGrounded && PlayerScript._isInSand)
                 {
                     CharacterMotorMovement.maxSidewaysSpeed = 2f;
                     // The sand sound is queued on every 20th count, when the remainder is 1, so it
                     // plays at 1, 21, 41 and so on.
-                    if (this.fjl.mainCounter % 20 == 1)
+                    if (this.self.mainCounter % 20 == 1)
                         MainGameScript.QueSound("SndSandWalk");
                 }
 
-                if (this.fjl.player.isWhipping && !this.fjl.anim.IsPlaying("whip") && !this.fjl.anim.IsPlaying("whipObsidian") && !PlayerScript._isReceivingPowerUp && !this.fjl.player.isDead && !this.fjl.player.isSpearing)
+                if (this.self.player.isWhipping && !this.self.anim.IsPlaying("whip") && !this.self.anim.IsPlaying("whipObsidian") && !PlayerScript._isReceivingPowerUp && !this.self.player.isDead && !this.self.player.isSpearing)
                 {
                     if (!PlayerScript.hasObsidianUpgrade)
-                        this.fjl.anim.Play("whip");
+                        this.self.anim.Play("whip");
                     else
                     {
-                        this.fjl.anim.Play("whipObsidian");
-                        if (this.fjl.player.direction == 1)
-                            UnityEngine.Object.Instantiate<UnityEngine.GameObject>(PlayerScript.WhipParticle, new UnityEngine.Vector3(this.fjl.transform.position.x - 3, this.fjl.transform.position.y, this.fjl.transform.position.z), UnityEngine.Quaternion.identity);
+                        this.self.anim.Play("whipObsidian");
+                        if (this.self.player.direction == 1)
+                            UnityEngine.Object.Instantiate<UnityEngine.GameObject>(PlayerScript.WhipParticle, new UnityEngine.Vector3(this.self.transform.position.x - 3, this.self.transform.position.y, this.self.transform.position.z), UnityEngine.Quaternion.identity);
                         else
-                            UnityEngine.Object.Instantiate<UnityEngine.GameObject>(PlayerScript.WhipParticle, new UnityEngine.Vector3(this.fjl.transform.position.x + 3, this.fjl.transform.position.y, this.fjl.transform.position.z), UnityEngine.Quaternion.identity);
+                            UnityEngine.Object.Instantiate<UnityEngine.GameObject>(PlayerScript.WhipParticle, new UnityEngine.Vector3(this.self.transform.position.x + 3, this.self.transform.position.y, this.self.transform.position.z), UnityEngine.Quaternion.identity);
                     }
 
                     // The hit box is widened by adding 2.05 to its current x scale, and later it
                     // is set back to a fixed 2.5. For example, a scale of 2.5 grows to 4.55 for
                     // the opening pulses and is then reset to 2.5.
-                    if (this.fjl.player.direction == 1)
+                    if (this.self.player.direction == 1)
                     {
-                        this.fix = UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").transform.position.x + 0.3f;
-                        this.fiy = UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").transform.position;
-                        this.fiy.x = this.fix;
-                        UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").transform.position = this.fiy;
-                        this.fiz = UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").transform.localScale.x + 2.05f;
-                        this.fja = UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").transform.localScale;
-                        this.fja.x = this.fiz;
-                        UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").transform.localScale = this.fja;
+                        this.leftWhipBoxX = UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").transform.position.x + 0.3f;
+                        this.leftWhipBoxPosition = UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").transform.position;
+                        this.leftWhipBoxPosition.x = this.leftWhipBoxX;
+                        UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").transform.position = this.leftWhipBoxPosition;
+                        this.leftWhipBoxScaleX = UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").transform.localScale.x + 2.05f;
+                        this.leftWhipBoxScale = UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").transform.localScale;
+                        this.leftWhipBoxScale.x = this.leftWhipBoxScaleX;
+                        UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").transform.localScale = this.leftWhipBoxScale;
                     }
                     else
                     {
-                        this.fjb = UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").transform.position.x - 0.3f;
-                        this.fjc = UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").transform.position;
-                        this.fjc.x = this.fjb;
-                        UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").transform.position = this.fjc;
-                        this.fjd = UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").transform.localScale.x + 2.05f;
-                        this.fje = UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").transform.localScale;
-                        this.fje.x = this.fjd;
-                        UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").transform.localScale = this.fje;
+                        this.rightWhipBoxX = UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").transform.position.x - 0.3f;
+                        this.rightWhipBoxPosition = UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").transform.position;
+                        this.rightWhipBoxPosition.x = this.rightWhipBoxX;
+                        UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").transform.position = this.rightWhipBoxPosition;
+                        this.rightWhipBoxScaleX = UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").transform.localScale.x + 2.05f;
+                        this.rightWhipBoxScale = UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").transform.localScale;
+                        this.rightWhipBoxScale.x = this.rightWhipBoxScaleX;
+                        UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").transform.localScale = this.rightWhipBoxScale;
                     }
 
-                    if (this.fjl.player.isGrounded && !this.fjl.player.isJumping)
+                    if (this.self.player.isGrounded && !this.self.player.isJumping)
                     {
                         // A negative sideways speed is written while a grounded swing plays. It is
                         // restored to playerSpeed at the end of the whip block.
@@ -211,10 +211,10 @@ public partial class PlayerScript : UnityEngine.MonoBehaviour
                         // direction for the swing. Both flags, and isTouchingPlatform, are cleared
                         // once the swing ends.
                         if (PlayerScript.isTouchingPlatform)
-                            if (this.fjl.player.direction == 1)
-                                this.fjl.forceLeft = true;
+                            if (this.self.player.direction == 1)
+                                this.self.forceLeft = true;
                             else
-                                this.fjl.forceRight = true;
+                                this.self.forceRight = true;
                     }
 
                     // The collider goes on and off in short steps: wait 0.1s, on for 0.02s, off
@@ -229,25 +229,25 @@ public partial class PlayerScript : UnityEngine.MonoBehaviour
                     UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").GetComponent<UnityEngine.Collider>().enabled = true;
                     yield return new UnityEngine.WaitForSeconds(0.01f);
                     UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").GetComponent<UnityEngine.Collider>().enabled = false;
-                    this.fjf = 2.5f;
-                    this.fjg = UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").transform.localScale;
-                    this.fjg.x = this.fjf;
-                    UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").transform.localScale = this.fjg;
+                    this.restWhipBoxScaleX = 2.5f;
+                    this.restWhipBoxScale = UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").transform.localScale;
+                    this.restWhipBoxScale.x = this.restWhipBoxScaleX;
+                    UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").transform.localScale = this.restWhipBoxScale;
                     // The local x is set to fixed values here, 2.555 for direction 2 and -2.285
                     // otherwise. Any drift from the earlier ±0.3 world-space nudge is dropped.
-                    if (this.fjl.player.direction == 2)
+                    if (this.self.player.direction == 2)
                     {
-                        this.fjh = 2.555f;
-                        this.fji = UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").transform.localPosition;
-                        this.fji.x = this.fjh;
-                        UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").transform.localPosition = this.fji;
+                        this.rightWhipBoxLocalX = 2.555f;
+                        this.rightWhipBoxLocalPosition = UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").transform.localPosition;
+                        this.rightWhipBoxLocalPosition.x = this.rightWhipBoxLocalX;
+                        UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").transform.localPosition = this.rightWhipBoxLocalPosition;
                     }
                     else
                     {
-                        this.fjj = -2.285f;
-                        this.fjk = UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").transform.localPosition;
-                        this.fjk.x = this.fjj;
-                        UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").transform.localPosition = this.fjk;
+                        this.leftWhipBoxLocalX = -2.285f;
+                        this.leftWhipBoxLocalPosition = UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").transform.localPosition;
+                        this.leftWhipBoxLocalPosition.x = this.leftWhipBoxLocalX;
+                        UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").transform.localPosition = this.leftWhipBoxLocalPosition;
                     }
 
                     UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").GetComponent<UnityEngine.Collider>().enabled = true;
@@ -255,54 +255,54 @@ public partial class PlayerScript : UnityEngine.MonoBehaviour
                     // isWhipping is cleared only after the last wait. If this enumerator is
                     // stopped partway, the collider can be left enabled and the speed left
                     // unrestored.
-                    this.fjl.player.isWhipping = false;
+                    this.self.player.isWhipping = false;
                     UnityEngine.GameObject.FindGameObjectWithTag("WhipHitBox").GetComponent<UnityEngine.Collider>().enabled = false;
                     CharacterMotorMovement.maxSidewaysSpeed = PlayerScript.playerSpeed;
-                    this.fjl.forceLeft = false;
-                    this.fjl.forceRight = false;
+                    this.self.forceLeft = false;
+                    this.self.forceRight = false;
                     PlayerScript.isTouchingPlatform = false;
                 }
 
                 // Jump plays when the motor reports a jump or the controller is off the ground. It
                 // also clears walking and ducking, even during a whip, so those states do not
                 // persist while airborne.
-                if (!this.fjl.anim.IsPlaying("Jump"))
-                    if (CharacterMotor.isJumping || !this.fjl.chrController.isGrounded)
-                        if (!this.fjl.player.isAttacking && !this.fjl.player.isClimbing && !PlayerScript._isReceivingPowerUp && !this.fjl.player.isSpearing && !PlayerScript._isTired && !MainGameScript.levelCompleteSeqInProgress)
+                if (!this.self.anim.IsPlaying("Jump"))
+                    if (CharacterMotor.isJumping || !this.self.chrController.isGrounded)
+                        if (!this.self.player.isAttacking && !this.self.player.isClimbing && !PlayerScript._isReceivingPowerUp && !this.self.player.isSpearing && !PlayerScript._isTired && !MainGameScript.levelCompleteSeqInProgress)
                         {
-                            if (!this.fjl.player.isWhipping)
-                                this.fjl.anim.Play("Jump");
-                            this.fjl.player.isWalking = false;
-                            this.fjl.player.isDucking = false;
+                            if (!this.self.player.isWhipping)
+                                this.self.anim.Play("Jump");
+                            this.self.player.isWalking = false;
+                            this.self.player.isDucking = false;
                         }
 
-                if (this.fjl.player.isClimbing && !this.fjl.player.isIdle && !this.fjl.anim.IsPlaying("Climb"))
-                    this.fjl.anim.Play("Climb");
-                if (this.fjl.player.isAttacking && !this.fjl.player.isWhipping && !PlayerScript.PlayerWalkingIntoBossRoom && !this.fjl.player.isSpearing)
+                if (this.self.player.isClimbing && !this.self.player.isIdle && !this.self.anim.IsPlaying("Climb"))
+                    this.self.anim.Play("Climb");
+                if (this.self.player.isAttacking && !this.self.player.isWhipping && !PlayerScript.PlayerWalkingIntoBossRoom && !this.self.player.isSpearing)
                 {
                     // attackCounter is counted in passes of this routine, not in seconds. Weapons
                     // are removed at 1, the throw animation starts at 2 with a 0.4s hold, and the
                     // boomerang spawns at 13.
-                    if (this.fjl.player.attackCounter == 1)
-                        this.fjl.RemoveOtherWeapons();
-                    if (this.fjl.player.attackCounter == 2 && !this.fjl.anim.IsPlaying("ThrowB"))
+                    if (this.self.player.attackCounter == 1)
+                        this.self.RemoveOtherWeapons();
+                    if (this.self.player.attackCounter == 2 && !this.self.anim.IsPlaying("ThrowB"))
                     {
-                        this.fjl.anim.Play("ThrowB");
-                        this.fjl.player.isWalking = false;
+                        this.self.anim.Play("ThrowB");
+                        this.self.player.isWalking = false;
                         yield return new UnityEngine.WaitForSeconds(0.4f);
                     }
 
-                    this.fjl.player.attackCounter++;
+                    this.self.player.attackCounter++;
                     // The boomerang is spawned only once, when the count is exactly 13, and
                     // isThrowingBoomerang is cleared first. If the count skips 13, no boomerang
                     // appears.
-                    if (this.fjl.player.attackCounter == 13 && this.fjl.player.isThrowingBoomerang && !this.fjl.player.isSpearing)
+                    if (this.self.player.attackCounter == 13 && this.self.player.isThrowingBoomerang && !this.self.player.isSpearing)
                     {
-                        this.fjl.player.isThrowingBoomerang = false;
-                        if (this.fjl.player.direction == 1)
+                        this.self.player.isThrowingBoomerang = false;
+                        if (this.self.player.direction == 1)
                         {
-                            this.fjl.RemoveOtherWeapons();
-                            UnityEngine.Object.Instantiate<UnityEngine.Transform>(this.fjl.boomerang, new UnityEngine.Vector3(this.fjl.transform.position.x - 1.75f, this.fjl.transform.position.y - 0.25f, this.fjl.transform.position.z), UnityEngine.Quaternion.identity);
+                            this.self.RemoveOtherWeapons();
+                            UnityEngine.Object.Instantiate<UnityEngine.Transform>(this.self.boomerang, new UnityEngine.Vector3(this.self.transform.position.x - 1.75f, this.self.transform.position.y - 0.25f, this.self.transform.position.z), UnityEngine.Quaternion.identity);
                             BoomerangScript.directionAnimation = 1;
                             // When no object tagged Boomerang is found, or it has no Animation,
                             // the throw state is reset so that later passes are not left waiting
@@ -314,18 +314,18 @@ public partial class PlayerScript : UnityEngine.MonoBehaviour
                             catch (System.Exception exception)
                             {
                                 UnityEngine.Debug.Log("Boomerang : Left : error : " + exception.ToString());
-                                this.fjl.player.isThrowingBoomerang = false;
+                                this.self.player.isThrowingBoomerang = false;
                                 PlayerScript._isCatchingBoomerang = false;
-                                this.fjl.player.attackCounter = 0;
+                                this.self.player.attackCounter = 0;
                             }
                         }
 
-                        if (this.fjl.player.direction == 2)
+                        if (this.self.player.direction == 2)
                         {
                             // The right-hand spawn sits 0.75 below the player, while the left-hand
                             // spawn is 0.25 below. Only the left branch calls RemoveOtherWeapons
                             // first.
-                            UnityEngine.Object.Instantiate<UnityEngine.Transform>(this.fjl.boomerang, new UnityEngine.Vector3(this.fjl.transform.position.x + 1.75f, this.fjl.transform.position.y - 0.75f, this.fjl.transform.position.z), UnityEngine.Quaternion.identity);
+                            UnityEngine.Object.Instantiate<UnityEngine.Transform>(this.self.boomerang, new UnityEngine.Vector3(this.self.transform.position.x + 1.75f, this.self.transform.position.y - 0.75f, this.self.transform.position.z), UnityEngine.Quaternion.identity);
                             BoomerangScript.directionAnimation = 2;
                             try
                             {
@@ -334,9 +334,9 @@ public partial class PlayerScript : UnityEngine.MonoBehaviour
                             catch (System.Exception exception)
                             {
                                 UnityEngine.Debug.Log("Boomerang : Right : error : " + exception.ToString());
-                                this.fjl.player.isThrowingBoomerang = false;
+                                this.self.player.isThrowingBoomerang = false;
                                 PlayerScript._isCatchingBoomerang = false;
-                                this.fjl.player.attackCounter = 0;
+                                this.self.player.attackCounter = 0;
                             }
                         }
                     }
@@ -344,48 +344,48 @@ public partial class PlayerScript : UnityEngine.MonoBehaviour
                     // The player is slowed to 0.15 between counts 1 and 34 unless jumping.
                     // isAttacking is released only at 33 or 34, so that window must be hit
                     // exactly.
-                    if (this.fjl.player.attackCounter > 0 && this.fjl.player.attackCounter < 35 && !CharacterMotor.isJumping)
+                    if (this.self.player.attackCounter > 0 && this.self.player.attackCounter < 35 && !CharacterMotor.isJumping)
                         CharacterMotorMovement.maxSidewaysSpeed = 0.15f;
                     else
                         CharacterMotorMovement.maxSidewaysSpeed = PlayerScript.playerSpeed;
-                    if (this.fjl.player.attackCounter > 32 && this.fjl.player.attackCounter < 35)
+                    if (this.self.player.attackCounter > 32 && this.self.player.attackCounter < 35)
                     {
-                        this.fjl.player.isAttacking = false;
+                        this.self.player.isAttacking = false;
                         CharacterMotorMovement.maxSidewaysSpeed = PlayerScript.playerSpeed;
                     }
                 }
 
-                if (this.fjl.player.isSpearing)
+                if (this.self.player.isSpearing)
                 {
-                    this.fjl.player.attackCounter++;
-                    this.fjl.player.isThrowingBoomerang = false;
+                    this.self.player.attackCounter++;
+                    this.self.player.isThrowingBoomerang = false;
                     // Spear plays only when the count is exactly 3. Spearing ends for any count
                     // from 46 to 51, and the counter then returns to 0.
-                    if (!this.fjl.anim.IsPlaying("Spear") && this.fjl.player.attackCounter == 3)
-                        this.fjl.anim.Play("Spear");
-                    if (this.fjl.player.attackCounter > 45 && this.fjl.player.attackCounter < 52)
+                    if (!this.self.anim.IsPlaying("Spear") && this.self.player.attackCounter == 3)
+                        this.self.anim.Play("Spear");
+                    if (this.self.player.attackCounter > 45 && this.self.player.attackCounter < 52)
                     {
-                        this.fjl.player.isSpearing = false;
-                        this.fjl.player.attackCounter = 0;
+                        this.self.player.isSpearing = false;
+                        this.self.player.attackCounter = 0;
                     }
 
                     // The slowdown to 1 covers counts 1 to 41. isAttacking is released from 43 to
                     // 51, before spearing itself ends.
-                    if (this.fjl.player.attackCounter > 0 && this.fjl.player.attackCounter < 42 && !CharacterMotor.isJumping)
+                    if (this.self.player.attackCounter > 0 && this.self.player.attackCounter < 42 && !CharacterMotor.isJumping)
                         CharacterMotorMovement.maxSidewaysSpeed = 1;
                     else
                         CharacterMotorMovement.maxSidewaysSpeed = PlayerScript.playerSpeed;
-                    if (this.fjl.player.attackCounter > 42 && this.fjl.player.attackCounter < 52)
+                    if (this.self.player.attackCounter > 42 && this.self.player.attackCounter < 52)
                     {
-                        this.fjl.player.isAttacking = false;
+                        this.self.player.isAttacking = false;
                         CharacterMotorMovement.maxSidewaysSpeed = PlayerScript.playerSpeed;
                     }
                 }
 
                 // Falling plays only when attackCounter is 0, so a count left non-zero after an
                 // attack blocks the falling animation.
-                if (!this.fjl.player.isAttacking && CharacterMotor.isFalling && this.fjl.player.attackCounter == 0 && !this.fjl.player.isWhipping && !this.fjl.player.isClimbing && !this.fjl.player.isIdle && !this.fjl.player.isWalking && !this.fjl.anim.IsPlaying("Falling"))
-                    this.fjl.anim.Play("Falling");
+                if (!this.self.player.isAttacking && CharacterMotor.isFalling && this.self.player.attackCounter == 0 && !this.self.player.isWhipping && !this.self.player.isClimbing && !this.self.player.isIdle && !this.self.player.isWalking && !this.self.anim.IsPlaying("Falling"))
+                    this.self.anim.Play("Falling");
             }
         }
     }

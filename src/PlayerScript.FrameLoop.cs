@@ -137,14 +137,14 @@ public partial class PlayerScript
 	}
 
 	/// <summary>
-	/// Runs one pass of the animation generator agi per frame; a pass that waits (whip, throw,
+	/// Runs one pass of the animation generator PlayerAnimationLoopGenerator per frame; a pass that waits (whip, throw,
 	/// power-up, tired) holds the next pass back until it ends.
 	/// </summary>
 	public virtual IEnumerator PlayerAnimationLoop()
 	{
 		while (true)
 		{
-			System.Collections.Generic.IEnumerator<WaitForSeconds> pass = new agi(this).GetEnumerator();
+			System.Collections.Generic.IEnumerator<WaitForSeconds> pass = new PlayerAnimationLoopGenerator(this).GetEnumerator();
 			while (true)
 			{
 				if (!pass.MoveNext())
