@@ -545,56 +545,56 @@ public partial class DialogueScript : MonoBehaviour
 	}
 	
 	[System.Serializable]
-	internal sealed partial class ly : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+	internal sealed partial class DrawActGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
 	{
-		internal int caa;
+		internal int eventId;
 		
-		internal int cab;
+		internal int actIndex;
 		
-		internal DialogueScript cac;
+		internal DialogueScript self;
 		
 		/// <summary>
 		/// Stores the event id, the act index and the owning script so that each enumeration starts
-		/// a fresh lz with the same arguments.
+		/// a fresh DrawActEnumerator with the same arguments.
 		/// </summary>
-		public ly(int _eventID, int _actIndex, DialogueScript self_)
+		public DrawActGenerator(int _eventID, int _actIndex, DialogueScript self_)
 		{
-			caa = _eventID;
-			cab = _actIndex;
-			cac = self_;
+			eventId = _eventID;
+			actIndex = _actIndex;
+			self = self_;
 		}
 		
 		public override IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
 		{
-			return new lz(caa, cab, cac);
+			return new DrawActEnumerator(eventId, actIndex, self);
 		}
 		
 		[System.Serializable]
-		internal sealed partial class lz : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>
+		internal sealed partial class DrawActEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>
 		{
-			internal int cad;
+			internal int charIndex;
 			
-			internal bool cae;
+			internal bool lineBreak1Added;
 			
-			internal bool caf;
+			internal bool lineBreak2Added;
 			
-			internal string cag;
+			internal string tmpTxt;
 			
-			internal int cah;
+			internal int faceFramesY;
 			
-			internal Vector3 cai;
+			internal Vector3 faceFramesPosition;
 			
-			internal int caj;
+			internal int eventId;
 			
-			internal int cak;
+			internal int actIndex;
 			
-			internal DialogueScript cal;
+			internal DialogueScript self;
 			
-			public lz(int _eventID, int _actIndex, DialogueScript self_)
+			public DrawActEnumerator(int _eventID, int _actIndex, DialogueScript self_)
 			{
-				caj = _eventID;
-				cak = _actIndex;
-				cal = self_;
+				eventId = _eventID;
+				actIndex = _actIndex;
+				self = self_;
 			}
 		}
 	}

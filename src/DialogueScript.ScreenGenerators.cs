@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections;
 
 public partial class DialogueScript : MonoBehaviour {
-	internal sealed partial class ly : Boo.Lang.GenericGenerator<WaitForSeconds> {
-		internal sealed partial class lz : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
+	internal sealed partial class DrawActGenerator : Boo.Lang.GenericGenerator<WaitForSeconds> {
+		internal sealed partial class DrawActEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
 			public override bool MoveNext() {
 				// Every path through this method ends in state 1, so a resumed enumerator stops at
 				// once.
@@ -12,45 +12,45 @@ public partial class DialogueScript : MonoBehaviour {
 				// name have been set.
 				if (_state == 2) {
 					((TextMesh)GameObject.FindWithTag("DialogueText").GetComponent(typeof(TextMesh))).text = string.Empty;
-					cal.txtString = cal.dialogueEvents[caj].acts[cak].ActText;
-					cal.txtStringLength = cal.dialogueEvents[caj].acts[cak].ActText.Length;
-					cal.txtCurrentCharPos = 0;
-					cal.TxtTypingInProgress = true;
-					cad = 0;
-					cae = false;
-					caf = false;
-					cag = null;
+					self.txtString = self.dialogueEvents[eventId].acts[actIndex].ActText;
+					self.txtStringLength = self.dialogueEvents[eventId].acts[actIndex].ActText.Length;
+					self.txtCurrentCharPos = 0;
+					self.TxtTypingInProgress = true;
+					charIndex = 0;
+					lineBreak1Added = false;
+					lineBreak2Added = false;
+					tmpTxt = null;
 					// The end marker is never wrapped, because it closes the event rather than
 					// being shown as text.
-					if (cal.txtString != "!!!EVENT END") {
-						cad = 0;
+					if (self.txtString != "!!!EVENT END") {
+						charIndex = 0;
 						// This loop only inserts line breaks and keeps the same length: one space
 						// becomes one newline.
-						while (cad <= cal.txtString.Length) {
+						while (charIndex <= self.txtString.Length) {
 							GameObject.FindGameObjectWithTag("DialogueDownBlinker").GetComponent<Renderer>().enabled = false;
 							// The first break goes at the first space past index 28, and the
 							// second at the first space past 67. For example, in a 40 character
 							// line with a space at index 30, text 0 to 29 stays on line one and
 							// the rest moves to line two.
-							if (cad > 28 && !cae && cal.txtString.Length > cad && cal.txtString.Substring(cad, 1) == " ") {
-								cag = cal.txtString.Substring(0, cad);
-								cag = Boo.Lang.Runtime.RuntimeServices.op_Addition(cag, "\n");
-								// The space at cad is dropped and replaced by the newline.
-								cag = Boo.Lang.Runtime.RuntimeServices.op_Addition(cag, cal.txtString.Substring(cad + 1, cal.txtString.Length - 1 - cad));
-								cae = true;
-								cal.txtString = cag;
+							if (charIndex > 28 && !lineBreak1Added && self.txtString.Length > charIndex && self.txtString.Substring(charIndex, 1) == " ") {
+								tmpTxt = self.txtString.Substring(0, charIndex);
+								tmpTxt = Boo.Lang.Runtime.RuntimeServices.op_Addition(tmpTxt, "\n");
+								// The space at charIndex is dropped and replaced by the newline.
+								tmpTxt = Boo.Lang.Runtime.RuntimeServices.op_Addition(tmpTxt, self.txtString.Substring(charIndex + 1, self.txtString.Length - 1 - charIndex));
+								lineBreak1Added = true;
+								self.txtString = tmpTxt;
 							}
 							// This uses the string already rewritten above. Since that rewrite
 							// keeps the length, indexes past 28 still point to the same
 							// characters.
-							if (cad > 67 && !caf && cal.txtString.Length > cad && cal.txtString.Substring(cad, 1) == " ") {
-								cag = cal.txtString.Substring(0, cad);
-								cag = Boo.Lang.Runtime.RuntimeServices.op_Addition(cag, "\n");
-								cag = Boo.Lang.Runtime.RuntimeServices.op_Addition(cag, cal.txtString.Substring(cad + 1, cal.txtString.Length - 1 - cad));
-								caf = true;
-								cal.txtString = cag;
+							if (charIndex > 67 && !lineBreak2Added && self.txtString.Length > charIndex && self.txtString.Substring(charIndex, 1) == " ") {
+								tmpTxt = self.txtString.Substring(0, charIndex);
+								tmpTxt = Boo.Lang.Runtime.RuntimeServices.op_Addition(tmpTxt, "\n");
+								tmpTxt = Boo.Lang.Runtime.RuntimeServices.op_Addition(tmpTxt, self.txtString.Substring(charIndex + 1, self.txtString.Length - 1 - charIndex));
+								lineBreak2Added = true;
+								self.txtString = tmpTxt;
 							}
-							cad++;
+							charIndex++;
 						}
 					}
 					GameObject.FindGameObjectWithTag("DialogueButtonText").GetComponent<Renderer>().enabled = true;
@@ -58,22 +58,22 @@ public partial class DialogueScript : MonoBehaviour {
 					return false;
 				}
 				// For events 91 and 92, the face frame is moved to y 999 so it is off screen.
-				if (caj == 91 || caj == 92) {
-					cah = 999;
-					cai = GameObject.FindWithTag("SubMenuFaceFrames").transform.position;
-					cai.y = cah;
-					GameObject.FindWithTag("SubMenuFaceFrames").transform.position = cai;
+				if (eventId == 91 || eventId == 92) {
+					faceFramesY = 999;
+					faceFramesPosition = GameObject.FindWithTag("SubMenuFaceFrames").transform.position;
+					faceFramesPosition.y = faceFramesY;
+					GameObject.FindWithTag("SubMenuFaceFrames").transform.position = faceFramesPosition;
 				}
-				if (cal.TargetDialogueText == "DialogueTextMayan") cal.ClearMayanText();
+				if (self.TargetDialogueText == "DialogueTextMayan") self.ClearMayanText();
 				// An event ends on the end marker, or on act 3 while the target is
 				// DialogueTextMayan.
-				if (cal.dialogueEvents[caj].acts[cak].ActText == "!!!EVENT END" || cak == 3 && cal.TargetDialogueText == "DialogueTextMayan") {
+				if (self.dialogueEvents[eventId].acts[actIndex].ActText == "!!!EVENT END" || actIndex == 3 && self.TargetDialogueText == "DialogueTextMayan") {
 					GameObject.FindGameObjectWithTag("DialogueNPCFaceSprite").GetComponent<Renderer>().enabled = false;
 					GameObject.FindGameObjectWithTag("DialogueDownBlinker").GetComponent<Renderer>().enabled = false;
 					((TextMesh)GameObject.FindWithTag("DialogueText").GetComponent(typeof(TextMesh))).text = string.Empty;
-					cal.StartCoroutine(cal.HideDialogueScreen(caj));
-					cal.allowTextSnd = false;
-					cal.StartCoroutine(cal.CheckForEventAnimationAfterDialogueExit(caj));
+					self.StartCoroutine(self.HideDialogueScreen(eventId));
+					self.allowTextSnd = false;
+					self.StartCoroutine(self.CheckForEventAnimationAfterDialogueExit(eventId));
 					YieldDefault(1);
 					return false;
 				}
@@ -81,26 +81,26 @@ public partial class DialogueScript : MonoBehaviour {
 				// This remaps face index to face index only when the speaker is Sydney. It changes
 				// the stored act data, so later reads see the new index. The 5 to 11 rule also
 				// appears again further down, and running it a second time does nothing new.
-				if (cal.dialogueEvents[caj].acts[cak].SpeakerImage == 2 && cal.dialogueEvents[caj].acts[cak].SpeakerName == "Sydney") cal.dialogueEvents[caj].acts[cak].SpeakerImage = 7;
-				if (cal.dialogueEvents[caj].acts[cak].SpeakerImage == 5 && cal.dialogueEvents[caj].acts[cak].SpeakerName == "Sydney") cal.dialogueEvents[caj].acts[cak].SpeakerImage = 11;
-				if (cal.dialogueEvents[caj].acts[cak].SpeakerImage == 17 && cal.dialogueEvents[caj].acts[cak].SpeakerName == "Sydney") cal.dialogueEvents[caj].acts[cak].SpeakerImage = 23;
-				if (cal.dialogueEvents[caj].acts[cak].SpeakerImage == 16 && cal.dialogueEvents[caj].acts[cak].SpeakerName == "Sydney") cal.dialogueEvents[caj].acts[cak].SpeakerImage = 22;
-				if (cal.dialogueEvents[caj].acts[cak].SpeakerImage == 3 && cal.dialogueEvents[caj].acts[cak].SpeakerName == "Sydney") cal.dialogueEvents[caj].acts[cak].SpeakerImage = 8;
-				if (cal.dialogueEvents[caj].acts[cak].SpeakerImage == 0 && cal.dialogueEvents[caj].acts[cak].SpeakerName == "Sydney") cal.dialogueEvents[caj].acts[cak].SpeakerImage = 1;
-				if (cal.dialogueEvents[caj].acts[cak].SpeakerImage == 4 && cal.dialogueEvents[caj].acts[cak].SpeakerName == "Sydney") cal.dialogueEvents[caj].acts[cak].SpeakerImage = 9;
-				if (cal.dialogueEvents[caj].acts[cak].SpeakerImage == 5 && cal.dialogueEvents[caj].acts[cak].SpeakerName == "Sydney") cal.dialogueEvents[caj].acts[cak].SpeakerImage = 11;
+				if (self.dialogueEvents[eventId].acts[actIndex].SpeakerImage == 2 && self.dialogueEvents[eventId].acts[actIndex].SpeakerName == "Sydney") self.dialogueEvents[eventId].acts[actIndex].SpeakerImage = 7;
+				if (self.dialogueEvents[eventId].acts[actIndex].SpeakerImage == 5 && self.dialogueEvents[eventId].acts[actIndex].SpeakerName == "Sydney") self.dialogueEvents[eventId].acts[actIndex].SpeakerImage = 11;
+				if (self.dialogueEvents[eventId].acts[actIndex].SpeakerImage == 17 && self.dialogueEvents[eventId].acts[actIndex].SpeakerName == "Sydney") self.dialogueEvents[eventId].acts[actIndex].SpeakerImage = 23;
+				if (self.dialogueEvents[eventId].acts[actIndex].SpeakerImage == 16 && self.dialogueEvents[eventId].acts[actIndex].SpeakerName == "Sydney") self.dialogueEvents[eventId].acts[actIndex].SpeakerImage = 22;
+				if (self.dialogueEvents[eventId].acts[actIndex].SpeakerImage == 3 && self.dialogueEvents[eventId].acts[actIndex].SpeakerName == "Sydney") self.dialogueEvents[eventId].acts[actIndex].SpeakerImage = 8;
+				if (self.dialogueEvents[eventId].acts[actIndex].SpeakerImage == 0 && self.dialogueEvents[eventId].acts[actIndex].SpeakerName == "Sydney") self.dialogueEvents[eventId].acts[actIndex].SpeakerImage = 1;
+				if (self.dialogueEvents[eventId].acts[actIndex].SpeakerImage == 4 && self.dialogueEvents[eventId].acts[actIndex].SpeakerName == "Sydney") self.dialogueEvents[eventId].acts[actIndex].SpeakerImage = 9;
+				if (self.dialogueEvents[eventId].acts[actIndex].SpeakerImage == 5 && self.dialogueEvents[eventId].acts[actIndex].SpeakerName == "Sydney") self.dialogueEvents[eventId].acts[actIndex].SpeakerImage = 11;
 				DialogueNPCFaceSpriteTexture = (tk2dSprite)GameObject.FindGameObjectWithTag("DialogueNPCFaceSprite").GetComponent(typeof(tk2dSprite));
-				DialogueNPCFaceSpriteTexture.SetSprite(cal.dialogueEvents[caj].acts[cak].SpeakerImage);
+				DialogueNPCFaceSpriteTexture.SetSprite(self.dialogueEvents[eventId].acts[actIndex].SpeakerImage);
 				// Face index 99 hides the face sprite once SetSprite has been called.
-				if (cal.dialogueEvents[caj].acts[cak].SpeakerImage == 99) GameObject.FindGameObjectWithTag("DialogueNPCFaceSprite").GetComponent<Renderer>().enabled = false; else GameObject.FindGameObjectWithTag("DialogueNPCFaceSprite").GetComponent<Renderer>().enabled = true;
-				if (cal.dialogueEvents[caj].acts[cak].SpeakerName == "Sydney") {
+				if (self.dialogueEvents[eventId].acts[actIndex].SpeakerImage == 99) GameObject.FindGameObjectWithTag("DialogueNPCFaceSprite").GetComponent<Renderer>().enabled = false; else GameObject.FindGameObjectWithTag("DialogueNPCFaceSprite").GetComponent<Renderer>().enabled = true;
+				if (self.dialogueEvents[eventId].acts[actIndex].SpeakerName == "Sydney") {
 					SubMenuFaceSpriteTexture = (tk2dSprite)GameObject.FindGameObjectWithTag("SubMenuFaceFrames").GetComponent(typeof(tk2dSprite));
 					SubMenuFaceSpriteTexture.SetSprite(0);
 				} else {
 					SubMenuFaceSpriteTexture = (tk2dSprite)GameObject.FindGameObjectWithTag("SubMenuFaceFrames").GetComponent(typeof(tk2dSprite));
 					SubMenuFaceSpriteTexture.SetSprite(3);
 				}
-				((TextMesh)GameObject.FindWithTag("DialogueSpeakerText").GetComponent(typeof(TextMesh))).text = cal.dialogueEvents[caj].acts[cak].SpeakerName;
+				((TextMesh)GameObject.FindWithTag("DialogueSpeakerText").GetComponent(typeof(TextMesh))).text = self.dialogueEvents[eventId].acts[actIndex].SpeakerName;
 				return Yield(2, new WaitForSeconds(0.1f));
 			}
 		}
