@@ -106,19 +106,19 @@ public partial class DialogueScript : MonoBehaviour {
 		}
 	}
 	[System.Serializable]
-	internal sealed class ma : Boo.Lang.GenericGenerator<WaitForSeconds> {
+	internal sealed class HideDialogueScreenGenerator : Boo.Lang.GenericGenerator<WaitForSeconds> {
 		internal int EventID;
 		internal DialogueScript self_;
-		public ma(int EventID, DialogueScript self_) {
+		public HideDialogueScreenGenerator(int EventID, DialogueScript self_) {
 			this.EventID = EventID;
 			this.self_ = self_;
 		}
-		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() => new mb(EventID, self_);
+		public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() => new HideDialogueScreenEnumerator(EventID, self_);
 		[System.Serializable]
-		internal sealed class mb : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
+		internal sealed class HideDialogueScreenEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
 			internal int EventID;
 			internal DialogueScript self_;
-			public mb(int EventID, DialogueScript self_) {
+			public HideDialogueScreenEnumerator(int EventID, DialogueScript self_) {
 				this.EventID = EventID;
 				this.self_ = self_;
 			}
