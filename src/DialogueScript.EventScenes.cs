@@ -36,17 +36,17 @@ public partial class DialogueScript : MonoBehaviour
 			}
 			
 			/// <summary>
-			/// Runs the scripted scene for event id bzy. The checks are independent ifs rather than
+			/// Runs the scripted scene for event id eventId. The checks are independent ifs rather than
 			/// an else chain, so an id that matches several blocks would run each of them in turn.
 			/// </summary>
 			private IEnumerator<WaitForSeconds> Steps()
 			{
-				if (RuntimeServices.EqualityOperator(bzy, 44))
+				if (RuntimeServices.EqualityOperator(eventId, 44))
 				{
 					Application.LoadLevel("TitleScreen");
 				}
 				
-				if (RuntimeServices.EqualityOperator(bzy, 48))
+				if (RuntimeServices.EqualityOperator(eventId, 48))
 				{
 					// The key is deleted before being set, so an existing value is replaced with
 					// 1.
@@ -57,12 +57,12 @@ public partial class DialogueScript : MonoBehaviour
 					Debug.Log("CheckForEventAnimationAfterDialogueExit() 48 : saved that player talked to twins.");
 				}
 				
-				if (RuntimeServices.EqualityOperator(bzy, 61))
+				if (RuntimeServices.EqualityOperator(eventId, 61))
 				{
-					bzz.StartCoroutine(MainGameScript.EnableHiddenFloorBridge());
+					self.StartCoroutine(MainGameScript.EnableHiddenFloorBridge());
 				}
 				
-				if (RuntimeServices.EqualityOperator(bzy, 21))
+				if (RuntimeServices.EqualityOperator(eventId, 21))
 				{
 					// Movement and controller input stay locked for the whole scene and are only
 					// given back at the end of the block, so any early exit here would leave the
@@ -81,27 +81,27 @@ public partial class DialogueScript : MonoBehaviour
 					
 					// The x scale is set to zero first so the growth loop that follows starts from
 					// nothing. Six steps of 0.15 leave the eye at an x scale of 0.9.
-					bym = 0;
-					byn = GameObject.FindGameObjectWithTag("StoneEyeEventPrefab").transform.localScale;
-					byn.x = bym;
-					GameObject.FindGameObjectWithTag("StoneEyeEventPrefab").transform.localScale = byn;
+					stoneEyeStartScaleX = 0;
+					stoneEyeStartScale = GameObject.FindGameObjectWithTag("StoneEyeEventPrefab").transform.localScale;
+					stoneEyeStartScale.x = stoneEyeStartScaleX;
+					GameObject.FindGameObjectWithTag("StoneEyeEventPrefab").transform.localScale = stoneEyeStartScale;
 					
 					yield return new WaitForSeconds(1f);
 					
 					// grow the stone eye.
-					for (byg = 0; byg < 6; byg++)
+					for (step = 0; step < 6; step++)
 					{
-						byo = GameObject.FindGameObjectWithTag("StoneEyeEventPrefab").transform.localScale.x + 0.15f;
-						byp = GameObject.FindGameObjectWithTag("StoneEyeEventPrefab").transform.localScale;
-						byp.x = byo;
-						GameObject.FindGameObjectWithTag("StoneEyeEventPrefab").transform.localScale = byp;
+						stoneEyeGrowScaleX = GameObject.FindGameObjectWithTag("StoneEyeEventPrefab").transform.localScale.x + 0.15f;
+						stoneEyeGrowScale = GameObject.FindGameObjectWithTag("StoneEyeEventPrefab").transform.localScale;
+						stoneEyeGrowScale.x = stoneEyeGrowScaleX;
+						GameObject.FindGameObjectWithTag("StoneEyeEventPrefab").transform.localScale = stoneEyeGrowScale;
 						
 						yield return new WaitForSeconds(0.05f);
 					}
 					
 					MainGameScript.QueSound("Snd_6SecRumble");
 					
-					bzz.StartCoroutine(bzz.ShakeScreen(125));
+					self.StartCoroutine(self.ShakeScreen(125));
 					
 					// The lava is put into its lowering state while the six-second rumble sound
 					// and screen shake play.
@@ -124,12 +124,12 @@ public partial class DialogueScript : MonoBehaviour
 					MainGameScript.SavePlayerPrefs(false, MainGameScript.CurrentProfileIndex);
 					
 					// shrink the stone eye.
-					for (byg = 0; byg < 8; byg++)
+					for (step = 0; step < 8; step++)
 					{
-						byq = GameObject.FindGameObjectWithTag("StoneEyeEventPrefab").transform.localScale.x - 0.1f;
-						byr = GameObject.FindGameObjectWithTag("StoneEyeEventPrefab").transform.localScale;
-						byr.x = byq;
-						GameObject.FindGameObjectWithTag("StoneEyeEventPrefab").transform.localScale = byr;
+						stoneEyeShrinkScaleX = GameObject.FindGameObjectWithTag("StoneEyeEventPrefab").transform.localScale.x - 0.1f;
+						stoneEyeShrinkScale = GameObject.FindGameObjectWithTag("StoneEyeEventPrefab").transform.localScale;
+						stoneEyeShrinkScale.x = stoneEyeShrinkScaleX;
+						GameObject.FindGameObjectWithTag("StoneEyeEventPrefab").transform.localScale = stoneEyeShrinkScale;
 						
 						yield return new WaitForSeconds(0.05f);
 					}
@@ -140,12 +140,12 @@ public partial class DialogueScript : MonoBehaviour
 				}
 				
 				// Both 31 and 82 set the same completed flag, 31.
-				if (RuntimeServices.EqualityOperator(bzy, 31) || RuntimeServices.EqualityOperator(bzy, 82))
+				if (RuntimeServices.EqualityOperator(eventId, 31) || RuntimeServices.EqualityOperator(eventId, 82))
 				{
 					BossFinalBossSmallScript.SetDialogueCompletedFlag(31);
 				}
 				
-				if (RuntimeServices.EqualityOperator(bzy, 42))
+				if (RuntimeServices.EqualityOperator(eventId, 42))
 				{
 					UnityEngine.GameObject.FindGameObjectWithTag("SubMenuItemKaakTablet").GetComponent<UnityEngine.Renderer>().enabled = true;
 					
@@ -163,25 +163,25 @@ public partial class DialogueScript : MonoBehaviour
 					
 					// Eleven steps of 1.1 grow the tablet's x scale from 0 to 12.1. The ten shrink
 					// steps of 1 below take it back down to about 2.1 before it is moved away.
-					bys = 0;
-					byt = GameObject.FindGameObjectWithTag("KaakTabletPrefab").transform.localScale;
-					byt.x = bys;
-					GameObject.FindGameObjectWithTag("KaakTabletPrefab").transform.localScale = byt;
+					tabletStartScaleX = 0;
+					tabletStartScale = GameObject.FindGameObjectWithTag("KaakTabletPrefab").transform.localScale;
+					tabletStartScale.x = tabletStartScaleX;
+					GameObject.FindGameObjectWithTag("KaakTabletPrefab").transform.localScale = tabletStartScale;
 					
 					yield return new WaitForSeconds(1f);
 					
 					// start incrementing the x scale for the tablet.
-					for (byg = 0; byg < 11; byg++)
+					for (step = 0; step < 11; step++)
 					{
-						byu = GameObject.FindGameObjectWithTag("KaakTabletPrefab").transform.localScale.x + 1.1f;
-						byv = GameObject.FindGameObjectWithTag("KaakTabletPrefab").transform.localScale;
-						byv.x = byu;
-						GameObject.FindGameObjectWithTag("KaakTabletPrefab").transform.localScale = byv;
+						tabletGrowScaleX = GameObject.FindGameObjectWithTag("KaakTabletPrefab").transform.localScale.x + 1.1f;
+						tabletGrowScale = GameObject.FindGameObjectWithTag("KaakTabletPrefab").transform.localScale;
+						tabletGrowScale.x = tabletGrowScaleX;
+						GameObject.FindGameObjectWithTag("KaakTabletPrefab").transform.localScale = tabletGrowScale;
 						
 						yield return new WaitForSeconds(0.05f);
 					}
 					
-					bzz.StartCoroutine(bzz.ShakeScreen(12));
+					self.StartCoroutine(self.ShakeScreen(12));
 					
 					yield return new WaitForSeconds(2f);
 					
@@ -197,60 +197,60 @@ public partial class DialogueScript : MonoBehaviour
 					
 					BGMManagerScript.QueSong("BGM16");
 					
-					for (byg = 0; byg < 10; byg++)
+					for (step = 0; step < 10; step++)
 					{
-						byw = GameObject.FindGameObjectWithTag("KaakTabletPrefab").transform.localScale.x - 1f;
-						byx = GameObject.FindGameObjectWithTag("KaakTabletPrefab").transform.localScale;
-						byx.x = byw;
-						GameObject.FindGameObjectWithTag("KaakTabletPrefab").transform.localScale = byx;
+						tabletShrinkScaleX = GameObject.FindGameObjectWithTag("KaakTabletPrefab").transform.localScale.x - 1f;
+						tabletShrinkScale = GameObject.FindGameObjectWithTag("KaakTabletPrefab").transform.localScale;
+						tabletShrinkScale.x = tabletShrinkScaleX;
+						GameObject.FindGameObjectWithTag("KaakTabletPrefab").transform.localScale = tabletShrinkScale;
 						
 						yield return new WaitForSeconds(0.05f);
 					}
 					
 					GameObject.FindGameObjectWithTag("KaakTabletPrefab").transform.position = new Vector3(999.05f, -1.28f, -10f);
 					
-					bzz.StartCoroutine(MainGameScript.EnableHiddenFloorBridge());
+					self.StartCoroutine(MainGameScript.EnableHiddenFloorBridge());
 					
 					PlayerScript.SetPlayerMovement(true);
 					
 					PlayerScript.AllowChrControllerInput = true;
 				}
 				
-				if (RuntimeServices.EqualityOperator(bzy, 45))
+				if (RuntimeServices.EqualityOperator(eventId, 45))
 				{
 					PlayerScript.SetPlayerMovement(true);
 					
 					PlayerScript.AllowChrControllerInput = true;
 				}
 				
-				if (RuntimeServices.EqualityOperator(bzy, 49))
+				if (RuntimeServices.EqualityOperator(eventId, 49))
 				{
 					yield return new WaitForSeconds(1f);
 					
 					DialogueScript.QueD(51);
 				}
 				
-				if (RuntimeServices.EqualityOperator(bzy, 50))
+				if (RuntimeServices.EqualityOperator(eventId, 50))
 				{
 					Debug.Log("OLD MAN ASK BIRD TO GET RELIC - MESSAGE SENT");
 					
 					// The player is placed at x 645 before the bird takes off.
-					byy = 645;
-					byz = GameObject.FindGameObjectWithTag("PlayerController").transform.position;
-					byz.x = byy;
-					GameObject.FindGameObjectWithTag("PlayerController").transform.position = byz;
+					playerX = 645;
+					playerPosition = GameObject.FindGameObjectWithTag("PlayerController").transform.position;
+					playerPosition.x = playerX;
+					GameObject.FindGameObjectWithTag("PlayerController").transform.position = playerPosition;
 					
-					byh = default(Vector3);
+					birdStartPosition = default(Vector3);
 					
-					byi = null;
+					helperBird = null;
 					
-					byi = GameObject.FindGameObjectWithTag("HelperBirdSprite");
+					helperBird = GameObject.FindGameObjectWithTag("HelperBirdSprite");
 					
 					// The bird's starting position is recorded so the return trip can fly back to
 					// it.
-					byh = byi.transform.position;
+					birdStartPosition = helperBird.transform.position;
 					
-					byi.GetComponent<HelperBirdScript>().StartAction("getRelicFlyRight");
+					helperBird.GetComponent<HelperBirdScript>().StartAction("getRelicFlyRight");
 					
 					PlayerScript.SetPlayerMovement(false);
 					
@@ -263,76 +263,76 @@ public partial class DialogueScript : MonoBehaviour
 					yield return new WaitForSeconds(0.5f);
 					
 					// the bird flies to the mask upgrade.
-					while (byi.transform.position.x < GameObject.FindGameObjectWithTag("MaskUpgradePrefab").transform.position.x)
+					while (helperBird.transform.position.x < GameObject.FindGameObjectWithTag("MaskUpgradePrefab").transform.position.x)
 					{
-						bza = byi.transform.position.x + 0.09f;
-						bzb = byi.transform.position;
-						bzb.x = bza;
-						byi.transform.position = bzb;
+						birdOutX = helperBird.transform.position.x + 0.09f;
+						birdOutXPosition = helperBird.transform.position;
+						birdOutXPosition.x = birdOutX;
+						helperBird.transform.position = birdOutXPosition;
 						
 						// The y climb is capped here and the loop is ended by x alone, so a relic
 						// that lies left of the bird means this loop never runs.
-						if (!(byi.transform.position.y >= GameObject.FindGameObjectWithTag("MaskUpgradePrefab").transform.position.y + 1.5f))
+						if (!(helperBird.transform.position.y >= GameObject.FindGameObjectWithTag("MaskUpgradePrefab").transform.position.y + 1.5f))
 						{
-							bzc = byi.transform.position.y + 0.09f;
-							bzd = byi.transform.position;
-							bzd.y = bzc;
-							byi.transform.position = bzd;
+							birdOutY = helperBird.transform.position.y + 0.09f;
+							birdOutYPosition = helperBird.transform.position;
+							birdOutYPosition.y = birdOutY;
+							helperBird.transform.position = birdOutYPosition;
 						}
 						
 						yield return new WaitForSeconds(0.01f);
 					}
 					
-					byi.GetComponent<HelperBirdScript>().StartAction("getRelicFlyLeft");
+					helperBird.GetComponent<HelperBirdScript>().StartAction("getRelicFlyLeft");
 					
 					// the bird carries the mask upgrade back.
-					while (byi.transform.position.x > byh.x)
+					while (helperBird.transform.position.x > birdStartPosition.x)
 					{
-						bze = byi.transform.position.x - 0.09f;
-						bzf = byi.transform.position;
-						bzf.x = bze;
-						byi.transform.position = bzf;
+						birdBackX = helperBird.transform.position.x - 0.09f;
+						birdBackXPosition = helperBird.transform.position;
+						birdBackXPosition.x = birdBackX;
+						helperBird.transform.position = birdBackXPosition;
 						
 						// The bird only drops until it is 1.5 above its start height, which keeps
 						// the carried relic at the original level.
-						if (!(byi.transform.position.y <= byh.y + 1.5f))
+						if (!(helperBird.transform.position.y <= birdStartPosition.y + 1.5f))
 						{
-							bzg = byi.transform.position.y - 0.07f;
-							bzh = byi.transform.position;
-							bzh.y = bzg;
-							byi.transform.position = bzh;
+							birdBackY = helperBird.transform.position.y - 0.07f;
+							birdBackYPosition = helperBird.transform.position;
+							birdBackYPosition.y = birdBackY;
+							helperBird.transform.position = birdBackYPosition;
 						}
 						
-						bzi = byi.transform.position.x;
-						bzj = GameObject.FindGameObjectWithTag("MaskUpgradePrefab").transform.position;
-						bzj.x = bzi;
-						GameObject.FindGameObjectWithTag("MaskUpgradePrefab").transform.position = bzj;
+						maskUpgradeX = helperBird.transform.position.x;
+						maskUpgradeXPosition = GameObject.FindGameObjectWithTag("MaskUpgradePrefab").transform.position;
+						maskUpgradeXPosition.x = maskUpgradeX;
+						GameObject.FindGameObjectWithTag("MaskUpgradePrefab").transform.position = maskUpgradeXPosition;
 						
-						bzk = byi.transform.position.y - 1.5f;
-						bzl = GameObject.FindGameObjectWithTag("MaskUpgradePrefab").transform.position;
-						bzl.y = bzk;
-						GameObject.FindGameObjectWithTag("MaskUpgradePrefab").transform.position = bzl;
+						maskUpgradeY = helperBird.transform.position.y - 1.5f;
+						maskUpgradeYPosition = GameObject.FindGameObjectWithTag("MaskUpgradePrefab").transform.position;
+						maskUpgradeYPosition.y = maskUpgradeY;
+						GameObject.FindGameObjectWithTag("MaskUpgradePrefab").transform.position = maskUpgradeYPosition;
 						
 						yield return new WaitForSeconds(0.01f);
 					}
 					
-					byi.GetComponent<HelperBirdScript>().StartAction("getRelicFlyRight");
+					helperBird.GetComponent<HelperBirdScript>().StartAction("getRelicFlyRight");
 					
 					// The bird then moves 2.35 past its starting x and settles to its start
 					// height.
-					while (byi.transform.position.x < byh.x + 2.35f)
+					while (helperBird.transform.position.x < birdStartPosition.x + 2.35f)
 					{
-						bzm = byi.transform.position.x + 0.09f;
-						bzn = byi.transform.position;
-						bzn.x = bzm;
-						byi.transform.position = bzn;
+						birdSettleX = helperBird.transform.position.x + 0.09f;
+						birdSettleXPosition = helperBird.transform.position;
+						birdSettleXPosition.x = birdSettleX;
+						helperBird.transform.position = birdSettleXPosition;
 						
-						if (!(byi.transform.position.y <= byh.y))
+						if (!(helperBird.transform.position.y <= birdStartPosition.y))
 						{
-							bzo = byi.transform.position.y - 0.09f;
-							bzp = byi.transform.position;
-							bzp.y = bzo;
-							byi.transform.position = bzp;
+							birdSettleY = helperBird.transform.position.y - 0.09f;
+							birdSettleYPosition = helperBird.transform.position;
+							birdSettleYPosition.y = birdSettleY;
+							helperBird.transform.position = birdSettleYPosition;
 						}
 						
 						yield return new WaitForSeconds(0.01f);
@@ -340,7 +340,7 @@ public partial class DialogueScript : MonoBehaviour
 					
 					yield return new WaitForSeconds(0.1f);
 					
-					byi.GetComponent<HelperBirdScript>().StartAction("idle");
+					helperBird.GetComponent<HelperBirdScript>().StartAction("idle");
 					
 					PlayerScript.eventBirdGotRelic = true;
 					
@@ -360,55 +360,55 @@ public partial class DialogueScript : MonoBehaviour
 					// The sprite's position is read before the sprite is destroyed, and it is
 					// applied to the in-game bird that CreateHelperBird makes, so the handover
 					// happens in place.
-					byj = default(Vector3);
+					birdSpritePosition = default(Vector3);
 					
-					byj = GameObject.FindWithTag("HelperBirdSprite").transform.position;
+					birdSpritePosition = GameObject.FindWithTag("HelperBirdSprite").transform.position;
 					
 					Object.Destroy(GameObject.FindWithTag("HelperBirdSprite"));
 					
 					PlayerScript.CreateHelperBird();
 					
-					GameObject.FindWithTag("HelperBirdInGamePrefab").transform.position = byj;
+					GameObject.FindWithTag("HelperBirdInGamePrefab").transform.position = birdSpritePosition;
 					
 					// This save comes after hasBird and the PlayerPrefs key are set, so both are
 					// written to the profile.
 					MainGameScript.SavePlayerPrefs(false, MainGameScript.CurrentProfileIndex);
 				}
 				
-				if (RuntimeServices.EqualityOperator(bzy, 27))
+				if (RuntimeServices.EqualityOperator(eventId, 27))
 				{
 					yield return new WaitForSeconds(1.25f);
 					
 					// move the sun screen to its new position.
-					bzq = 96.15f;
-					bzr = GameObject.FindWithTag("SunScreenPrefab").transform.position;
-					bzr.x = bzq;
-					GameObject.FindWithTag("SunScreenPrefab").transform.position = bzr;
+					sunScreenX = 96.15f;
+					sunScreenXPosition = GameObject.FindWithTag("SunScreenPrefab").transform.position;
+					sunScreenXPosition.x = sunScreenX;
+					GameObject.FindWithTag("SunScreenPrefab").transform.position = sunScreenXPosition;
 					
-					bzs = 36.72f;
-					bzt = GameObject.FindWithTag("SunScreenPrefab").transform.position;
-					bzt.y = bzs;
-					GameObject.FindWithTag("SunScreenPrefab").transform.position = bzt;
+					sunScreenY = 36.72f;
+					sunScreenYPosition = GameObject.FindWithTag("SunScreenPrefab").transform.position;
+					sunScreenYPosition.y = sunScreenY;
+					GameObject.FindWithTag("SunScreenPrefab").transform.position = sunScreenYPosition;
 					
-					bzu = -2.53f;
-					bzv = GameObject.FindWithTag("SunScreenPrefab").transform.position;
-					bzv.z = bzu;
-					GameObject.FindWithTag("SunScreenPrefab").transform.position = bzv;
+					sunScreenZ = -2.53f;
+					sunScreenZPosition = GameObject.FindWithTag("SunScreenPrefab").transform.position;
+					sunScreenZPosition.z = sunScreenZ;
+					GameObject.FindWithTag("SunScreenPrefab").transform.position = sunScreenZPosition;
 				}
 				
-				if (RuntimeServices.EqualityOperator(bzy, 73))
+				if (RuntimeServices.EqualityOperator(eventId, 73))
 				{
 					yield return new WaitForSeconds(1.25f);
 					
 					MainGameScript.QueSound("SndBossDoorOpen");
 					
 					// raise the trap barrier.
-					for (byk = 0; byk <= 6; byk++)
+					for (barrierStep = 0; barrierStep <= 6; barrierStep++)
 					{
-						bzw = GameObject.FindWithTag("SunGodTrapBarrier").transform.position.y + 1f;
-						bzx = GameObject.FindWithTag("SunGodTrapBarrier").transform.position;
-						bzx.y = bzw;
-						GameObject.FindWithTag("SunGodTrapBarrier").transform.position = bzx;
+						barrierY = GameObject.FindWithTag("SunGodTrapBarrier").transform.position.y + 1f;
+						barrierPosition = GameObject.FindWithTag("SunGodTrapBarrier").transform.position;
+						barrierPosition.y = barrierY;
+						GameObject.FindWithTag("SunGodTrapBarrier").transform.position = barrierPosition;
 						
 						yield return new WaitForSeconds(0.05f);
 					}
@@ -416,34 +416,34 @@ public partial class DialogueScript : MonoBehaviour
 					BGMManagerScript.QueSong("BGM5");
 				}
 				
-				if (RuntimeServices.EqualityOperator(bzy, 74) || RuntimeServices.EqualityOperator(bzy, 75) || RuntimeServices.EqualityOperator(bzy, 76) || RuntimeServices.EqualityOperator(bzy, 77) || RuntimeServices.EqualityOperator(bzy, 78) || RuntimeServices.EqualityOperator(bzy, 79) || RuntimeServices.EqualityOperator(bzy, 80))
+				if (RuntimeServices.EqualityOperator(eventId, 74) || RuntimeServices.EqualityOperator(eventId, 75) || RuntimeServices.EqualityOperator(eventId, 76) || RuntimeServices.EqualityOperator(eventId, 77) || RuntimeServices.EqualityOperator(eventId, 78) || RuntimeServices.EqualityOperator(eventId, 79) || RuntimeServices.EqualityOperator(eventId, 80))
 				{
-					byl = null;
+					finalBossSmall = null;
 					
-					byl = GameObject.Find("FinalBossSmallPrefab");
+					finalBossSmall = GameObject.Find("FinalBossSmallPrefab");
 					
 					// Events 74 to 80 all resume the small final boss. The boss script that is set
 					// in progress depends on the id: 74, 75 and 77 use BossScript, 76 and 78 use
 					// BossVersion2Script, 79 uses BossVersion3Script, and 80 uses none of them.
-					bzz.StartCoroutine(byl.GetComponent<BossFinalBossSmallScript>().ResumeAfterDialogueEventDone());
+					self.StartCoroutine(finalBossSmall.GetComponent<BossFinalBossSmallScript>().ResumeAfterDialogueEventDone());
 					
-					if (RuntimeServices.EqualityOperator(bzy, 74) || RuntimeServices.EqualityOperator(bzy, 75) || RuntimeServices.EqualityOperator(bzy, 77))
+					if (RuntimeServices.EqualityOperator(eventId, 74) || RuntimeServices.EqualityOperator(eventId, 75) || RuntimeServices.EqualityOperator(eventId, 77))
 					{
 						GameObject.FindWithTag("BossSprite").GetComponent<BossScript>().SetInProgress();
 					}
 					
-					if (RuntimeServices.EqualityOperator(bzy, 76) || RuntimeServices.EqualityOperator(bzy, 78))
+					if (RuntimeServices.EqualityOperator(eventId, 76) || RuntimeServices.EqualityOperator(eventId, 78))
 					{
 						GameObject.FindWithTag("BossSprite").GetComponent<BossVersion2Script>().SetInProgress();
 					}
 					
-					if (RuntimeServices.EqualityOperator(bzy, 79))
+					if (RuntimeServices.EqualityOperator(eventId, 79))
 					{
 						GameObject.FindWithTag("BossSprite").GetComponent<BossVersion3Script>().SetInProgress();
 					}
 				}
 				
-				if (RuntimeServices.EqualityOperator(bzy, 81))
+				if (RuntimeServices.EqualityOperator(eventId, 81))
 				{
 					yield return new WaitForSeconds(1.25f);
 					
@@ -452,7 +452,7 @@ public partial class DialogueScript : MonoBehaviour
 					// The floor collapse coroutine is started and not awaited, so the sound that
 					// follows plays right away, and the 4.5 second wait covers the fall before the
 					// music changes.
-					bzz.StartCoroutine(GameObject.FindWithTag("CollapsibleFloorTilesPrefab").GetComponent<CollapsibleFloorScript>().StartFalling(true));
+					self.StartCoroutine(GameObject.FindWithTag("CollapsibleFloorTilesPrefab").GetComponent<CollapsibleFloorScript>().StartFalling(true));
 					
 					MainGameScript.QueSound("SndSecretFound");
 					
@@ -461,84 +461,84 @@ public partial class DialogueScript : MonoBehaviour
 					BGMManagerScript.QueSong("BGM5");
 				}
 				
-				if (RuntimeServices.EqualityOperator(bzy, 83))
+				if (RuntimeServices.EqualityOperator(eventId, 83))
 				{
 					yield return new WaitForSeconds(1.25f);
 					
-					bzz.StartCoroutine(GameObject.FindWithTag("KulkulkanBattleTrigger").GetComponent<KulkulkanBattleTriggerScript>().SunGodEntersSeq());
+					self.StartCoroutine(GameObject.FindWithTag("KulkulkanBattleTrigger").GetComponent<KulkulkanBattleTriggerScript>().SunGodEntersSeq());
 				}
 				
-				if (RuntimeServices.EqualityOperator(bzy, 84))
+				if (RuntimeServices.EqualityOperator(eventId, 84))
 				{
 					yield return new WaitForSeconds(0.75f);
 					
-					bzz.StartCoroutine(GameObject.FindWithTag("KulkulkanBattleTrigger").GetComponent<KulkulkanBattleTriggerScript>().SunGodEnlarge());
+					self.StartCoroutine(GameObject.FindWithTag("KulkulkanBattleTrigger").GetComponent<KulkulkanBattleTriggerScript>().SunGodEnlarge());
 				}
 				
-				if (RuntimeServices.EqualityOperator(bzy, 85))
+				if (RuntimeServices.EqualityOperator(eventId, 85))
 				{
 					yield return new WaitForSeconds(0.75f);
 					
-					bzz.StartCoroutine(GameObject.FindWithTag("LargeKulkulkan").GetComponent<LargeKScript>().AfterKBattleLoseSunGodBlastsK());
+					self.StartCoroutine(GameObject.FindWithTag("LargeKulkulkan").GetComponent<LargeKScript>().AfterKBattleLoseSunGodBlastsK());
 				}
 				
-				if (RuntimeServices.EqualityOperator(bzy, 86))
+				if (RuntimeServices.EqualityOperator(eventId, 86))
 				{
 					yield return new WaitForSeconds(0.75f);
 					
-					bzz.StartCoroutine(GameObject.FindWithTag("LargeKulkulkan").GetComponent<LargeKScript>().SunGodBlastSydney());
+					self.StartCoroutine(GameObject.FindWithTag("LargeKulkulkan").GetComponent<LargeKScript>().SunGodBlastSydney());
 				}
 				
-				if (RuntimeServices.EqualityOperator(bzy, 87))
+				if (RuntimeServices.EqualityOperator(eventId, 87))
 				{
 					yield return new WaitForSeconds(0.75f);
 					
-					bzz.StartCoroutine(GameObject.FindWithTag("LargeKulkulkan").GetComponent<LargeKScript>().SydneyGetsBlasted());
+					self.StartCoroutine(GameObject.FindWithTag("LargeKulkulkan").GetComponent<LargeKScript>().SydneyGetsBlasted());
 				}
 				
-				if (RuntimeServices.EqualityOperator(bzy, 88))
+				if (RuntimeServices.EqualityOperator(eventId, 88))
 				{
 					yield return new WaitForSeconds(0.75f);
 					
 					Debug.Log("88: Start....");
 					
-					bzz.StartCoroutine(GameObject.FindWithTag("EndingMainObj").GetComponent<GoodEndingScene1Script>().BlastSmallkAwaken());
+					self.StartCoroutine(GameObject.FindWithTag("EndingMainObj").GetComponent<GoodEndingScene1Script>().BlastSmallkAwaken());
 				}
 				
-				if (RuntimeServices.EqualityOperator(bzy, 89))
+				if (RuntimeServices.EqualityOperator(eventId, 89))
 				{
 					yield return new WaitForSeconds(0.75f);
 					
 					Debug.Log("89: Start....");
 					
-					bzz.StartCoroutine(GameObject.FindWithTag("EndingMainObj").GetComponent<GoodEndingScene1Script>().BirdAlertSmallK());
+					self.StartCoroutine(GameObject.FindWithTag("EndingMainObj").GetComponent<GoodEndingScene1Script>().BirdAlertSmallK());
 				}
 				
-				if (RuntimeServices.EqualityOperator(bzy, 90))
+				if (RuntimeServices.EqualityOperator(eventId, 90))
 				{
 					yield return new WaitForSeconds(0.75f);
 					
 					Debug.Log("90: Start....");
 					
-					bzz.StartCoroutine(GameObject.FindWithTag("EndingMainObj").GetComponent<GoodEndingScene1Script>().TeleportSydneyHide());
+					self.StartCoroutine(GameObject.FindWithTag("EndingMainObj").GetComponent<GoodEndingScene1Script>().TeleportSydneyHide());
 				}
 				
-				if (RuntimeServices.EqualityOperator(bzy, 91))
+				if (RuntimeServices.EqualityOperator(eventId, 91))
 				{
 					yield return new WaitForSeconds(0.75f);
 					
 					Debug.Log("91: Start....");
 					
-					bzz.StartCoroutine(GameObject.FindWithTag("EndingMainObj").GetComponent<GoodEndingScene1Script>().SunGodFlyAway());
+					self.StartCoroutine(GameObject.FindWithTag("EndingMainObj").GetComponent<GoodEndingScene1Script>().SunGodFlyAway());
 				}
 				
-				if (RuntimeServices.EqualityOperator(bzy, 92))
+				if (RuntimeServices.EqualityOperator(eventId, 92))
 				{
 					yield return new WaitForSeconds(0.75f);
 					
 					Debug.Log("92: Start....");
 					
-					bzz.StartCoroutine(GameObject.FindWithTag("EndingMainObj").GetComponent<GoodEndingScene1Script>().SmallKTurnAround());
+					self.StartCoroutine(GameObject.FindWithTag("EndingMainObj").GetComponent<GoodEndingScene1Script>().SmallKTurnAround());
 				}
 			}
 		}
