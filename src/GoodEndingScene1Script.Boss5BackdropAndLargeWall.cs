@@ -282,9 +282,9 @@ public partial class GoodEndingScene1Script : MonoBehaviour {
 		}
 	}
 	[Serializable]
-	internal sealed class ro : Boo.Lang.GenericGenerator<WaitForSeconds> {
+	internal sealed class StartGenerator : Boo.Lang.GenericGenerator<WaitForSeconds> {
 		internal GoodEndingScene1Script script;
-		public ro(GoodEndingScene1Script self_) => script = self_;
+		public StartGenerator(GoodEndingScene1Script self_) => script = self_;
 		public override IEnumerator<WaitForSeconds> GetEnumerator() {
 			// Startup sequence: state is reset, renderers are hidden or masked, and animators are
 			// cached before any scene coroutine uses them.
