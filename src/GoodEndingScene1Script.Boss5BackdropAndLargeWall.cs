@@ -353,29 +353,29 @@ public partial class GoodEndingScene1Script : MonoBehaviour {
 		}
 	}
 	[Serializable]
-	internal sealed partial class ru : Boo.Lang.GenericGenerator<WaitForSeconds> {
-		internal GoodEndingScene1Script cwn;
-		public ru(GoodEndingScene1Script self_) => cwn = self_;
-		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() => new GoodEndingScene1Script.ru.rv(cwn);
+	internal sealed partial class FlickerBlackEffectGenerator : Boo.Lang.GenericGenerator<WaitForSeconds> {
+		internal GoodEndingScene1Script owner;
+		public FlickerBlackEffectGenerator(GoodEndingScene1Script self_) => owner = self_;
+		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() => new GoodEndingScene1Script.FlickerBlackEffectGenerator.FlickerBlackEffectEnumerator(owner);
 		[Serializable]
-		internal sealed partial class rv : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
-			internal int cwo;
-			internal int cwp;
-			internal Color cwq;
-			internal int cwr;
-			internal Color cws;
-			internal int cwt;
-			internal Color cwu;
-			internal int cwv;
-			internal Color cww;
-			internal int cwx;
-			internal Color cwy;
-			internal int cwz;
-			internal Color cxa;
-			internal int cxb;
-			internal Color cxc;
-			internal GoodEndingScene1Script cxd;
-			public rv(GoodEndingScene1Script self_) => cxd = self_;
+		internal sealed partial class FlickerBlackEffectEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
+			internal int flashIndex;
+			internal int firstValue;
+			internal Color firstColor;
+			internal int secondValue;
+			internal Color secondColor;
+			internal int thirdValue;
+			internal Color thirdColor;
+			internal int fourthValue;
+			internal Color fourthColor;
+			internal int fifthValue;
+			internal Color fifthColor;
+			internal int sixthValue;
+			internal Color sixthColor;
+			internal int seventhValue;
+			internal Color seventhColor;
+			internal GoodEndingScene1Script owner;
+			public FlickerBlackEffectEnumerator(GoodEndingScene1Script self_) => owner = self_;
 		}
 	}
 }

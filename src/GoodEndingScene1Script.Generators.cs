@@ -6,10 +6,10 @@ using UnityEngine;
 
 public partial class GoodEndingScene1Script : MonoBehaviour
 {
-	// The body of the ru/rv generator (GoodEndingScene1Script.Boss5BackdropAndLargeWall.cs holds its fields, ctor and GetEnumerator).
-	internal sealed partial class ru : GenericGenerator<WaitForSeconds>
+	// The body of the FlickerBlackEffectGenerator/FlickerBlackEffectEnumerator generator (GoodEndingScene1Script.Boss5BackdropAndLargeWall.cs holds its fields, ctor and GetEnumerator).
+	internal sealed partial class FlickerBlackEffectGenerator : GenericGenerator<WaitForSeconds>
 	{
-		internal sealed partial class rv : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		internal sealed partial class FlickerBlackEffectEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
 			/// <summary>
 			/// The first call takes the default branch, which starts the shake and enters the first
@@ -27,28 +27,28 @@ public partial class GoodEndingScene1Script : MonoBehaviour
 					SetBlackPlaneAlpha(1f);
 					return Yield(3, new WaitForSeconds(0.02f));
 				case 3:
-					cwo++;
+					flashIndex++;
 					return ContinueFirstStrobe();
 				case 4:
 					AudioListener.volume = 1f;
 					SetBlackPlaneAlpha(1f);
 					return Yield(5, new WaitForSeconds(0.03f));
 				case 5:
-					cwo++;
+					flashIndex++;
 					return ContinueSecondStrobe();
 				case 6:
 					AudioListener.volume = 1f;
 					SetBlackPlaneAlpha(1f);
 					return Yield(7, new WaitForSeconds(0.05f));
 				case 7:
-					cwo++;
+					flashIndex++;
 					return ContinueThirdStrobe();
 				default:
 					// The shake runs as its own coroutine, so it keeps going alongside the strobe
 					// rather than delaying it. The counter must be reset here because the phase
 					// checks below count up from 0.
-					cxd.StartCoroutine(cxd.ShakeScreenTask(30));
-					cwo = 0;
+					owner.StartCoroutine(owner.ShakeScreenTask(30));
+					flashIndex = 0;
 					return ContinueFirstStrobe();
 				}
 			}
@@ -57,7 +57,7 @@ public partial class GoodEndingScene1Script : MonoBehaviour
 			{
 				// Limits are inclusive, so this phase flashes 9 times (0 to 8). Each flash lasts
 				// 0.02 s dark plus 0.02 s black, about 0.36 s in all.
-				if (cwo <= 8)
+				if (flashIndex <= 8)
 				{
 					// The strobe toggles the global listener volume, so every audio source mutes
 					// together with the black plane.
@@ -65,7 +65,7 @@ public partial class GoodEndingScene1Script : MonoBehaviour
 					SetBlackPlaneAlpha(0f);
 					return Yield(2, new WaitForSeconds(0.02f));
 				}
-				cwo = 0;
+				flashIndex = 0;
 				return ContinueSecondStrobe();
 			}
 
@@ -73,13 +73,13 @@ public partial class GoodEndingScene1Script : MonoBehaviour
 			{
 				// 7 flashes (0 to 6) at 0.03 s per half, about 0.42 s. Each phase is slower than
 				// the one before.
-				if (cwo <= 6)
+				if (flashIndex <= 6)
 				{
 					AudioListener.volume = 0f;
 					SetBlackPlaneAlpha(0f);
 					return Yield(4, new WaitForSeconds(0.03f));
 				}
-				cwo = 0;
+				flashIndex = 0;
 				return ContinueThirdStrobe();
 			}
 
@@ -88,13 +88,13 @@ public partial class GoodEndingScene1Script : MonoBehaviour
 				// 4 flashes (0 to 3) at 0.05 s per half, about 0.4 s. After that, sound is left at
 				// full volume and the plane fully transparent, so the scene carries on visible and
 				// audible.
-				if (cwo <= 3)
+				if (flashIndex <= 3)
 				{
 					AudioListener.volume = 0f;
 					SetBlackPlaneAlpha(0f);
 					return Yield(6, new WaitForSeconds(0.05f));
 				}
-				cxd.GetComponent<AudioSource>().Stop();
+				owner.GetComponent<AudioSource>().Stop();
 				AudioListener.volume = 1f;
 				SetBlackPlaneAlpha(0f);
 				YieldDefault(1);
