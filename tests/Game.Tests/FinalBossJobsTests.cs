@@ -123,9 +123,9 @@ public class FinalBossJobsTests
         "LargeKShieldScript@379,-53", "kNecklaceScript@379,-53", "SmallKulkulkanScript@379,-59.3", "SunGodPropShadowFightScript@379,-30",
     };
 
-    /// <summary>Walk into the trigger; [B], [A] a frame later, through dialogues 83-84; jump-whip the shield and necklace from x 372.4; with the
-    /// shield at its last point step under the K (its touch costs 3) and break it; [B] and [A] through dialogues 85-87. (Seed 3: the
-    /// K's falling rocks hit the player twice, so he lives.)</summary>
+    /// <summary>Walk into the trigger; [B], [A] a frame later, through dialogues 83-84; jump-whip the shield and necklace
+    /// from x 372.4; with the shield at its last point step under the K (its touch costs 3) and break it; [B] and [A]
+    /// through dialogues 85-87. (Seed 3: the K's falling rocks hit the player twice, so he lives.)</summary>
     static readonly string KukulkanKeys = "260-290:[Right],3470-3516:[Right]"
         + string.Concat(Enumerable.Range(0, 30).Select(i => "," + (700 + 20 * i) + ":[B]," + (700 + 20 * i + 1) + ":[A]"))
         + JumpWhips(1900, 71, 22) + JumpWhips(3520, 2, 45)
