@@ -46,7 +46,7 @@ public class kNecklaceScript : MonoBehaviour
 	public virtual IEnumerator Shake ()
 	{
 		StartCoroutine( SmokeEffect ( 1 ) );
-		for (i = 0; i < 3; i++)
+		for (int i = 0; i < 3; i++)
 		{
 			this.transform.position = new Vector3( this.transform.position.x - 0.2f, this.transform.position.y, this.transform.position.z);
 			yield return new WaitForSeconds(0.02f);
@@ -56,7 +56,7 @@ public class kNecklaceScript : MonoBehaviour
 	}
 	public virtual IEnumerator SmokeEffect ( int tmp )
 	{
-		for( i = 0; i <= tmp; i++ )
+		for( int i = 0; i <= tmp; i++ )
 		{
 			randX = Random.Range(this.transform.position.x - 1,this.transform.position.x + 1);
 			randY = Random.Range(this.transform.position.y - 1.25f,this.transform.position.y + 1.25f);
@@ -102,7 +102,7 @@ public class kNecklaceScript : MonoBehaviour
 	public virtual IEnumerator NecklaceBreakSeq ()
 	{
 		// 26 steps of 0.07 sink it about 1.82 units over about 2.6 s.
-		for ( i = 0; i <= 25; i++ )
+		for ( int i = 0; i <= 25; i++ )
 		{
 			this.transform.position = new Vector3( this.transform.position.x, this.transform.position.y - 0.07f, this.transform.position.z );
 			yield return new WaitForSeconds(0.1f);

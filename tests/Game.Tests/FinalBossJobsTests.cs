@@ -155,10 +155,10 @@ public class FinalBossJobsTests
 
     const string Shadow = "ShadowSydneyBossScript@385,-61.2{ShadowBossController=#ShadowSydneyController;sunGodProp=@SunGodPropShadowFightScript}";
 
-    /// <summary>J37.keys (seed 3): Kukulkan beaten by jump-whips, [B] (and [A] a frame later) through the dialogues; then the
-    /// shadow's seven rounds: keep away from it while it whips, from its bombs' blast and its spear's and boomerang's lane;
-    /// walk to each shadow skeleton and whip it dead, and whip its beam back (facing right) into the prop. The player ends
-    /// on one heart.</summary>
+    /// <summary>J37.keys (seed 3): Kukulkan beaten by jump-whips (with a step aside from its feathers), [B] (and [A] a frame
+    /// later) through the dialogues; then the shadow's seven rounds: keep away from it while it whips, from its bombs' blast
+    /// and its spear's and boomerang's lane; walk to each shadow skeleton and whip it dead, and whip its beam back (facing
+    /// right) into the prop. The player ends on one heart.</summary>
     static readonly string ShadowKeys = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "J37.keys")).Trim();
 
     [Fact]
