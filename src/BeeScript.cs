@@ -348,9 +348,8 @@ public class BeeScript : MonoBehaviour
 	
 	public virtual void UpdateBeeHealth()
 	{
-		// health starts at 2 and loses 1 per hit; death fires whenever it is at or below
-		// maxhealth.
-		if (beeObj.health <= maxhealth)
+		// health starts at 2 and loses 1 per hit; death fires once it is used up.
+		if (beeObj.health <= 0)
 		{
 			for (i = 0; i <= 5; i++)
 				ShowHitParticles();

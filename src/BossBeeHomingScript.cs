@@ -214,8 +214,8 @@ public class BossBeeHomingScript : MonoBehaviour
 
 	public virtual void UpdateBeeHealth()
 	{
-		// Fires whenever health is at or below maxhealth, not only at zero.
-		bool flag = beeObj.health <= maxhealth;
+		// Fires once health is used up.
+		bool flag = beeObj.health <= 0;
 		if (flag)
 		{
 			for (i = 0; i <= 5; i++)

@@ -13,12 +13,11 @@ public class DialogueTriggerScript : MonoBehaviour {
 			// the delay cannot start the same dialogue twice.
 			this.GetComponent<Collider>().enabled = false;
 			if (!MainGameScript.GetTutorialFlag(DialogueTutorialName)) {
-				// The dialogue is queued only when the delay is above zero. With a zero delay, the
-				// flag is still set but no dialogue starts.
+				// The wait is skipped when the delay is zero; the dialogue is queued either way.
 				if (DelayBeforeDialogueStart > 0) {
 					yield return new WaitForSeconds(DelayBeforeDialogueStart);
-					DialogueScript.QueD(DialogueEventIDToPlay);
 				}
+				DialogueScript.QueD(DialogueEventIDToPlay);
 				// The tutorial flag is set after the wait, so it stays unset while the delay is
 				// still running.
 				MainGameScript.SetTutorialFlag(DialogueTutorialName, true);

@@ -278,11 +278,11 @@ public class FishScript : MonoBehaviour {
     }
     
     /// <summary>
-    /// As written, the fish dies whenever its health is at or below maxhealth. Dying shows four
-    /// bursts and turns off the collider so no more hits are counted.
+    /// The fish dies once its health is used up. Dying shows four bursts and turns off the
+    /// collider so no more hits are counted.
     /// </summary>
     public virtual void UpdateFishHealth() {
-        if ((fishObj.health <= maxhealth)) {
+        if ((fishObj.health <= 0)) {
             this.ShowHitParticles();
             this.ShowHitParticles();
             this.ShowHitParticles();

@@ -451,16 +451,15 @@ public class ItemScript : UnityEngine.MonoBehaviour
                 {
                     if ((this.InventoryIdNbr == 3))
                     {
-                        this.StartCoroutine(PlayerScript.ReceivedPowerUp(3));
+                        // The power-up runs on the player, as this object is destroyed at once.
+                        PlayerScript._playerScript.StartCoroutine(PlayerScript.ReceivedPowerUp(3));
                         PlayerScript.hasBoomerang = true;
                         BGMManagerScript.PlaySigNificantItemSound();
-                        // Destroying this object also stops coroutines started on this component,
-                        // including the ReceivedPowerUp one started just above.
                         UnityEngine.Object.Destroy(this.gameObject);
                     }
                     if ((this.InventoryIdNbr == 60))
                     {
-                        this.StartCoroutine(PlayerScript.ReceivedPowerUp(60));
+                        PlayerScript._playerScript.StartCoroutine(PlayerScript.ReceivedPowerUp(60));
                         PlayerScript.hasSpear = true;
                         BGMManagerScript.PlaySigNificantItemSound();
                         UnityEngine.Object.Destroy(this.gameObject);

@@ -14,8 +14,8 @@ public class SmallItemEmptyTriggerScript : MonoBehaviour
 	private bool collected = false;
 	
 	public virtual void Start () {
-		// Copies the shared value once at start, so later changes to SmallItemScript._awardPoints
-		// do not reach this item.
+		// The shared value holds the points of the most recently started item; the pickup reads
+		// this item's own points from its parent.
 		awardPoints = SmallItemScript._awardPoints;	
 	}
 
@@ -30,6 +30,7 @@ public class SmallItemEmptyTriggerScript : MonoBehaviour
 		if(!collected && ((other.tag == "PlayerSprite") || (other.tag == "PlayerController") || (other.tag == "PlayerFootCollider")))
 		{
 			collected = true;
+			awardPoints = ((SmallItemScript)ParentObj.GetComponent(typeof(SmallItemScript))).awardPoints;
 			// Doubles the stored value; later touches before the parent is destroyed are ignored.
 			if(PlayerScript.hasLuckyCoin)
 				awardPoints*=2;

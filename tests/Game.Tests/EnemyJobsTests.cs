@@ -96,7 +96,8 @@ public class EnemyJobsTests
         // Hive (three hits; its bees home in on the player), bees, fish; the jellyfish's shock hurts during a burst.
         Family("BeeHiveScript", "2.6,1", 4, "[sound] ghostHit");
         Family("BeeScript", "2.6,1", 1, "[sound] SndEnemyDeath");
-        Family("FishScript", "2.6,1", 1, "[sound] SndEnemyDeath");
+        // A fish whose maxhealth holds its two health still takes both hits before it dies.
+        Assert.Equal(2, Family("FishScript", "2.6,1", 1, "[sound] SndEnemyDeath", values: "{maxhealth=2}").Count("[sound] SndEnemyHit"));
         var (jellyRun, _) = Level("ElectricJellyFishAttackScript@0.5,1");
         jellyRun.Frames(30);
         Assert.True(jellyRun.Has("ChangePlayerHealth : 1"));
@@ -241,11 +242,11 @@ public class EnemyJobsTests
         run.Frames(16);
         Assert.Equal(1f, Time.timeScale);
 
-        var (pickup, items) = Level("SmallItemParentScript@5,5", "SmallItemEmptyTriggerScript@9,1{ParentObj=@SmallItemParentScript}");
-        items[1].transform.position = new Vector3(0.5f, 1, 0);
+        var (pickup, _) = Level("PotScript@20,1");
+        var gem = (GameObject)UnityEngine.Object.Instantiate(Scenes.Prefab("SmallJewel"), new Vector3(0.5f, 1, 0), Quaternion.identity);
         pickup.Frames(3);
         Assert.True(pickup.Has("[sound] SND_GemPickUp"));
-        Assert.True(Gone(items[0]));
+        Assert.True(Gone(gem));
         Assert.Equal(0, pickup.Count("[error]"));
     }
 }

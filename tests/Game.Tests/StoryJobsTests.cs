@@ -40,6 +40,11 @@ public class StoryJobsTests
         run = new GameRun().Run("Temple2", keys: "150:[Up]", frames: 190, spawns: "NPCScript@1,1{NPCType=20}");
         Assert.Equal(180, run.FrameOf("[load] sopBootUp"));
         Assert.True(PlayerScript._isPlayingArcade);
+
+        // A dialogue trigger with no delay queues its dialogue as it marks the tutorial seen.
+        run = new GameRun().Run("Temple2", keys: "300-360:[Right]", frames: 330, spawns: "DialogueTriggerScript@3,1{DialogueEventIDToPlay=48;DialogueTutorialName=Twins}");
+        Assert.True(run.Has("[prefs] 1_Tutorial_Twins=True"));
+        Assert.True(run.Has("QueD :: 48"));
     }
 
     [Fact]
